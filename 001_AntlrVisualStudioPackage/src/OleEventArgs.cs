@@ -1,0 +1,16 @@
+using System;
+
+namespace Antlr.VisualStudio.Package
+{
+    public class OleEventArgs : EventArgs
+    {
+        public OleEventArgs()
+        {
+            // Zero is the OLE success code, so a new instance reports success unless set.
+            OleResult = 0;
+        }
+        public OleEventArgs(int oleResult)
+        { OleResult = oleResult; }
+        public int OleResult { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Pimp.CodeDom
+{
+    public partial class AssemblyResolver : IAssemblyResolver
+    {
+    }
+}

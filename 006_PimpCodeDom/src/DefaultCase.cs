@@ -1,0 +1,9 @@
+namespace Pimp.CodeDom
+{
+    /// <summary>
+    /// Switch case without a condition.
+    /// </summary>
+    public class DefaultCase : SwitchCase, IDefaultCase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Pimp.CodeDom
+{
+    /// <summary>
+    /// Stands for the default constructor constraint; no state.
+    /// </summary>
+    public class DefaultConstructorConstraint : CodeModelType, IDefaultConstructorConstraint
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Pimp.CodeDom
+{
+    /// <summary>
+    /// Base for all expression nodes.
+    /// </summary>
+    public abstract class Expression : IExpression
+    {
+        protected Expression()
+        {
+        }
+    }
+}

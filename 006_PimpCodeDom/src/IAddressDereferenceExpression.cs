@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IAddressDereferenceExpression : IExpression
+    {
+        IExpression Expression { get; set; }
+    }
+}

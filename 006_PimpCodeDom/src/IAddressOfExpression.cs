@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IAddressOfExpression : IExpression
+    {
+        IExpression Expression { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IAddressOutExpression : IExpression
+    {
+        IExpression Expression { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IAddressReferenceExpression : IExpression
+    {
+        IExpression Expression { get; set; }
+    }
+}

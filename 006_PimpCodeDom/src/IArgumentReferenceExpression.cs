@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IArgumentReferenceExpression : IExpression
+    {
+        IParameterReference Parameter { get; set; }
+    }
+}

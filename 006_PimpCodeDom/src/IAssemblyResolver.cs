@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IAssemblyResolver
+    {
+        IAssembly Resolve(IAssemblyReference value, string localPath);
+    }
+}

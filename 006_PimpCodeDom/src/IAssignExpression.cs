@@ -1,0 +1,8 @@
+namespace Pimp.CodeDom
+{
+    public interface IAssignExpression : IExpression
+    {
+        IExpression Target { get; set; }
+        IExpression Expression { get; set; }
+    }
+}

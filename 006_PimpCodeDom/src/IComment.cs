@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IComment
+    {
+        string Text { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface ICommentStatement : IStatement
+    {
+        IComment Comment { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IConditionCase : ISwitchCase
+    {
+        IExpression Condition { get; set; }
+    }
+}

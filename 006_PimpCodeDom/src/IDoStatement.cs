@@ -1,0 +1,8 @@
+namespace Pimp.CodeDom
+{
+    public interface IDoStatement : IStatement
+    {
+        IBlockStatement Body { get; set; }
+        IExpression Condition { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IDocumentationProvider
+    {
+        string Documentation { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Pimp.CodeDom
+{
+    public interface IEventReferenceExpression : IExpression
+    {
+        IEventReference Event { get; set; }
+        IExpression Target { get; set; }
+    }
+}

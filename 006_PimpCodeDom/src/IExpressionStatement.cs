@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IExpressionStatement : IStatement
+    {
+        IExpression Expression { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Pimp.CodeDom
+{
+    public interface IFieldOfExpression : IExpression
+    {
+        IFieldReference Field { get; set; }
+        ITypeReference Type { get; set; }
+    }
+}

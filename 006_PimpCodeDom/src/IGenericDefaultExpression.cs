@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IGenericDefaultExpression : IExpression
+    {
+        IGenericArgument GenericArgument { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public interface IGotoStatement : IStatement
+    {
+        string Name { get; set; }
+    }
+}

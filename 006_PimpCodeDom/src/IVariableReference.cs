@@ -1,0 +1,14 @@
+namespace Pimp.CodeDom
+{
+	/// <summary>
+	/// Represents a variable reference.
+	/// </summary>
+	public interface IVariableReference
+	{
+		/// <summary>
+		/// Resolves the variable reference to the variable declaration.
+		/// </summary>
+		/// <returns>The variable declaration.</returns>
+		IVariableDeclaration Resolve();
+	}
+}

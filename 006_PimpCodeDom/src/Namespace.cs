@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+
+namespace Pimp.CodeDom
+{
+    /// <summary>
+    /// A named namespace holding type declarations.
+    /// </summary>
+    public class Namespace : INamespace
+    {
+        private List<ITypeDeclaration> _types;
+
+        public Namespace()
+        {
+            _types = new List<ITypeDeclaration>();
+        }
+
+        public string Name { get; set; }
+
+        public ICollection<ITypeDeclaration> Types
+        {
+            // Always throws: the list is never exposed, so type declarations cannot be read
+            // through a namespace.
+            get { throw new NotImplementedException("Need to make sure type declarations are consistent with their namespaces."); }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Pimp.CodeDom
+{
+    public sealed class TypeOfExpression : Expression, ITypeOfExpression
+    {
+        public IType Type { get; set; }
+    }
+}

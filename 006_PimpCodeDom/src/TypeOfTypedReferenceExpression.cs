@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public sealed class TypeOfTypedReferenceExpression : Expression, ITypeOfTypedReferenceExpression
+    {
+        public IExpression Expression { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pimp.CodeDom
+{
+    public sealed class TypedReferenceCreateExpression : Expression, ITypedReferenceCreateExpression
+    {
+        public IExpression Expression { get; set; }
+    }
+}
