@@ -867,7 +867,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             }
             else if (filename == "nFringeGlobals.uci")
             {
-                contents = Resources.nFringeGlobals;
+                contents = Resources.ImplicitGlobals;
             }
             else if (filename == @"..\Globals.uci")
             {
