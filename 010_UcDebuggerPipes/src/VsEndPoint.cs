@@ -403,12 +403,18 @@ namespace UcDebuggerPipes {
         }
         private Int32 ReadInt32(PipeStream stream) {
             var buffer = new byte[4];
-            var ar = stream.BeginRead(buffer, 0, 4, null, null);
-            // Polls every 250 ms instead of blocking so a stop request can break the wait.
-            while (!ar.AsyncWaitHandle.WaitOne(250, false)) {
-                CheckForShutdown();
+            // Reads until all 4 bytes are in; a read of 0 bytes means the peer closed the pipe.
+            for (var count = 0; count < 4; ) {
+                var ar = stream.BeginRead(buffer, count, 4 - count, null, null);
+                // Polls every 250 ms instead of blocking so a stop request can break the wait.
+                while (!ar.AsyncWaitHandle.WaitOne(250, false)) {
+                    CheckForShutdown();
+                }
+                var read = stream.EndRead(ar);
+                if (read == 0)
+                    throw new EndOfStreamException();
+                count += read;
             }
-            stream.EndRead(ar);
             return BitConverter.ToInt32(buffer, 0);
         }
         private void WriteUInt32(PipeStream stream, UInt32 value) {
