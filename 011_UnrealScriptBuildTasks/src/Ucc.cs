@@ -336,8 +336,10 @@ namespace UnrealScript.Build.Tasks
                     endLineNumber = lineNumber;
                     endColumnNumber = columnNumber;
 
-                    // Trim out the source message from the raw data sent to us.
-                    message = e.Data.Substring(e.Data.IndexOf(", ", sourcePos, StringComparison.Ordinal) + 2);
+                    // Trim out the source message from the raw data sent to us. Without a ", " the
+                    // message is the text after the position.
+                    int messagePos = e.Data.IndexOf(", ", sourcePos, StringComparison.Ordinal);
+                    message = messagePos >= 0 ? e.Data.Substring(messagePos + 2) : e.Data.Substring(e.Data.IndexOf(')', sourcePos) + 1).TrimStart(' ', ':');
 
                     // Determine whether the error message was reported as an error or a warning.
                     if (e.Data.Substring(e.Data.IndexOf(") : ", sourcePos, StringComparison.Ordinal) + ") : ".Length).StartsWith("error", StringComparison.OrdinalIgnoreCase))
@@ -356,7 +358,7 @@ namespace UnrealScript.Build.Tasks
                     // Adds additional metadata to delete generated .u files on a "Clean" control operation.
                     const string SavedPackage = "- saving package '";
                     // For example, "- saving package 'X.u'" records X.u, resolved against the
-                    // task's current directory, so that a Clean can delete it.
+                    // compiler's working directory (its own folder), so that a Clean can delete it.
                     int start = e.Data.IndexOf(SavedPackage, StringComparison.OrdinalIgnoreCase);
                     if (start >= 0)
                     {
@@ -364,7 +366,7 @@ namespace UnrealScript.Build.Tasks
                         // If the closing quote is missing, Substring throws. The catch below then
                         // logs that as a build error.
                         file = file.Substring(0, file.IndexOf("'", StringComparison.OrdinalIgnoreCase));
-                        file = Path.GetFullPath(file);
+                        file = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(UccToolLocation), file));
                         _generatedFiles.Add(file);
                     }
 
@@ -560,9 +562,8 @@ namespace UnrealScript.Build.Tasks
         {
             package = null;
             path = Path.GetFullPath(path);
-            string prefix = Path.GetFullPath(SourceCodeBasePath);
-            // This is a plain prefix test. A base of C:\Src would also accept C:\Src2\Pkg\x.uc,
-            // with "Pkg" as the package.
+            // The prefix ends with a separator, so a base of C:\Src does not accept C:\Src2\Pkg\x.uc.
+            string prefix = Path.GetFullPath(SourceCodeBasePath).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
             if (!path.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
             {
                 return false;
