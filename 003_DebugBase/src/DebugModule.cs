@@ -109,7 +109,7 @@ namespace DebugBase
         /// dwValidFields is the intersection of the requested fields and the fields that have
         /// values. The method returns S_OK even when no field is filled.
         /// </summary>
-        int IDebugModule2.GetInfo(uint dwFields, MODULE_INFO[] pinfo)
+        int IDebugModule2.GetInfo(enum_MODULE_INFO_FIELDS dwFields, MODULE_INFO[] pinfo)
         {
             enum_MODULE_INFO_FIELDS validFields = (enum_MODULE_INFO_FIELDS)dwFields;
 
@@ -129,7 +129,7 @@ namespace DebugBase
             {
                 if (Flags.HasValue)
                 {
-                    pinfo[0].m_dwModuleFlags = (uint)Flags.Value;
+                    pinfo[0].m_dwModuleFlags = Flags.Value;
                     moduleValidFields |= enum_MODULE_INFO_FIELDS.MIF_FLAGS;
                 }
             }
@@ -234,7 +234,7 @@ namespace DebugBase
             }
 
             // Overwrites any dwValidFields the caller supplied with only the fields filled here.
-            pinfo[0].dwValidFields = (uint)moduleValidFields;
+            pinfo[0].dwValidFields = moduleValidFields;
             return Constants.S_OK;
         }
 
@@ -248,13 +248,13 @@ namespace DebugBase
 
         #region IDebugModule3 members
 
-        int IDebugModule3.GetInfo(uint dwFields, MODULE_INFO[] pinfo)
+        int IDebugModule3.GetInfo(enum_MODULE_INFO_FIELDS dwFields, MODULE_INFO[] pinfo)
         {
             // same as IDebugModule2.GetInfo
             return ((IDebugModule2)this).GetInfo(dwFields, pinfo);
         }
 
-        int IDebugModule3.GetSymbolInfo(uint dwFields, MODULE_SYMBOL_SEARCH_INFO[] pinfo)
+        int IDebugModule3.GetSymbolInfo(enum_SYMBOL_SEARCH_INFO_FIELDS dwFields, MODULE_SYMBOL_SEARCH_INFO[] pinfo)
         {
             throw new NotImplementedException();
         }

@@ -54,7 +54,7 @@ namespace DebugBase {
         /// Only the first PROVIDER_PROCESS_DATA entry is filled; the array must hold at least one
         /// element.
         /// </summary>
-        int IDebugProgramProvider2.GetProviderProcessData(uint Flags, IDebugDefaultPort2 pPort, AD_PROCESS_ID ProcessId, CONST_GUID_ARRAY EngineFilter, PROVIDER_PROCESS_DATA[] pProcess) {
+        int IDebugProgramProvider2.GetProviderProcessData(enum_PROVIDER_FLAGS Flags, IDebugDefaultPort2 pPort, AD_PROCESS_ID ProcessId, CONST_GUID_ARRAY EngineFilter, PROVIDER_PROCESS_DATA[] pProcess) {
             if (pProcess == null) {
                 throw new ArgumentNullException("pProcess");
             } else if (pProcess.Length == 0) {
@@ -64,7 +64,7 @@ namespace DebugBase {
             // Fields is cleared first so that only the flags set below are reported as valid.
             pProcess[0].Fields = 0;
 
-            if ((Flags & (uint)enum_PROVIDER_FLAGS.PFLAG_GET_PROGRAM_NODES) == (uint)enum_PROVIDER_FLAGS.PFLAG_GET_PROGRAM_NODES) {
+            if ((Flags & enum_PROVIDER_FLAGS.PFLAG_GET_PROGRAM_NODES) == enum_PROVIDER_FLAGS.PFLAG_GET_PROGRAM_NODES) {
                 // EngineFilter.Members points to dwCount GUIDs laid out back to back; each one is
                 // copied out at a stride of Marshal.SizeOf(Guid), e.g. the third sits at offset 2
                 // * 16 = 32 bytes.
@@ -76,7 +76,7 @@ namespace DebugBase {
 
                 // The node field is marked valid even when there are no nodes; the caller then
                 // sees a count of zero and a null pointer.
-                pProcess[0].Fields |= (uint)enum_PROVIDER_FIELDS.PFIELD_PROGRAM_NODES;
+                pProcess[0].Fields |= enum_PROVIDER_FIELDS.PFIELD_PROGRAM_NODES;
                 var nodes = this.GetProgramNodes((enum_PROVIDER_FLAGS)Flags, pPort, ProcessId, engineFilter);
                 if (nodes != null && nodes.Length > 0) {
                     pProcess[0].ProgramNodes.dwCount = (uint)nodes.Length;
@@ -102,14 +102,14 @@ namespace DebugBase {
 
             // This check comes after the node data is filled, so a caller that also asks for
             // PFLAG_GET_IS_DEBUGGER_PRESENT still gets E_NOTIMPL, with the nodes already written.
-            if ((Flags & (uint)enum_PROVIDER_FLAGS.PFLAG_GET_IS_DEBUGGER_PRESENT) == (uint)enum_PROVIDER_FLAGS.PFLAG_GET_IS_DEBUGGER_PRESENT) {
+            if ((Flags & enum_PROVIDER_FLAGS.PFLAG_GET_IS_DEBUGGER_PRESENT) == enum_PROVIDER_FLAGS.PFLAG_GET_IS_DEBUGGER_PRESENT) {
                 return VSConstants.E_NOTIMPL;
             }
 
             return VSConstants.S_OK;
         }
 
-        int IDebugProgramProvider2.GetProviderProgramNode(uint Flags, IDebugDefaultPort2 pPort, AD_PROCESS_ID ProcessId, ref System.Guid guidEngine, ulong programId, out IDebugProgramNode2 ppProgramNode) {
+        int IDebugProgramProvider2.GetProviderProgramNode(enum_PROVIDER_FLAGS Flags, IDebugDefaultPort2 pPort, AD_PROCESS_ID ProcessId, ref System.Guid guidEngine, ulong programId, out IDebugProgramNode2 ppProgramNode) {
             ppProgramNode = GetProgramNode((enum_PROVIDER_FLAGS)Flags, pPort, ProcessId, guidEngine, programId);
             // A null node from the subclass is reported as E_FAIL.
             return ppProgramNode != null ? VSConstants.S_OK : VSConstants.E_FAIL;
@@ -126,7 +126,7 @@ namespace DebugBase {
         /// Only debuggee requests for all engines on a system process ID are tracked; any other
         /// request returns S_FALSE and leaves the list unchanged.
         /// </summary>
-        int IDebugProgramProvider2.WatchForProviderEvents(uint Flags, IDebugDefaultPort2 pPort, AD_PROCESS_ID ProcessId, CONST_GUID_ARRAY EngineFilter, ref System.Guid guidLaunchingEngine, IDebugPortNotify2 pEventCallback) {
+        int IDebugProgramProvider2.WatchForProviderEvents(enum_PROVIDER_FLAGS Flags, IDebugDefaultPort2 pPort, AD_PROCESS_ID ProcessId, CONST_GUID_ARRAY EngineFilter, ref System.Guid guidLaunchingEngine, IDebugPortNotify2 pEventCallback) {
             if (pPort == null) {
                 throw new ArgumentNullException(nameof(pPort));
             }

@@ -95,7 +95,7 @@ namespace DebugBase {
             frameInfo.m_fStaleCode = Convert.ToInt32(IsStale);
             dwValidFields |= enum_FRAMEINFO_FLAGS.FIF_STALECODE;
 
-            frameInfo.m_dwValidFields = (uint)dwValidFields;
+            frameInfo.m_dwValidFields = dwValidFields;
         }
 
         #endregion
@@ -113,7 +113,7 @@ namespace DebugBase {
         #endregion
 
         #region IDebugStackFrame2 Members
-        int IDebugStackFrame2.EnumProperties(uint dwFields, uint nRadix, ref Guid guidFilter, uint dwTimeout, out uint pcelt, out IEnumDebugPropertyInfo2 ppEnum)
+        int IDebugStackFrame2.EnumProperties(enum_DEBUGPROP_INFO_FLAGS dwFields, uint nRadix, ref Guid guidFilter, uint dwTimeout, out uint pcelt, out IEnumDebugPropertyInfo2 ppEnum)
         {
             pcelt = 0;
             ppEnum = null;
@@ -160,7 +160,7 @@ namespace DebugBase {
         /// dwFieldSpec and nRadix are ignored; every available field is filled in no matter which
         /// were requested.
         /// </summary>
-        int IDebugStackFrame2.GetInfo(uint dwFieldSpec, uint nRadix, FRAMEINFO[] pFrameInfo)
+        int IDebugStackFrame2.GetInfo(enum_FRAMEINFO_FLAGS dwFieldSpec, uint nRadix, FRAMEINFO[] pFrameInfo)
         {
             // An empty array is also reported as ArgumentNullException.
             if (pFrameInfo == null || pFrameInfo.Length == 0) {
@@ -213,7 +213,7 @@ namespace DebugBase {
             return VSConstants.E_NOTIMPL;
         }
 
-        int IDebugStackFrame3.InterceptCurrentException(uint dwFlags, out ulong pqwCookie)
+        int IDebugStackFrame3.InterceptCurrentException(enum_INTERCEPT_EXCEPTION_ACTION dwFlags, out ulong pqwCookie)
         {
             pqwCookie = 0;
             return VSConstants.E_NOTIMPL;
@@ -223,7 +223,7 @@ namespace DebugBase {
         /// Every IDebugStackFrame3 member that is shared with IDebugStackFrame2 forwards to it, so
         /// overriding behaviour only needs to happen in one place.
         /// </summary>
-        int IDebugStackFrame3.EnumProperties(uint dwFields, uint nRadix, ref Guid guidFilter, uint dwTimeout, out uint pcelt, out IEnumDebugPropertyInfo2 ppEnum)
+        int IDebugStackFrame3.EnumProperties(enum_DEBUGPROP_INFO_FLAGS dwFields, uint nRadix, ref Guid guidFilter, uint dwTimeout, out uint pcelt, out IEnumDebugPropertyInfo2 ppEnum)
         {
             return ((IDebugStackFrame2)this).EnumProperties(dwFields, nRadix, ref guidFilter, dwTimeout, out pcelt, out ppEnum);
         }
@@ -248,7 +248,7 @@ namespace DebugBase {
             return ((IDebugStackFrame2)this).GetExpressionContext(out ppExprCxt);
         }
 
-        int IDebugStackFrame3.GetInfo(uint dwFieldSpec, uint nRadix, FRAMEINFO[] pFrameInfo)
+        int IDebugStackFrame3.GetInfo(enum_FRAMEINFO_FLAGS dwFieldSpec, uint nRadix, FRAMEINFO[] pFrameInfo)
         {
             return ((IDebugStackFrame2)this).GetInfo(dwFieldSpec, nRadix, pFrameInfo);
         }

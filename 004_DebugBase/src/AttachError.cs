@@ -8,5 +8,7 @@ namespace DebugBase {
 		SecurityViolation,
 		CannotAttachToDesktop,
 		Other,
+		DebugConnectionEstablishmentException,
+		Success = None,
 	};
 }

@@ -19,7 +19,7 @@ namespace DebugBase {
             }
         }
 
-        private int Index { get; set; }
+        protected int Index { get; set; }
         protected IList<ElementType> Items { get; private set; }
         private int Count { get { return Items.Count; } }
 

@@ -22,7 +22,7 @@ namespace DebugBase {
                 return VSConstants.E_FAIL;
             }
 
-            pBPType[0] = Location.BreakpointType;
+            pBPType[0] = (enum_BP_TYPE)Location.BreakpointType;
             return VSConstants.S_OK;
         }
 

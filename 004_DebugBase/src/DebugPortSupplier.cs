@@ -202,7 +202,7 @@ namespace DebugBase
             // Only the first flag slot is written; a null or empty array is allowed and just skips
             // the flag.
             if (pdwFlags != null && pdwFlags.Length > 0)
-                pdwFlags[0] = ShowWarningIcon ? enum_PORT_SUPPLIER_DESCRIPTION_FLAGS.PSDF_WARNING_ICON : 0;
+                pdwFlags[0] = ShowWarningIcon ? enum_PORT_SUPPLIER_DESCRIPTION_FLAGS.PSDFLAG_SHOW_WARNING_ICON : 0;
             pbstrText = Description;
             // A null description is reported as E_FAIL, so a supplier without one shows no text.
             return (pbstrText == null) ? VSConstants.E_FAIL : VSConstants.S_OK;
