@@ -120,7 +120,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.IniLanguage {
                         info.Type = TokenType.Comment;
                         info.Color = TokenColor.Comment;
                         break;
-                    case IniGrammarLexer.CONFIGSECTION:
+                    case IniGrammarLexer.LBRACKET:
                         triggers |= TokenTriggers.MatchBraces;
                         info.Type = TokenType.Delimiter;
                         // The opening token sets the section colour and flag only when scanning
@@ -130,7 +130,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.IniLanguage {
                             this._state.InConfigSection = true;
                         }
                         break;
-                    case IniGrammarLexer.CONFIGSECTION_END:
+                    case IniGrammarLexer.RBRACKET:
                         triggers |= TokenTriggers.MatchBraces;
                         info.Type = TokenType.Delimiter;
                         // A closing token takes the section colour only when a section is open,
@@ -140,18 +140,18 @@ namespace VelraVik.UnrealScriptLanguageProvider.IniLanguage {
                             this._state.InConfigSection = false;
                         }
                         break;
-                    case IniGrammarLexer.EQUALS:
+                    case IniGrammarLexer.EQ:
                         info.Type = TokenType.Operator;
                         info.Color = TokenColor.Text;
                         // Tokens after the first '=' keep their own colour instead of the key
                         // colour.
                         this._state.HasEquals = true;
                         break;
-                    case IniGrammarLexer.STRING:
+                    case IniGrammarLexer.STRING_CONSTANT:
                         info.Type = TokenType.String;
                         info.Color = TokenColor.String;
                         break;
-                    case IniGrammarLexer.VALUE:
+                    case IniGrammarLexer.WS:
                         info.Type = TokenType.WhiteSpace;
                         break;
                     default:

@@ -126,12 +126,12 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
                 switch (nextToken.Type)
                 {
-                case UcParser.LeftParenSymbol:
+                case UcGrammarParser.LPAREN:
                     parenLevel++;
                     break;
 
-                case UcParser.RightParenSymbol:
-                case UcParser.Comma:
+                case UcGrammarParser.RPAREN:
+                case UcGrammarParser.COMMA:
                     if (parenLevel == 0)
                     {
                         // leave the separator in the stream for the caller
@@ -140,12 +140,12 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                         yield break;
                     }
 
-                    if (nextToken.Type == UcParser.RightParenSymbol)
+                    if (nextToken.Type == UcGrammarParser.RPAREN)
                         parenLevel--;
 
                     break;
 
-                case UcParser.EOF:
+                case UcGrammarParser.EOF:
                 case 110:
                 case 117:
                     yield break;
@@ -175,7 +175,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             var leftParen = NextNonWhitespaceToken();
             // Without an opening parenthesis no token is consumed beyond it, and every parameter
             // is left null.
-            if (leftParen == null || leftParen.Type != UcParser.LeftParenSymbol)
+            if (leftParen == null || leftParen.Type != UcGrammarParser.LPAREN)
                 return parameters;
 
             // Each argument is materialized with ToArray. ReadArgument is lazy and pulls from the
@@ -194,7 +194,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 if (nextToken == null)
                     break;
 
-                if (nextToken.Type == UcParser.RightParenSymbol || nextToken.Type == UcParser.PPEndMacroCall || nextToken.Type == UcParser.EOF)
+                if (nextToken.Type == UcGrammarParser.RPAREN || nextToken.Type == UcGrammarParser.NEWLINE || nextToken.Type == UcGrammarParser.EOF)
                     break;
 
                 argument = ReadArgument().ToArray();
@@ -210,7 +210,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         {
             var token = NextToken();
 
-            while (token != null && token.Type == UcParser.WS)
+            while (token != null && token.Type == UcGrammarParser.WS)
                 token = NextToken();
 
             return token;
@@ -272,7 +272,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             List<PreprocessorSymbol> list;
             // The '(' must follow the name directly. With whitespace in between, it becomes part
             // of the replacement instead of a parameter list.
-            if (next.Type == UcParser.LeftParenSymbol)
+            if (next.Type == UcGrammarParser.LPAREN)
             {
                 newSymbol._parameters = new List<string>();
 
@@ -281,10 +281,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     next = NextNonWhitespaceToken();
                     // An empty list "()" is accepted and gives a macro with zero parameters, which
                     // still consumes an argument list when it is called.
-                    if (next == null || (!IsIdentifier(next) && next.Type != UcParser.RightParenSymbol))
+                    if (next == null || (!IsIdentifier(next) && next.Type != UcGrammarParser.RPAREN))
                         return;
 
-                    if (next.Type != UcParser.RightParenSymbol)
+                    if (next.Type != UcGrammarParser.RPAREN)
                     {
                         newSymbol._parameters.Add(next.Text);
                         next = NextNonWhitespaceToken();
@@ -292,9 +292,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
                     if (next == null)
                         return;
-                } while (next.Type == UcParser.Comma);
+                } while (next.Type == UcGrammarParser.COMMA);
 
-                if (next.Type != UcParser.RightParenSymbol)
+                if (next.Type != UcGrammarParser.RPAREN)
                     return;
 
                 next = NextToken();
@@ -302,7 +302,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
             // A replacement is only captured when whitespace follows the name or the parameter
             // list. Otherwise _replacement is never assigned.
-            if (next.Type == UcParser.WS)
+            if (next.Type == UcGrammarParser.WS)
             {
                 List<IToken> replacement = new List<IToken>();
                 bool oldPreventEvaluation = _preventEvaluation;
@@ -318,7 +318,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                         if (token == null)
                             break;
 
-                        if (token.Type == UcParser.EOF || token.Type == UcParser.PPEndMacroCall)
+                        if (token.Type == UcGrammarParser.EOF || token.Type == UcGrammarParser.NEWLINE)
                             break;
 
                         replacement.Add(token);
@@ -375,7 +375,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         private void HandleIf(bool booleanConditions)
         {
             IToken next = NextNonWhitespaceToken();
-            if (next == null || next.Type != UcParser.LeftParenSymbol)
+            if (next == null || next.Type != UcGrammarParser.LPAREN)
                 return;
 
             // The condition is only pushed when the matching ')' is found. On end of input, or
@@ -389,16 +389,16 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             for (; ; )
             {
                 IToken token = NextToken();
-                if (token == null || token.Type == UcParser.EOF)
+                if (token == null || token.Type == UcGrammarParser.EOF)
                     return;
 
                 switch (token.Type)
                 {
-                case UcParser.LeftParenSymbol:
+                case UcGrammarParser.LPAREN:
                     parenthesisDepth++;
                     break;
 
-                case UcParser.RightParenSymbol:
+                case UcGrammarParser.RPAREN:
                     if (parenthesisDepth == 0)
                     {
                         // This pushes one level that `elseif, `else and `endif will later pop or
@@ -410,7 +410,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     parenthesisDepth--;
                     break;
 
-                case UcParser.PPEndMacroCall:
+                case UcGrammarParser.NEWLINE:
                     macroParenthesisDepth++;
                     if (macroParenthesisDepth > 15)
                         return;
@@ -464,7 +464,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         private void HandleIfDefined(bool invert)
         {
             IToken next = NextNonWhitespaceToken();
-            if (next == null || next.Type != UcParser.LeftParenSymbol)
+            if (next == null || next.Type != UcGrammarParser.LPAREN)
                 return;
 
             // HandleIsDefined pushes a "1" literal only when the answer matches !invert. The loop
@@ -479,16 +479,16 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             for (; ; )
             {
                 IToken token = NextToken();
-                if (token == null || token.Type == UcParser.EOF)
+                if (token == null || token.Type == UcGrammarParser.EOF)
                     return;
 
                 switch (token.Type)
                 {
-                case UcParser.LeftParenSymbol:
+                case UcGrammarParser.LPAREN:
                     parenthesisDepth++;
                     break;
 
-                case UcParser.RightParenSymbol:
+                case UcGrammarParser.RPAREN:
                     if (parenthesisDepth == 0)
                     {
                         _conditionalCode.Push(result);
@@ -498,7 +498,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     parenthesisDepth--;
                     break;
 
-                case UcParser.PPEndMacroCall:
+                case UcGrammarParser.NEWLINE:
                     macroParenthesisDepth++;
                     if (macroParenthesisDepth > 15)
                         return;
@@ -578,7 +578,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         private void HandleInclude()
         {
             IToken token = NextNonWhitespaceToken();
-            if (token == null || token.Type != UcParser.LeftParenSymbol)
+            if (token == null || token.Type != UcGrammarParser.LPAREN)
                 return;
 
             string filename = string.Empty;
@@ -590,10 +590,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             for (; ; )
             {
                 token = NextToken();
-                if (token == null || token.Type == UcParser.PPEndMacroCall || token.Type == UcParser.EOF)
+                if (token == null || token.Type == UcGrammarParser.NEWLINE || token.Type == UcGrammarParser.EOF)
                     return;
 
-                if (token.Type == UcParser.RightParenSymbol)
+                if (token.Type == UcGrammarParser.RPAREN)
                     break;
 
                 // Token texts are joined as they come, so a path split by the lexer into
@@ -640,7 +640,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             if (consumeParens)
             {
                 IToken token = NextNonWhitespaceToken();
-                if (token == null || token.Type != UcParser.LeftParenSymbol)
+                if (token == null || token.Type != UcGrammarParser.LPAREN)
                     return;
             }
 
@@ -671,7 +671,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             {
                 // Needs to be inserted so the evaluation doesn't discover a previous usage of the
                 // symbol that would negate the result
-                _tokenQueue.Push(new Queue<IToken>(Enumerable.Repeat<IToken>(new CommonToken(UcParser.PPLit, "\"1\""), 1)));
+                _tokenQueue.Push(new Queue<IToken>(Enumerable.Repeat<IToken>(new CommonToken(UcGrammarParser.STRING, "\"1\""), 1)));
                 // Each queue push is paired with a position push, so NextToken pops the two
                 // together.
                 _position.Push(new SourcePosition(InternalIncludeFilename, null));
@@ -688,7 +688,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         private void HandleUndefine()
         {
             IToken token = NextNonWhitespaceToken();
-            if (token == null || token.Type != UcParser.LeftParenSymbol)
+            if (token == null || token.Type != UcGrammarParser.LPAREN)
                 return;
 
             IToken id = NextNonWhitespaceToken();
@@ -890,7 +890,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 for (; ; )
                 {
                     IToken next = lexer.NextToken();
-                    if (next == null || next.Type == UcParser.EOF)
+                    if (next == null || next.Type == UcGrammarParser.EOF)
                         break;
 
                     // remap token offset
@@ -967,7 +967,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             // this is a quick-and-dirty preprocessor implementation. The pseudo-preprocessor rules
             // in UnrealScript.g are still present as fallback handling for the situations where
             // 'if is terminated by ')' ... etc.
-            if (!_preventEvaluation && result.Type == UcParser.PPBeginMacroOrDirective)
+            if (!_preventEvaluation && result.Type == UcGrammarParser.DIRECTIVE)
             {
                 // unrealscript identifiers are case-insensitive
                 string resultDirective = result.Text.ToUpperInvariant();
@@ -987,7 +987,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                         // Inside a false block the whole definition, up to the macro end, is
                         // skipped with evaluation off, so none of it can define or trigger
                         // anything.
-                        ScanToToken(UcParser.PPEndMacroCall, true);
+                        ScanToToken(UcGrammarParser.NEWLINE, true);
                     }
 
                     Queue<IToken> directiveQueue = new Queue<IToken>();
@@ -1049,7 +1049,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     if (!_preventEvaluation && (_conditionalCode.Count == 0 || _conditionalCode.Peek()))
                         HandleInclude();
                     else
-                        ScanToToken(UcParser.PPEndMacroCall, true);
+                        ScanToToken(UcGrammarParser.NEWLINE, true);
 
                     return NextToken();
 
@@ -1069,7 +1069,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     if (!_preventEvaluation && (_conditionalCode.Count == 0 || _conditionalCode.Peek()))
                         HandleUndefine();
                     else
-                        ScanToToken(UcParser.PPEndMacroCall, true);
+                        ScanToToken(UcGrammarParser.NEWLINE, true);
 
                     return NextToken();
 
@@ -1114,7 +1114,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 }
             }
 
-            if (_conditionalCode.Count > 0 && !_conditionalCode.Peek() && result.Type != UcParser.EOF && result.Channel != Lexer.Hidden)
+            if (_conditionalCode.Count > 0 && !_conditionalCode.Peek() && result.Type != UcGrammarParser.EOF && result.Channel != Lexer.Hidden)
             {
                 // A copy is hidden, not the original token. Cached include tokens are therefore
                 // never marked hidden for later readers.
@@ -1139,7 +1139,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             try
             {
                 IToken token = NextToken();
-                while (token != null && token.Type != UcParser.EOF && token.Type != type)
+                while (token != null && token.Type != UcGrammarParser.EOF && token.Type != type)
                     token = NextToken();
 
                 // This returns false when the input ends before a token of the given type is
@@ -1161,7 +1161,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             if (token.Channel == Lexer.Hidden)
                 return false;
 
-            if (token.Type == UcParser.PPBeginMacroOrDirective)
+            if (token.Type == UcGrammarParser.DIRECTIVE)
                 return false;
 
             if (token.Text == null)

@@ -5,7 +5,6 @@ using System.Linq;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Package;
 using Pimp.VisualStudio.LanguageService.Extensions;
-using Pimp.VisualStudio.Scanners;
 using Pimp.VisualStudio.Utility;
 using Pimp.VisualStudio.LanguageService;
 using System.Text.RegularExpressions;

@@ -575,7 +575,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 								{
 									// Two tokens back, which allows one token in between,
 									// typically the '<' in class<.
-									if (_currentToken > 1 && _tokens[_currentToken - 2].Type == UcColorableLexer.CLASS)
+									if (_currentToken > 1 && _tokens[_currentToken - 2].Type == UcColorableLexer.UK_CLASS)
 										possibleCast = true;
 								}
 
@@ -590,20 +590,20 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
 					break;
 
-				case UcColorableLexer.INCLUDE:
+				case UcColorableLexer.DIRECTIVE:
 					if (string.Equals(text, "`include", StringComparison.OrdinalIgnoreCase))
 						_inInclude = true;
 					info.Type = TokenType.Text;
 					info.Color = PreprocessorColor;
 					break;
 
-				case UcColorableLexer.STRING_LITERAL:
+				case UcColorableLexer.STRING:
 					info.Type = TokenType.String;
 					info.Color = TokenColor.String;
 					break;
 
-				case UcColorableLexer.DOUBLE_QUOTE:
-					// A double quote toggles name-literal mode. Everything until the matching
+				case UcColorableLexer.SQUOTE:
+					// A single quote toggles name-literal mode. Everything until the matching
 					// quote is colored as a string.
 					_state.InName = !_state.InName;
 					info.Type = TokenType.Literal;
@@ -624,13 +624,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 					}
 					break;
 
-				case UcColorableLexer.INTEGER_LITERAL:
-				case UcColorableLexer.REAL_LITERAL:
+				case UcColorableLexer.INTEGER:
+				case UcColorableLexer.REAL:
 					info.Type = TokenType.Literal;
 					info.Color = TokenColor.Number;
 					break;
 
-				case UcColorableLexer.LEFT_PARENTHESIS:
+				case UcColorableLexer.LPAREN:
 					if (_state.InDefaultProperties)
 					{
 						if (ExtraSuggestive)
@@ -644,13 +644,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 					ParenthesisLevel++;
 					// All delimiter cases share the tail at LESS_THAN, which colors the token,
 					// adds brace matching and clears the pending local identifier.
-					goto case UcColorableLexer.LESS_THAN;
+					goto case UcColorableLexer.LT;
 
-				case UcColorableLexer.LEFT_SQUARE_BRACKET:
+				case UcColorableLexer.LBRACKET:
 					info.Trigger |= TokenTriggers.ParameterStart;
-					goto case UcColorableLexer.LESS_THAN;
+					goto case UcColorableLexer.LT;
 
-				case UcColorableLexer.RIGHT_PARENTHESIS:
+				case UcColorableLexer.RPAREN:
 					if (!_state.InDefaultProperties)
 						info.Trigger |= TokenTriggers.ParameterEnd;
 
@@ -662,15 +662,15 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 						_inInclude = false;
 						_state.InFuncDeclaration = false;
 					}
-					goto case UcColorableLexer.LESS_THAN;
+					goto case UcColorableLexer.LT;
 
-				case UcColorableLexer.RIGHT_SQUARE_BRACKET:
+				case UcColorableLexer.RBRACKET:
 					// A ']' in a local declaration records the identifier before it, as in an
 					// array-sized local.
 					if (_state.InLocalDeclaration && CodeElementTracker != null && _previousLocalIdentifier != null)
 						CodeElementTracker.AddLocalVariable(Line, _previousLocalIdentifier);
 					info.Trigger |= TokenTriggers.ParameterEnd;
-					goto case UcColorableLexer.LESS_THAN;
+					goto case UcColorableLexer.LT;
 
 				case UcColorableLexer.COMMA:
 					if (_state.InDefaultProperties)
@@ -689,13 +689,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 						info.Trigger |= TokenTriggers.ParameterNext;
 					}
 
-					goto case UcColorableLexer.LESS_THAN;
+					goto case UcColorableLexer.LT;
 
-				case UcColorableLexer.LEFT_CURLY_BRACKET:
+				case UcColorableLexer.LBRACE:
 					BlockLevel++;
-					goto case UcColorableLexer.LESS_THAN;
+					goto case UcColorableLexer.LT;
 
-				case UcColorableLexer.RIGHT_CURLY_BRACKET:
+				case UcColorableLexer.RBRACE:
 					// BlockLevel counts braces opened on this line only. The sum with the
 					// start-of-line level is the real depth, and it is never allowed to drop below
 					// zero.
@@ -711,9 +711,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 							_state.InStructDeclaration = false;
 						}
 					}
-					goto case UcColorableLexer.LESS_THAN;
+					goto case UcColorableLexer.LT;
 
-				case UcColorableLexer.SEMICOLON:
+				case UcColorableLexer.SEMI:
 					if (_state.InLocalDeclaration && CodeElementTracker != null && _previousLocalIdentifier != null)
 					{
 						CodeElementTracker.AddLocalVariable(Line, _previousLocalIdentifier);
@@ -721,16 +721,16 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
 					_state.InVarDeclaration = false;
 					_state.InLocalDeclaration = false;
-					goto case UcColorableLexer.LESS_THAN;
+					goto case UcColorableLexer.LT;
 
-				case UcColorableLexer.GREATER_THAN:
-				case UcColorableLexer.LESS_THAN:
+				case UcColorableLexer.GT:
+				case UcColorableLexer.LT:
 					info.Type = TokenType.Delimiter;
 					info.Color = TokenColor.Text;
 
 					// Comma and semicolon reach this shared tail too but are not braces, so they
 					// get no brace matching.
-					if (token.Type != UcColorableLexer.COMMA && token.Type != UcColorableLexer.SEMICOLON)
+					if (token.Type != UcColorableLexer.COMMA && token.Type != UcColorableLexer.SEMI)
 						info.Trigger |= TokenTriggers.MatchBraces;
 
 					_previousLocalIdentifier = null;
@@ -740,9 +740,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 					info.Trigger |= TokenTriggers.MemberSelect;
 					goto default;
 
-				case UcColorableLexer.DELEGATE:
-				case UcColorableLexer.FUNCTION:
-				case UcColorableLexer.EVENT:
+				case UcColorableLexer.UK_DELEGATE:
+				case UcColorableLexer.UK_FUNCTION:
+				case UcColorableLexer.UK_EVENT:
 					// Function-like keywords begin a declaration only at class scope, or directly
 					// inside a struct, and never inside parentheses.
 					if (BlockLevelAtStartOfLine + BlockLevel == 0 && ParenthesisLevel == 0)
@@ -751,19 +751,19 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 						_state.InFuncDeclaration = true;
 					goto default;
 
-				case UcColorableLexer.ENUM:
-				case UcColorableLexer.STATE:
-				case UcColorableLexer.STRUCT:
+				case UcColorableLexer.UK_ENUM:
+				case UcColorableLexer.UK_STATE:
+				case UcColorableLexer.UK_STRUCT:
 					if (BlockLevelAtStartOfLine + BlockLevel == 0 && ParenthesisLevel == 0)
 						_state.InStructDeclaration = true;
 					goto default;
 
-				case UcColorableLexer.LOCAL:
+				case UcColorableLexer.UK_LOCAL:
 					_state.InVarDeclaration = true;
 					_state.InLocalDeclaration = true;
 					goto default;
 
-				case UcColorableLexer.VAR:
+				case UcColorableLexer.UK_VAR:
 					if (BlockLevelAtStartOfLine + BlockLevel == 0 && ParenthesisLevel == 0)
 						_state.InVarDeclaration = true;
 					if (BlockLevelAtStartOfLine + BlockLevel == 1 && _state.InStructDeclaration && ParenthesisLevel == 0)
@@ -778,7 +778,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
 						// A keyword type such as int in a local declaration is held until a real
 						// name replaces it.
-						if (_state.InLocalDeclaration && token.Type != UcColorableLexer.LOCAL)
+						if (_state.InLocalDeclaration && token.Type != UcColorableLexer.UK_LOCAL)
 							_previousLocalIdentifier = token;
 					}
 					else
@@ -819,7 +819,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 					info.Color = TokenColor.String;
 				if (_inInclude)
 				{
-					if (ParenthesisLevel > 0 && info.Token != UcColorableLexer.RIGHT_PARENTHESIS && info.Token != UcColorableLexer.LEFT_PARENTHESIS)
+					if (ParenthesisLevel > 0 && info.Token != UcColorableLexer.RPAREN && info.Token != UcColorableLexer.LPAREN)
 						info.Color = TokenColor.String;
 				}
 
@@ -868,8 +868,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 				{
 					switch (info.Token)
 					{
-					case UcColorableLexer.CLASS:
-					case UcColorableLexer.NAME:
+					case UcColorableLexer.UK_CLASS:
+					case UcColorableLexer.UK_NAME:
 						info.Type = TokenType.Identifier;
 						info.Color = TokenColor.Text;
 						break;
@@ -973,29 +973,29 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 				case TokenType.Keyword:
 					switch (info.Token)
 					{
-					case UcColorableLexer.ARRAY:
-					case UcColorableLexer.BOOL:
-					case UcColorableLexer.CLASS:
-					case UcColorableLexer.FLOAT:
-					case UcColorableLexer.INT:
-					case UcColorableLexer.INTERFACE:
-					case UcColorableLexer.NAME:
-					case UcColorableLexer.STRING:
+					case UcColorableLexer.UK_ARRAY:
+					case UcColorableLexer.UK_BOOL:
+					case UcColorableLexer.UK_CLASS:
+					case UcColorableLexer.UK_FLOAT:
+					case UcColorableLexer.UK_INT:
+					case UcColorableLexer.UK_INTERFACE:
+					case UcColorableLexer.UK_NAME:
+					case UcColorableLexer.UK_STRING:
 						_state.BlockUserType = _state.InVarDeclaration || _state.InFuncDeclaration || (_state.InStructDeclaration && BlockLevelAtStartOfLine + BlockLevel == 0);
 						break;
 
-					case UcColorableLexer.ENUM:
-					case UcColorableLexer.STRUCT:
+					case UcColorableLexer.UK_ENUM:
+					case UcColorableLexer.UK_STRUCT:
 						_state.BlockUserType = _state.InVarDeclaration || _state.InFuncDeclaration || (_state.InStructDeclaration && BlockLevelAtStartOfLine + BlockLevel > 0);
 						break;
 
-					case UcColorableLexer.STATE:
+					case UcColorableLexer.UK_STATE:
 						_state.BlockUserType = _state.InVarDeclaration || _state.InFuncDeclaration;
 						break;
 
-					case UcColorableLexer.BYTE:
-					case UcColorableLexer.LOCAL:
-					case UcColorableLexer.STATIC:
+					case UcColorableLexer.UK_BYTE:
+					case UcColorableLexer.UK_LOCAL:
+					case UcColorableLexer.UK_STATIC:
 					default:
 						_state.BlockUserType = false;
 						break;

@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Antlr.VisualStudio.Package;
 using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.Package;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -143,8 +144,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 {
                     switch (info.Current.Token)
                     {
-                    case UnrealScriptLexer.IDENTIFIER:
-                    case UnrealScriptLexer.IDENTIFIER2:
+                    case UcColorableLexer.IDENTIFIER:
                         return info.CurrentSpan;
                     }
                 }
@@ -662,7 +662,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     return new TextSpan();
             }
 
-            if (walker.Current.Token != UnrealScriptLexer.RCURLY)
+            if (walker.Current.Token != UcColorableLexer.RBRACE)
                 return new TextSpan();
 
             // get region of the block in which the brace resides
@@ -694,17 +694,17 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 switch (walker.Current.Token)
                 {
                     // found the beginning of the block
-                case UnrealScriptLexer.LCURLY:
-                case UnrealScriptLexer.RCURLY:
-                case UnrealScriptLexer.SEMI:
+                case UcColorableLexer.LBRACE:
+                case UcColorableLexer.RBRACE:
+                case UcColorableLexer.SEMI:
                     done = true;
                     break;
 
-                case UnrealScriptLexer.RPAREN:
+                case UcColorableLexer.RPAREN:
                     parenthesisLevel++;
                     break;
 
-                case UnrealScriptLexer.LPAREN:
+                case UcColorableLexer.LPAREN:
                     if (parenthesisLevel > 0)
                     {
                         parenthesisLevel--;
@@ -717,26 +717,22 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
                     break;
 
-                case UnrealScriptLexer.IF:
-                case UnrealScriptLexer.FOR:
-                case UnrealScriptLexer.ELSE:
-                case UnrealScriptLexer.DO:
-                case UnrealScriptLexer.CASE:
-                case UnrealScriptLexer.RETURN:
-                case UnrealScriptLexer.BREAK:
-                case UnrealScriptLexer.BYTE:
-                case UnrealScriptLexer.INT:
-                case UnrealScriptLexer.FLOAT:
-                case UnrealScriptLexer.ENUM:
-                case UnrealScriptLexer.STRING:
-                case UnrealScriptLexer.VECTOR:
-                case UnrealScriptLexer.ROTATOR:
-                case UnrealScriptLexer.STRUCT:
-                case UnrealScriptLexer.REPLICATION:
-                case UnrealScriptLexer.STATICCONSTARRAY:
-                case UnrealScriptLexer.INTEGER:
-                case UnrealScriptLexer.QUOTED_STRING:
-                case UnrealScriptLexer.FLOATING_POINT_NUMBER:
+                case UcColorableLexer.UK_IF:
+                case UcColorableLexer.UK_FOR:
+                case UcColorableLexer.UK_ELSE:
+                case UcColorableLexer.UK_DO:
+                case UcColorableLexer.UK_CASE:
+                case UcColorableLexer.UK_RETURN:
+                case UcColorableLexer.UK_BYTE:
+                case UcColorableLexer.UK_INT:
+                case UcColorableLexer.UK_FLOAT:
+                case UcColorableLexer.UK_ENUM:
+                case UcColorableLexer.UK_STRING:
+                case UcColorableLexer.UK_STRUCT:
+                case UcColorableLexer.UK_REPLICATION:
+                case UcColorableLexer.INTEGER:
+                case UcColorableLexer.STRING:
+                case UcColorableLexer.REAL:
                     if (parenthesisLevel == 0)
                     {
                         done = true;
@@ -774,10 +770,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             {
                 switch (walker.Current.Token)
                 {
-                case UnrealScriptLexer.LCURLY:
+                case UcColorableLexer.LBRACE:
                     return true;
 
-                case UnrealScriptLexer.RCURLY:
+                case UcColorableLexer.RBRACE:
                     // A nested "}" is skipped by recursing until its own "{" is found, so the
                     // inner braces are balanced out.
                     if (!MoveToOpeningBrace(walker))

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using Antlr.VisualStudio.Package;
-using Pimp.VisualStudio.LanguageService;
 using Pimp.VisualStudio.Utility.Extensions;
 using VelraVik.UnrealScriptLanguageProvider.UcProject;
 using Export = VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache.PackageScanner.Export;

@@ -63,7 +63,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
                 // A parent that is not a cached type becomes null before it is passed to
                 // FromCache.
                 var parent = _cachedElement.Parent as UcCachedType;
-                return FromCache(parent);
+                return UcType.FromCache(parent);
             }
         }
 

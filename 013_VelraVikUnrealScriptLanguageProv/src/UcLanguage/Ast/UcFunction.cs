@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
-using Antlr.Parser;
 using Antlr.VisualStudio.Package;
 using Microsoft.VisualStudio.Package;
 using Microsoft.VisualStudio.Shell.Interop;

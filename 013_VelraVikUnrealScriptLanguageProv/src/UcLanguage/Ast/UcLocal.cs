@@ -4,7 +4,6 @@ using Antlr.VisualStudio.Package;
 using Microsoft.VisualStudio.TextManager.Interop;
 using Pimp.VisualStudio.Utility;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
-using Antlr.Parser;
 using Microsoft.VisualStudio.Package;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast

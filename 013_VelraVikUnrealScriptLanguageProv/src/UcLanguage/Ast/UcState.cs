@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Antlr.VisualStudio.Package;
 using Microsoft.VisualStudio.TextManager.Interop;
-using Pimp.VisualStudio.LanguageService.Lexer;
 using Pimp.VisualStudio.Utility;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library;
-using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Parser;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Antlr.VisualStudio.Package;
 using Microsoft.VisualStudio.TextManager.Interop;
-using Pimp.VisualStudio.LanguageService.Lexer;
 using Pimp.VisualStudio.Utility;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library;

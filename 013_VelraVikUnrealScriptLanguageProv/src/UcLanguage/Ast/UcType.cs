@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Antlr.VisualStudio.Package;
-using Pimp.VisualStudio.LanguageService;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast

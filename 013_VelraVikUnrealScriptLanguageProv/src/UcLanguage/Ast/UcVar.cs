@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library;
 using System.Linq;
-using Pimp.VisualStudio.LanguageService;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
 {

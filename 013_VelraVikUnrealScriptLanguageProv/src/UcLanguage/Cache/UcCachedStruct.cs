@@ -2,7 +2,6 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
 {
     using Microsoft.VisualStudio.TextManager.Interop;
     using Microsoft.VisualStudio;
-    using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Parsing;
 
     /// <summary>
     /// A struct keeps only the base type's name and member list; it adds nothing beyond its own

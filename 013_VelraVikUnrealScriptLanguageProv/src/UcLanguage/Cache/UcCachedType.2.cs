@@ -164,17 +164,17 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
         private static Name GetPackageFromFilename(string filename)
         {
             if (string.IsNullOrEmpty(filename))
-                return Name.Empty;
+                return Cache.Name.Empty;
 
             filename = System.IO.Path.GetFullPath(filename);
             string dirname = System.IO.Path.GetDirectoryName(filename);
             if (!System.IO.Path.GetFileName(dirname).Equals("classes", StringComparison.OrdinalIgnoreCase))
-                return Name.Empty;
+                return Cache.Name.Empty;
 
             string packageDir = System.IO.Path.GetDirectoryName(dirname);
             string packageName = System.IO.Path.GetFileName(packageDir);
             if (!IsValidPackage(packageName))
-                return Name.Empty;
+                return Cache.Name.Empty;
 
             return new Name(packageName);
         }
