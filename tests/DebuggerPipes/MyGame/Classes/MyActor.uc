@@ -1,0 +1,9 @@
+class MyActor extends Object;
+
+var bool bHidden;
+
+event Tick(float DeltaTime)
+{
+    // nothing but a line to stop on
+    bHidden = !bHidden;
+}
