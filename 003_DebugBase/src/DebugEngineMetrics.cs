@@ -16,14 +16,14 @@ namespace DebugBase
         /// </summary>
         public const string AddressBP = "";
 
-        public const string AlwaysLoadLocal = "";
+        public const string AlwaysLoadLocal = "AlwaysLoadLocal";
 
         public const string LoadInDebuggeeSession = "";
 
         public const string LoadedByDebuggee = "";
 
         //When set, allows the debugging of a process that is already running.
-        public const string Attach = "";
+        public const string Attach = "Attach";
 
         //When set, allow the use of breakpoints on specific call stack.
         public const string CallStackBP = "";
@@ -35,7 +35,7 @@ namespace DebugBase
         public const string DataBP = "";
 
         //When set, causes the Native disassembly window to show.
-        public const string Disassembly = "";
+        public const string Disassembly = "Disassembly";
 
         //When set, allows the debugger to write out mini-dumps of the debuggee.
         public const string DumpWriting = "";
@@ -56,7 +56,7 @@ namespace DebugBase
         public const string Memory = "";
 
         //This string value is the CLSID of the port supplier to use for this engine.
-        public const string PortSupplier = "";
+        public const string PortSupplier = "PortSupplier";
 
         //When set, causes the Native registers window to show.
         public const string Registers = "";
@@ -74,10 +74,10 @@ namespace DebugBase
         public const string ShowNonUserCode = "";
 
         //This string value identifies the engine id of a program provider that can create a program node given information about a process about to be attached to.
-        public const string ProgramProvider = "";
+        public const string ProgramProvider = "ProgramProvider";
 
         //This boolean value indicates if an engine with the program provider capability has to be loaded in the process that is being debugged.  
-        public const string AlwaysLoadProgramProviderLocal = "";
+        public const string AlwaysLoadProgramProviderLocal = "AlwaysLoadProgramProviderLocal";
 
         //Indicates if a program provider can attach to any process.
         public const string EngineCanWatchProcess = "";
@@ -101,7 +101,7 @@ namespace DebugBase
         public const string WarnIfNoUserCodeOnLaunch = "";
 
         //This string value contains the AutoSelect priority
-        public const string AutoSelectPriority = "";
+        public const string AutoSelectPriority = "AutoSelectPriority";
 
         //This string value contains the list of engines Ids that are incompatible with the engine being written
         public const string AutoSelectIncompatibleList = "";

@@ -71,8 +71,8 @@ namespace DebugBase
 
         /// <summary>
         /// Searches for a metric value under
-        /// Software\Microsoft\VisualStudio\9.0\AD7Metrics\&lt;type&gt;. For example, DebugEngine
-        /// with metric "CLSID" reads the value "CLSID" under ...\9.0\AD7Metrics\Engine. Returns
+        /// Software\Microsoft\VisualStudio\9.0\AD7Metrics\&lt;type&gt;\{section}. For example, DebugEngine
+        /// with metric "CLSID" reads the value "CLSID" under ...\9.0\AD7Metrics\Engine\{section}. Returns
         /// null when neither hive holds a non-null value.
         /// </summary>
         private static object GetMetric(string machine, MetricTypes type, Guid section, string metric,
@@ -96,7 +96,7 @@ namespace DebugBase
                     key = key.OpenSubKey(root);
                     if (key != null)
                     {
-                        key = key.OpenSubKey(typeString);
+                        key = key.OpenSubKey(typeString + @"\" + section.ToString("B"));
                         if (key != null)
                         {
                             object result = key.GetValue(metric);

@@ -26,6 +26,7 @@ namespace DebugBase {
         }
 
         public virtual void Enable(bool enabled) {
+            State = enabled ? enum_BP_STATE.BPS_ENABLED : enum_BP_STATE.BPS_DISABLED;
         }
 
         /// <summary>

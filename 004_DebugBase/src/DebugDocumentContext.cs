@@ -23,7 +23,7 @@ namespace DebugBase
             {
                 // Built from Url, so it needs FileName to be a valid absolute path or URI;
                 // otherwise the Uri constructor throws.
-                return Path.GetFileNameWithoutExtension(new Uri(Url).AbsolutePath);
+                return Path.GetFileNameWithoutExtension(Uri.UnescapeDataString(new Uri(Url).AbsolutePath));
             }
         }
 

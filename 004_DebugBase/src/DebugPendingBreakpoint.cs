@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Debugger.Interop;
@@ -121,13 +122,12 @@ namespace DebugBase {
         int IDebugPendingBreakpoint2.CanBind(out IEnumDebugErrorBreakpoints2 ppErrorEnum) {
             // The out parameter is cleared first so that the S_OK path hands back null.
             ppErrorEnum = null;
-            // The CanBind property is read twice here, so an override must return the same null or
-            // non-null result on each read.
-            if (CanBind != null) {
-                ppErrorEnum = new EnumDebugErrorBreakpoints(CanBind);
+            var errors = CanBind;
+            if (errors != null && errors.Any()) {
+                ppErrorEnum = new EnumDebugErrorBreakpoints(errors);
             }
-            // Any non-null error list gives S_FALSE, even an empty one. An override that returns
-            // an empty array reports S_FALSE, and only null yields S_OK with a null enumerator.
+            // Only a non-empty error list gives S_FALSE. Null or an empty list yields S_OK with a
+            // null enumerator.
             return (ppErrorEnum != null) ? VSConstants.S_FALSE : VSConstants.S_OK;
         }
 

@@ -93,12 +93,16 @@ namespace DebugBase {
         /// <summary>
         /// VS asked to Attach.
         /// </summary>
-        protected abstract AttachError Attach();
+        protected virtual AttachError Attach() {
+            return AttachError.Success;
+        }
 
         /// <summary>
         /// VS asked to Execute.
         /// </summary>
-        protected abstract void Execute();
+        protected virtual void Execute() {
+            Execute(null);
+        }
 
         /// <summary>
         /// VS asked to Execute a thread.
