@@ -1,6 +1,7 @@
 // Stand-in game (see Game.cs): the "script" it runs, read from the .uc files it is given. No
 // compiler, no interpreter: it knows the classes, their variables, functions, locals and code
-// lines, and keeps every int/float/bool/byte variable in a 4-byte slot of its memory array.
+// lines, and keeps every int/float/bool/byte variable in a 4-byte slot of its memory array,
+// starting from the class's defaultproperties.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,7 +78,7 @@ namespace StandInGame {
             Function func = null;
             var funcText = new StringBuilder();
             int depth = 0, funcDepth = 0;
-            bool inComment = false;
+            bool inComment = false, inDefaults = false;
             for (var i = 0; i < lines.Length; i++) {
                 var text = StripComments(lines[i], ref inComment).Trim();
                 if (text.Length == 0) {
@@ -90,6 +91,12 @@ namespace StandInGame {
                     cls.BaseName = m.Groups[2].Success ? m.Groups[2].Value : null;
                     continue;
                 }
+                if (depth == 0 && text.StartsWith("defaultproperties", StringComparison.OrdinalIgnoreCase))
+                    inDefaults = true;
+                m = Regex.Match(text, @"^(\w+)\s*=\s*(.+)$");
+                var v = m.Success && inDefaults ? cls.Vars.FirstOrDefault(x => string.Equals(x.Name, m.Groups[1].Value, StringComparison.OrdinalIgnoreCase)) : null;
+                if (v != null)
+                    SetValue(v, m.Groups[2].Value.Trim());
                 m = FuncDecl.Match(text);
                 if (func == null && m.Success) {
                     func = new Function { Class = cls, Name = m.Groups[1].Value, FirstLine = i + 1 };
@@ -114,6 +121,7 @@ namespace StandInGame {
                 if (func != null)
                     funcText.Append(lines[i]).Append('\n');
                 depth += text.Count(c => c == '{') - text.Count(c => c == '}');
+                inDefaults &= depth > 0 || text.StartsWith("defaultproperties", StringComparison.OrdinalIgnoreCase);
                 if (func != null && depth <= funcDepth && (text.Contains("}") || text.EndsWith(";"))) {
                     // The function's text becomes its "code" in memory, read by the disassembly.
                     var code = Encoding.UTF8.GetBytes(funcText.ToString());
