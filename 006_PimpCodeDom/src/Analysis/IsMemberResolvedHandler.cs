@@ -108,6 +108,52 @@ namespace Pimp.CodeDom.Analysis
       return handler(member);
     }
 
+    /// <summary>
+    /// A declaration is resolved when the code it holds is.
+    /// </summary>
+    protected override bool OnEventDeclaration(IEventDeclaration member)
+    {
+      return true;
+    }
+
+    protected override bool OnFieldDeclaration(IFieldDeclaration member)
+    {
+      return HandleExpression(member.Initializer);
+    }
+
+    protected override bool OnMethodDeclaration(IMethodDeclaration member)
+    {
+      return HandleStatement(member.Body);
+    }
+
+    protected override bool OnPropertyDeclaration(IPropertyDeclaration member)
+    {
+      return HandleExpression(member.Initializer);
+    }
+
+    /// <summary>
+    /// A bare reference is unresolved, as for type references.
+    /// </summary>
+    protected override bool OnEventReference(IEventReference member)
+    {
+      return false;
+    }
+
+    protected override bool OnFieldReference(IFieldReference member)
+    {
+      return false;
+    }
+
+    protected override bool OnMethodReference(IMethodReference member)
+    {
+      return false;
+    }
+
+    protected override bool OnPropertyReference(IPropertyReference member)
+    {
+      return false;
+    }
+
     class BestHandler : IComparer<Type>
     {
       private Type _type;

@@ -186,6 +186,25 @@ namespace Pimp.CodeDom.Analysis
         }
 
         /// <summary>
+        /// Handles <see cref="IFunctionPointer"/> instances.
+        /// </summary>
+        protected override bool OnFunctionPointer(IFunctionPointer type)
+        {
+            // Resolved when the return type and every parameter type are.
+            return (type.ReturnType == null || this.HandleType(type.ReturnType.Type))
+                && type.Parameters.All(p => this.HandleType(p.ParameterType));
+        }
+
+        /// <summary>
+        /// Handles <see cref="IGenericArgument"/> instances.
+        /// </summary>
+        protected override bool OnGenericArgument(IGenericArgument type)
+        {
+            // A generic argument stands for a declared parameter.
+            return true;
+        }
+
+        /// <summary>
         /// Handles <see cref="IOptionalModifier"/> instances.
         /// </summary>
         protected override bool OnOptionalModifier(IOptionalModifier type)

@@ -14,6 +14,7 @@ namespace Pimp.CodeDom.Analysis
         {
             IBlockStatement result = new BlockStatement();
             IVariableDeclaration temporaryVariable = CreateTemporaryVariable(statement.Expression);
+            result.Statements.Add(new ExpressionStatement(new AssignExpression(new VariableDeclarationExpression { Variable = temporaryVariable }, statement.Expression)));
             IMethodInvokeExpression enterStatement = CreateMethodInvokeExpression(typeof(System.Threading.Monitor), "Enter", new VariableReferenceExpression(temporaryVariable));
 
             result.Statements.Add(new ExpressionStatement(enterStatement));

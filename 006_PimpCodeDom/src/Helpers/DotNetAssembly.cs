@@ -15,13 +15,13 @@ namespace Pimp.CodeDom.Helpers
         private IAssemblyManager _assemblyManager;
         private IModule[] _modules;
 
-        public DotNetAssembly(Assembly assembly, IAssemblyManager assemblyManager)
+        public DotNetAssembly(System.Reflection.Assembly assembly, IAssemblyManager assemblyManager)
         {
             this.Assembly = assembly;
             _assemblyManager = assemblyManager;
         }
 
-        public Assembly Assembly { get; private set; }
+        public System.Reflection.Assembly Assembly { get; private set; }
 
         public IAssemblyManager AssemblyManager
         {

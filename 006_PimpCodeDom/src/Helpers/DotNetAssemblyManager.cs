@@ -36,7 +36,7 @@ namespace Pimp.CodeDom.Helpers
         {
             // Loaded reflection-only, so it can be inspected but its code cannot run.
             DotNetAssembly assembly = new DotNetAssembly(
-                Assembly.ReflectionOnlyLoadFrom(location),
+                System.Reflection.Assembly.ReflectionOnlyLoadFrom(location),
                 this
             );
 

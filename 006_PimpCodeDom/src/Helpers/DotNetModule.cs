@@ -13,9 +13,9 @@ namespace Pimp.CodeDom.Helpers
         /// <summary>
         /// Assigned once in the constructor. No shown member reads it yet.
         /// </summary>
-        private Module _module;
+        private System.Reflection.Module _module;
 
-        public DotNetModule(Module module)
+        public DotNetModule(System.Reflection.Module module)
         {
             this._module = module;
         }

@@ -1,0 +1,9 @@
+namespace Pimp.CodeDom
+{
+    /// <summary>
+    /// Carries no state of its own; only the constraint kind matters.
+    /// </summary>
+    public interface IValueTypeConstraint : IType, System.IComparable<IType>
+    {
+    }
+}

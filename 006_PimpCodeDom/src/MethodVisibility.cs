@@ -1,0 +1,16 @@
+namespace Pimp.CodeDom
+{
+    /// <summary>
+    /// PrivateScope is this enum's default value, 0.
+    /// </summary>
+    public enum MethodVisibility
+    {
+        PrivateScope,
+        Private,
+        FamilyAndAssembly,
+        Assembly,
+        Family,
+        FamilyOrAssembly,
+        Public,
+    }
+}
