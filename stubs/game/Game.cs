@@ -117,13 +117,18 @@ namespace StandInGame {
         void Stop() {
             _running = false;
             _watches.Clear();
+            Send(13, 0, 0, _code[_pc].Item1.Class.FullName, null);
+            Send(11, (uint)_code[_pc].Item2, 0, null, null);
+            SendStack();
+            Send(0, 0, 0, null, null);
+        }
+
+        void SendStack() {
+            // One frame: the function of the current line.
             var func = _code[_pc].Item1;
             var line = _code[_pc].Item2;
-            Send(13, 0, 0, func.Class.FullName, null);
-            Send(11, (uint)line, 0, null, null);
             Send(14, 0, 0, null, null);
             Send(15, (uint)line, (uint)func.LineOffsets[line], func.FrameText(line), string.Format("{0},{1:X}", func.CodeSize, func.CodeAddress));
-            Send(0, 0, 0, null, null);
         }
 
         void Send(int id, uint dword1, uint dword2, string string1, string string2) {
@@ -212,9 +217,7 @@ namespace StandInGame {
                     Stop();
                     break;
                 case "getstack":
-                    var func = _code[_pc].Item1;
-                    Send(14, 0, 0, null, null);
-                    Send(15, (uint)_code[_pc].Item2, (uint)func.LineOffsets[_code[_pc].Item2], func.FrameText(_code[_pc].Item2), string.Format("{0},{1:X}", func.CodeSize, func.CodeAddress));
+                    SendStack();
                     break;
                 case "addwatch":
                     _userWatches.Add(arg);
