@@ -58,23 +58,23 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage {
     /// These lazy values are computed once per GatherInfo. While a debugger is attached they are
     /// recomputed on every read, so they are never stale in a watch window.
     /// </summary>
-    public bool CurrentLineEndsBlock { [DebuggerStepThrough] get { if (Debugger.IsAttached || !_currentLineEndsBlock.HasValue) _currentLineEndsBlock = GetCurrentLineEndsBlock(); return _currentLineEndsBlock.Value; } }
-    public string BlockIndent { [DebuggerStepThrough] get { if (Debugger.IsAttached || _blockIndent == null) _blockIndent = GetBlockIndent(); return _blockIndent; } }
-    public bool ExpectingNestedStatement { [DebuggerStepThrough] get { if (Debugger.IsAttached || !_expectingNestedStatement.HasValue) _expectingNestedStatement = IsExpectingNestedStatement(); return _expectingNestedStatement.Value; } }
-    public bool StatementClosed { [DebuggerStepThrough] get { if (Debugger.IsAttached || !_statementClosed.HasValue) _statementClosed = IsStatementClosed(); return _statementClosed.Value; } }
-    public string StatementIndent { [DebuggerStepThrough] get { if (Debugger.IsAttached || _statementIndent == null) _statementIndent = GetStatementIndent(); return _statementIndent; } }
-    public string PreviousIndent { [DebuggerStepThrough] get { if (Debugger.IsAttached || _previousIndent == null) _previousIndent = GetPreviousIndent(); return _previousIndent; } }
+    public bool CurrentLineEndsBlock { [DebuggerStepThrough] get { if (System.Diagnostics.Debugger.IsAttached || !_currentLineEndsBlock.HasValue) _currentLineEndsBlock = GetCurrentLineEndsBlock(); return _currentLineEndsBlock.Value; } }
+    public string BlockIndent { [DebuggerStepThrough] get { if (System.Diagnostics.Debugger.IsAttached || _blockIndent == null) _blockIndent = GetBlockIndent(); return _blockIndent; } }
+    public bool ExpectingNestedStatement { [DebuggerStepThrough] get { if (System.Diagnostics.Debugger.IsAttached || !_expectingNestedStatement.HasValue) _expectingNestedStatement = IsExpectingNestedStatement(); return _expectingNestedStatement.Value; } }
+    public bool StatementClosed { [DebuggerStepThrough] get { if (System.Diagnostics.Debugger.IsAttached || !_statementClosed.HasValue) _statementClosed = IsStatementClosed(); return _statementClosed.Value; } }
+    public string StatementIndent { [DebuggerStepThrough] get { if (System.Diagnostics.Debugger.IsAttached || _statementIndent == null) _statementIndent = GetStatementIndent(); return _statementIndent; } }
+    public string PreviousIndent { [DebuggerStepThrough] get { if (System.Diagnostics.Debugger.IsAttached || _previousIndent == null) _previousIndent = GetPreviousIndent(); return _previousIndent; } }
 
     /// <summary>
     /// Returns null while the caret position is unknown (Line is -1). PreviousLine is also null on
     /// the first line.
     /// </summary>
-    public string CurrentLine { [DebuggerStepThrough] get { if (Line >= 0) { if (Debugger.IsAttached || _currentLine == null) _currentLine = ViewFilter.Source.GetLine(Line); } return _currentLine; } }
-    public string PreviousLine { [DebuggerStepThrough] get { if (Line > 0) { if (Debugger.IsAttached || _previousLine == null) _previousLine = ViewFilter.Source.GetLine(Line - 1); } return _previousLine; } }
+    public string CurrentLine { [DebuggerStepThrough] get { if (Line >= 0) { if (System.Diagnostics.Debugger.IsAttached || _currentLine == null) _currentLine = ViewFilter.Source.GetLine(Line); } return _currentLine; } }
+    public string PreviousLine { [DebuggerStepThrough] get { if (Line > 0) { if (System.Diagnostics.Debugger.IsAttached || _previousLine == null) _previousLine = ViewFilter.Source.GetLine(Line - 1); } return _previousLine; } }
     public string TrimmedCurrentLine { get { if (_trimmedCurrent == null && CurrentLine != null) _trimmedCurrent = CurrentLine.Trim(); return (_trimmedCurrent ?? String.Empty); } }
     public string TrimmedPreviousLine { get { if (_trimmedPrevious == null && PreviousLine != null) _trimmedPrevious = PreviousLine.Trim(); return (_trimmedPrevious ?? String.Empty); } }
-    public TokenInfo[] CurrentLineTokens { [DebuggerStepThrough] get { if (Line >= 0) { if (Debugger.IsAttached || _currentTokens == null) _currentTokens = ViewFilter.Source.GetLineInfo(Line); } return _currentTokens; } }
-    public TokenInfo[] PreviousLineTokens { [DebuggerStepThrough] get { if (Line > 0) { if (Debugger.IsAttached || _previousTokens == null) _previousTokens = ViewFilter.Source.GetLineInfo(Line - 1); } return _previousTokens; } }
+    public TokenInfo[] CurrentLineTokens { [DebuggerStepThrough] get { if (Line >= 0) { if (System.Diagnostics.Debugger.IsAttached || _currentTokens == null) _currentTokens = ViewFilter.Source.GetLineInfo(Line); } return _currentTokens; } }
+    public TokenInfo[] PreviousLineTokens { [DebuggerStepThrough] get { if (Line > 0) { if (System.Diagnostics.Debugger.IsAttached || _previousTokens == null) _previousTokens = ViewFilter.Source.GetLineInfo(Line - 1); } return _previousTokens; } }
 
     /// <summary>
     /// True only when both the caret line and the line above it contain non-blank text.

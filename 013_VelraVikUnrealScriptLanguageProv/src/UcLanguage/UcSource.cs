@@ -189,7 +189,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         {
             do
             {
-                if (tokenWalker.Current.Token == (int)DefaultPropertiesParser.EOF)
+                if (tokenWalker.Current.Token == (int)UcGrammarParser.EOF)
                     return;
 
                 switch (tokenWalker.Current.Type)
@@ -207,7 +207,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     HandleDefaultPropertyValue(tokenWalker, contextStack, line, col);
                 }
 
-                if (tokenWalker.Current.Token == (int)DefaultPropertiesParser.EOF)
+                if (tokenWalker.Current.Token == (int)UcGrammarParser.EOF)
                     return;
             }
             while (!TextSpanHelper.IsBeforeStartOf(tokenWalker.CurrentSpan, line, col));
@@ -250,7 +250,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
             do
             {
-                if (tokenWalker.Current.Token == (int)DefaultPropertiesParser.EOF)
+                if (tokenWalker.Current.Token == (int)UcGrammarParser.EOF)
                     return;
 
                 switch (tokenWalker.Current.Type)
@@ -891,7 +891,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             // that cannot belong to the expression. startingSpan only grows leftwards while tokens
             // are accepted. arrayDepth counts closing brackets that are still open, so tokens
             // inside an index or call are taken even where they would otherwise end the walk.
-            while (tokenWalker.Current.Token != DefaultPropertiesParser.EOF)
+            while (tokenWalker.Current.Token != UcGrammarParser.EOF)
             {
                 bool finished = false;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Antlr.VisualStudio.Package;
 using EnvDTE;
+using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Package;
 using Microsoft.VisualStudio.Package.Automation;
 using Microsoft.VisualStudio.Shell;
@@ -131,7 +132,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
         {
             foreach (RunningDocumentInfo running in new RunningDocumentTable(_source.LanguageService.Site))
             {
-                if (Utilities.IsSameComObject(running.DocData, _source.GetTextLines()))
+                if (ComUtilities.IsSameComObject(running.DocData, _source.GetTextLines()))
                 {
                     IVsHierarchy hierarchy = running.Hierarchy;
                     UcProjectNode project = null;

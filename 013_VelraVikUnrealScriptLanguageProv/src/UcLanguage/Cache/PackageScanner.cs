@@ -47,6 +47,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
             // after 5 minutes, update all packages again
             this._refreshTimer = new Timer(300000);
             this._refreshTimer.Elapsed += this.HandleReparseTimerElapsed;
+            this._refreshTimer.Start();
         }
 
         /// <summary>
@@ -496,7 +497,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
 
                 // Files older than this version are rejected before their variable-length fields
                 // are read.
-                if (packageData.Summary.FileVersion < VER_REMOVED_COMPONENT_MAP)
+                if ((packageData.Summary.FileVersion & 0xFFFF) < VER_REMOVED_COMPONENT_MAP)
                     throw new NotSupportedException();
 
                 reader.ReadInt32();
@@ -534,9 +535,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
                 if (reader.ReadInt32() != PackageFileTag)
                     throw new NotSupportedException();
 
+                // The low 16 bits are the engine version, the high 16 bits the licensee version.
                 FileVersion = reader.ReadInt32();
 
-                // licensee version
+                // header size
                 reader.ReadInt32();
 
                 // package name
