@@ -322,7 +322,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                         // handler runs.
                         if (ErrorHandler.Succeeded(TextView.GetCaretPos(out line, out col)) && Source.GetLineLength(line) >= col)
                         {
-                            ExpansionProvider expansion = GetExpansionProvider();
+                            ExpansionProvider expansion = Source.GetExpansionProvider();
                             if (expansion != null && !expansion.InTemplateEditingMode)
                             {
                                 TokenInfoWalker info = new TokenInfoWalker(Source, line, col);
