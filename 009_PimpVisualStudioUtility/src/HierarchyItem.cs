@@ -113,6 +113,11 @@ namespace Pimp.VisualStudio.Utility
             get { return Hierarchy.GetCanonicalName(ItemId); }
         }
 
+        public string GetCanonicalName()
+        {
+            return CanonicalName;
+        }
+
         /// <summary>
         /// Returns null when the item does not nest another hierarchy; otherwise the result belongs
         /// to the nested hierarchy, not to this one.

@@ -50,7 +50,7 @@ namespace Pimp.VisualStudio.Utility.Extensions {
                     nativeTargets[index].dlo = (uint)targets[index].LaunchOperation;
                     nativeTargets[index].dwProcessId = targets[index].ProcessId;
                     nativeTargets[index].dwReserved = 0;
-                    nativeTargets[index].fSendToOutputWindow = (targets[index].SendToOutputWindow) ? 1 : 0;
+                    nativeTargets[index].fSendToOutputWindow = targets[index].SendToOutputWindow;
                     nativeTargets[index].guidLaunchDebugEngine = Guid.Empty;
                     nativeTargets[index].guidPortSupplier = targets[index].PortSupplier;
                     nativeTargets[index].guidProcessLanguage = targets[index].ProcessLanguage;
