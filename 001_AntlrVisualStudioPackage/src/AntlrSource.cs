@@ -96,6 +96,34 @@ namespace Antlr.VisualStudio.Package
             get { return _disabledCodeMarkers; }
         }
 
+        /// <summary>
+        /// Drops the markers this source made before the base releases the buffer.
+        /// </summary>
+        public override void Dispose()
+        {
+            try
+            {
+                Dispose(true);
+            }
+            finally
+            {
+                base.Dispose();
+            }
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                RemoveAllMarkers();
+                _disabledCodeMarkers.ForEach(marker => marker.Invalidate());
+                _disabledCodeMarkers.Clear();
+                if (_expressionMarker != null)
+                    _expressionMarker.Invalidate();
+                _expressionMarker = null;
+            }
+        }
+
         public int Size
         {
             get 

@@ -8,7 +8,12 @@ namespace Antlr.VisualStudio.Package
     {
         private string _lastring;
 
-        public MutableStringStream(string input, int offset, bool caseInsensitiveLookahead, string sourceName)
+        public MutableStringStream(string input)
+            : this(input, 0, false)
+        {
+        }
+
+        public MutableStringStream(string input, int offset, bool caseInsensitiveLookahead, string sourceName = null)
             : base(input, sourceName)
         {
 

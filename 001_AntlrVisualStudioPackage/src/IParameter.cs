@@ -1,0 +1,9 @@
+namespace Antlr.VisualStudio.Package
+{
+    public interface IParameter
+    {
+        string Name { get; }
+        string Description { get; }
+        string Type { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Antlr.VisualStudio.Package
+{
+    public interface IReferenceProvider
+    {
+        IEnumerable<IReference> GetReferences();
+    }
+}
