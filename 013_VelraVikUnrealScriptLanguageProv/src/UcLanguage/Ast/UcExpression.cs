@@ -116,7 +116,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
         private IEnumerable<IDeclaration> Resolve(CommonTree tree, int line, int col)
         {
             if (IsName(tree))
+            {
+                // "global" names the class the current state function belongs to.
+                if (string.Equals(tree.Text, "global", StringComparison.OrdinalIgnoreCase))
+                    return GetGlobalType();
+
                 return FindByName(GetScopedDeclarations(line, col), tree.Text);
+            }
 
             switch (tree.Type)
             {
@@ -190,6 +196,17 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
                 return UcElementBase.EmptyDeclarations;
 
             return provider.GetDeclarations(op);
+        }
+
+        private IEnumerable<IDeclaration> GetGlobalType()
+        {
+            var member = _context as UcMember;
+            var owner = member != null ? member.Parent : _context as UcType;
+            var state = owner as UcState;
+            if (state != null)
+                owner = state.GlobalType;
+
+            return owner != null ? new IDeclaration[] { owner } : UcElementBase.EmptyDeclarations;
         }
 
         private IEnumerable<IDeclaration> GetScopedDeclarations(int line, int col)
