@@ -10,7 +10,6 @@ using IList = System.Collections.IList;
 using ArrayList = System.Collections.ArrayList;
 using DebuggerNonUserCodeAttribute = System.Diagnostics.DebuggerNonUserCodeAttribute;
 using Antlr.VisualStudio.Package;
-using Pimp.Parsing;
 
 namespace  VelraVik.UnrealScriptLanguageProvider.UcLanguage 
 {

@@ -11,7 +11,6 @@ using Hashtable 	= System.Collections.Hashtable;
 using System.Collections.Generic;
 using Antlr.Runtime.Tree;
 using Antlr.VisualStudio.Package;
-using ANTLR.VisualStudio.Package;
 
 
 public partial class UcGrammarParser : AntlrParser

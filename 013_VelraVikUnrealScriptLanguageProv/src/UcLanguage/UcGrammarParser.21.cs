@@ -5,8 +5,6 @@ using Antlr.Runtime;
 using Antlr.Runtime.Tree;
 using Antlr.VisualStudio.Package;
 
-[System.CodeDom.Compiler.GeneratedCode("ANTLR", "3.5.0.2")]
-[System.CLSCompliant(false)]
 public partial class UcGrammarParser : AntlrParser {
 	[GrammarRule("defaultProperty")]
 	private AstParserRuleReturnScope<CommonTree, CommonToken> defaultProperty()

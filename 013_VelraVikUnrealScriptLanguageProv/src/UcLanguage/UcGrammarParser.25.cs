@@ -570,11 +570,11 @@ public partial class UcGrammarParser : AntlrParser
     	        else 
     	        {
     	            if (state.backtracking > 0) {state.failed = true; return retval;}
-    	            NoViableAltException nvae45 =
+    	            NoViableAltException nvae45a =
     	                new NoViableAltException("", 168, 0, input, 1);
 
-    	            DebugRecognitionException(nvae45);
-    	            throw nvae45;
+    	            DebugRecognitionException(nvae45a);
+    	            throw nvae45a;
     	        }
     	        }
     	        break;
@@ -658,11 +658,11 @@ public partial class UcGrammarParser : AntlrParser
     	        else 
     	        {
     	            if (state.backtracking > 0) {state.failed = true; return retval;}
-    	            NoViableAltException nvae45 =
+    	            NoViableAltException nvae45b =
     	                new NoViableAltException("", 168, 0, input, 1);
 
-    	            DebugRecognitionException(nvae45);
-    	            throw nvae45;
+    	            DebugRecognitionException(nvae45b);
+    	            throw nvae45b;
     	        }
     	        }
     	        break;

@@ -4,7 +4,6 @@ using Antlr.VisualStudio.Package;
 using Antlr.Runtime;
 using IList 		= System.Collections.IList;
 using ArrayList 	= System.Collections.ArrayList;
-using Stack 		= Antlr.Runtime.Collections.StackList;
 
 using IDictionary	= System.Collections.IDictionary;
 using Hashtable 	= System.Collections.Hashtable;
@@ -591,6 +590,7 @@ public partial class UcGrammarParser : AntlrParser {
 	    // four decisions whose lookahead can't be decided by the tables alone.
 	    base.InitDFAs();
 		dfa19 = new DFA19(this, SpecialStateTransition19);
+		dfa34 = new DFA34(this);
 		dfa123 = new DFA123(this, SpecialStateTransition123);
 		dfa124 = new DFA124(this, SpecialStateTransition124);
 		dfa160 = new DFA160(this, SpecialStateTransition160);

@@ -3,7 +3,6 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 	using System;
 	using Antlr.Runtime;
 	using Antlr.Runtime.Tree;
-	using Antlr.Runtime.JavaExtensions;
 	using Antlr.VisualStudio.Package;
 
 	/// <summary>

@@ -278,31 +278,42 @@ public partial class UcGrammarParser : global::Antlr.VisualStudio.Package.AntlrP
 		throw nvae160;
 	}
 
-    private static bool gz(CommonTree i)
+    private static bool IsReturnTypeMarker(CommonTree i)
     {
         return i.Token.Type == AST_OPERATOR;
     }
-    private static bool ha(CommonTree child)
+    private static bool IsParameterNode(CommonTree child)
     {
         return child != null && child.Token != null;
     }
-    private static k<CommonTree, string> hb(CommonTree child)
+    private static k<CommonTree, string> ToParameterNameEntry(CommonTree child)
     {
         return new k<CommonTree, string>(child, child.Token.Text);
     }
-    private static bool hc(k<CommonTree, string> a)
+    private sealed class k<TChild, TText>
+    {
+        public readonly TChild child;
+        public readonly TText text;
+
+        public k(TChild child, TText text)
+        {
+            this.child = child;
+            this.text = text;
+        }
+    }
+    private static bool HasParameterName(k<CommonTree, string> a)
     {
         return a.text != null;
     }
-    private static string hd(k<CommonTree, string> a)
+    private static string GetParameterNameFromEntry(k<CommonTree, string> a)
     {
         return a.text;
     }
-    private static string hf(CommonTree child)
+    private static string GetNodeText(CommonTree child)
     {
         return child.ToStringTree();
     }
-    private static UcSource.ElementSpanMapping hg(UcCachedState state)
+    private static UcSource.ElementSpanMapping GetStateSpanMapping(UcCachedState state)
     {
         return new UcSource.ElementSpanMapping
         {
@@ -311,7 +322,7 @@ public partial class UcGrammarParser : global::Antlr.VisualStudio.Package.AntlrP
             _endLine = state.Location.Span.iEndLine
         };
     }
-    private static UcSource.ElementSpanMapping hh(UcCachedStruct str)
+    private static UcSource.ElementSpanMapping GetStructSpanMapping(UcCachedStruct str)
     {
         return new UcSource.ElementSpanMapping
         {
@@ -320,7 +331,7 @@ public partial class UcGrammarParser : global::Antlr.VisualStudio.Package.AntlrP
             _endLine = str.Location.Span.iEndLine
         };
     }
-    private static UcSource.ElementSpanMapping hi(UcCachedEnum e)
+    private static UcSource.ElementSpanMapping GetEnumSpanMapping(UcCachedEnum e)
     {
         return new UcSource.ElementSpanMapping
         {
@@ -329,7 +340,7 @@ public partial class UcGrammarParser : global::Antlr.VisualStudio.Package.AntlrP
             _endLine = e.Location.Span.iEndLine
         };
     }
-    private static UcSource.ElementSpanMapping hj(UcCachedMethod function)
+    private static UcSource.ElementSpanMapping GetMethodSpanMapping(UcCachedMethod function)
     {
         return new UcSource.ElementSpanMapping
         {
@@ -338,7 +349,7 @@ public partial class UcGrammarParser : global::Antlr.VisualStudio.Package.AntlrP
             _endLine = function.Location.Span.iEndLine
         };
     }
-    private static UcSource.ElementSpanMapping hk(UcCachedVar var)
+    private static UcSource.ElementSpanMapping GetVarSpanMapping(UcCachedVar var)
     {
         return new UcSource.ElementSpanMapping
         {

@@ -47,6 +47,9 @@ public partial class UcGrammarParser : AntlrParser
                     // the parse. It is never reset here, so it stays true on this parser instance
                     // afterwards.
                     this.IsPreParse = true;
+                    // The grammar actions read the keyword sets through Language, which a
+                    // pre-parse gets from the language service it is given.
+                    this.Initialize(languageService, null);
 					var astProgram = this.program();
                     // Method bodies are not generated during pre-parse, so only the declared type
                     // and its members are cached.
@@ -82,13 +85,13 @@ public partial class UcGrammarParser : AntlrParser
                         if (package != null)
                         {
                             // When the package has no general options page, the verbosity falls
-                            // back to Errors, which is below ErrorsAndWarnings, so nothing is
+                            // back to CurrentErrors, which is below ProjectErrors, so nothing is
                             // written to the output window.
-                            var level = package.UcOptionsPageGeneral != null ? package.UcOptionsPageGeneral.ShowDocumentErrors : OptionsPageGeneral.DocumentErrorVerbosity.Errors;
-                            // Parse errors are written here only at ErrorsAndWarnings or above.
+                            var level = package.UcOptionsPageGeneral != null ? package.UcOptionsPageGeneral.ShowDocumentErrors : OptionsPageGeneral.DocumentErrorVerbosity.CurrentErrors;
+                            // Parse errors are written here only at ProjectErrors or above.
                             // Below that level the errors stay with the handler and are not echoed
                             // to the output window.
-                            if (level >= OptionsPageGeneral.DocumentErrorVerbosity.ErrorsAndWarnings)
+                            if (level >= OptionsPageGeneral.DocumentErrorVerbosity.ProjectErrors)
                             {
                                 // This cast assumes the handler is an AntlrErrorHandler. Any other
                                 // handler type yields null and the next line throws inside the
@@ -97,9 +100,9 @@ public partial class UcGrammarParser : AntlrParser
                                 var errors = errorHandler.SortedErrorList();
                                 foreach (ParseError error in errors)
                                 {
-                                    // Warnings are kept only at the Everything level. Plain errors
+                                    // Warnings are kept only at the ProjectWarnings level. Plain errors
                                     // pass at any level that reached this loop.
-                                    if (error.isWarn == false || level >= OptionsPageGeneral.DocumentErrorVerbosity.Everything)
+                                    if (error.isWarn == false || level >= OptionsPageGeneral.DocumentErrorVerbosity.ProjectWarnings)
                                     {
                                         // ParseError columns are zero-based and the output line
                                         // takes one-based columns, so a column of 4 is reported as

@@ -1,11 +1,9 @@
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage {
     using System;
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("ANTLR", "3.5.0.2")]
-    [System.CLSCompliant(false)]
     public partial class UcGrammarParser : Antlr.VisualStudio.Package.AntlrParser {
         
-        private static class Follow {
+        private static partial class Follow {
             public static readonly Antlr.Runtime.BitSet _classDefinition_in_program1267 = new Antlr.Runtime.BitSet(new ulong[]{0UL});
             public static readonly Antlr.Runtime.BitSet _EOF_in_program1270 = new Antlr.Runtime.BitSet(new ulong[]{0x0000000000000002UL});
             public static readonly Antlr.Runtime.BitSet _classHeader_in_classDefinition1285 = new Antlr.Runtime.BitSet(new ulong[]{0UL, 9007199267586048UL, 20855507163897UL});

@@ -10,7 +10,6 @@ using Hashtable = System.Collections.Hashtable;
 using Antlr.Runtime.Tree;
 using Antlr.VisualStudio.Package;
 
-using Pimp.Language.LanguageService.Engine;
 using Pimp.CodeDom;
 using Severity=Microsoft.VisualStudio.Package.Severity;
 #endregion
@@ -674,28 +673,6 @@ public partial class UcGrammarParser : AntlrParser
 	#endregion
 
 	#endregion
-
-	private static partial class Follow
-	{
-		public static readonly BitSet _UK_EXTENDS_in_extends1420 = new BitSet(new ulong[]{1048816UL});
-		public static readonly BitSet _typename_in_extends1423 = new BitSet(new ulong[]{2UL});
-		public static readonly BitSet _UK_WITHIN_in_within1434 = new BitSet(new ulong[]{1048816UL});
-		public static readonly BitSet _typename_in_within1437 = new BitSet(new ulong[]{2UL});
-		public static readonly BitSet _attribute_new_in_attribute_spec_new1456 = new BitSet(new ulong[]{8794UL});
-		public static readonly BitSet _LBRACKET_in_attribute_new1472 = new BitSet(new ulong[]{7446048776UL,288269413096341568UL,283534341663232UL,50UL});
-		public static readonly BitSet _ep_postfix_expression_in_attribute_new1476 = new BitSet(new ulong[]{576460752303423554UL});
-		public static readonly BitSet _COMMA_in_attribute_new1481 = new BitSet(new ulong[]{7446048776UL,288269413096341568UL,283534341663232UL,50UL});
-		public static readonly BitSet _ep_postfix_expression_in_attribute_new1483 = new BitSet(new ulong[]{576460752303423554UL});
-		public static readonly BitSet _RBRACKET_in_attribute_new1489 = new BitSet(new ulong[]{2UL});
-		public static readonly BitSet _UK_NATIVE_in_classModifier1505 = new BitSet(new ulong[]{2UL});
-		public static readonly BitSet _IDENTIFIER_in_classModifier1510 = new BitSet(new ulong[]{2UL});
-		public static readonly BitSet _LPAREN_in_classModifier1521 = new BitSet(new ulong[]{7446048776UL,293081012110011456UL,283535415405056UL,50UL});
-		public static readonly BitSet _ep_primary_expression_in_classModifier1524 = new BitSet(new ulong[]{576460752303423554UL});
-		public static readonly BitSet _COMMA_in_classModifier1527 = new BitSet(new ulong[]{7446048776UL,293081012110011456UL,283535415405056UL,50UL});
-		public static readonly BitSet _ep_primary_expression_in_classModifier1530 = new BitSet(new ulong[]{576460752303423554UL});
-		public static readonly BitSet _RPAREN_in_classModifier1534 = new BitSet(new ulong[]{2UL});
-		public static readonly BitSet _classBodyPart_in_classBody1565 = new BitSet(new ulong[]{7446048784UL,283534341631490880UL,283534341665280UL,50UL});
-	}
 }
 }
 #pragma warning restore 162

@@ -19,7 +19,7 @@ public partial class UcGrammarParser : AntlrParser {
         AstParserRuleReturnScope<CommonTree, CommonToken> retval = 
         	new AstParserRuleReturnScope<CommonTree, CommonToken>()
         	;
-        retval.Start = input.LT(1);
+        retval.Start = (CommonToken)input.LT(1);
         CommonTree root_0 = null;
         AstParserRuleReturnScope<CommonTree, CommonToken> structDefinition5 = null;
         AstParserRuleReturnScope<CommonTree, CommonToken> varDefinition6 = null;
@@ -195,7 +195,7 @@ public partial class UcGrammarParser : AntlrParser {
             }
             // Stop is the last token consumed, and it is used together with Start to give the tree
             // its source span.
-            retval.Stop = input.LT(-1);
+            retval.Stop = (CommonToken)input.LT(-1);
 
             // The tree is built only when not backtracking. During speculation the result is never
             // used, and retval.Tree stays null.
@@ -222,7 +222,7 @@ public partial class UcGrammarParser : AntlrParser {
         AstParserRuleReturnScope<CommonTree, CommonToken> retval = 
         	new AstParserRuleReturnScope<CommonTree, CommonToken>()
         	;
-        retval.Start = input.LT(1);
+        retval.Start = (CommonToken)input.LT(1);
         CommonTree root_0 = null;
         CommonToken e = null;
         CommonToken d1 = null;
@@ -433,7 +433,7 @@ public partial class UcGrammarParser : AntlrParser {
 
             retval.Tree = root_0;}
 
-            retval.Stop = input.LT(-1);
+            retval.Stop = (CommonToken)input.LT(-1);
 
             if ( (state.backtracking==0) ) {
             retval.Tree = (CommonTree)adaptor.RulePostProcessing(root_0);
@@ -456,7 +456,7 @@ public partial class UcGrammarParser : AntlrParser {
         AstParserRuleReturnScope<CommonTree, CommonToken> retval = 
         	new AstParserRuleReturnScope<CommonTree, CommonToken>()
         	;
-        retval.Start = input.LT(1);
+        retval.Start = (CommonToken)input.LT(1);
         CommonTree root_0 = null;
         CommonToken d0 = null;
         AstParserRuleReturnScope<CommonTree, CommonToken> enumMember12 = null;
@@ -548,7 +548,7 @@ public partial class UcGrammarParser : AntlrParser {
             }
 
 
-            retval.Stop = input.LT(-1);
+            retval.Stop = (CommonToken)input.LT(-1);
 
             if ( (state.backtracking==0) ) {
             retval.Tree = (CommonTree)adaptor.RulePostProcessing(root_0);
@@ -571,7 +571,7 @@ public partial class UcGrammarParser : AntlrParser {
         AstParserRuleReturnScope<CommonTree, CommonToken> retval = 
         	new AstParserRuleReturnScope<CommonTree, CommonToken>()
         	;
-        retval.Start = input.LT(1);
+        retval.Start = (CommonToken)input.LT(1);
         CommonTree root_0 = null;
         CommonToken d_ref = null;
         CommonToken d1 = null;
@@ -726,7 +726,7 @@ public partial class UcGrammarParser : AntlrParser {
 
             retval.Tree = root_0;}
 
-            retval.Stop = input.LT(-1);
+            retval.Stop = (CommonToken)input.LT(-1);
 
             if ( (state.backtracking==0) ) {
             retval.Tree = (CommonTree)adaptor.RulePostProcessing(root_0);

@@ -17,9 +17,7 @@ using ArrayList 	= System.Collections.ArrayList;
 
 using IDictionary	= System.Collections.IDictionary;
 using Hashtable 	= System.Collections.Hashtable;
-using Pimp.VisualStudio.LanguageService.Tokens;
 
-using Antlr.Runtime.JavaExtensions;
 
 
 using Antlr.Runtime.Tree;

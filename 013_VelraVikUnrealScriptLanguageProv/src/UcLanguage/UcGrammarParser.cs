@@ -206,6 +206,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
         private Antlr.Runtime.Tree.ITreeAdaptor adaptor;
         private DFA19 dfa19;
+		private DFA34 dfa34;
 		private DFA123 dfa123;
 		private DFA124 dfa124;
 		private DFA160 dfa160;

@@ -253,7 +253,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
 		private void OnCreated()
 		{
-			SupportsDotDotOperator = UnrealScriptLanguageProviderPackage.Instance.AdvancedOptions.SupportsDotDotOperator;
+			// Without the package (a file lexed outside Visual Studio) the advanced option keeps its
+			// default, off.
+			UnrealScriptLanguageProviderPackage package = UnrealScriptLanguageProviderPackage.Instance;
+			SupportsDotDotOperator = package != null && package.AdvancedOptions.SupportsDotDotOperator;
 		}
 
 		// $ANTLR start "LSHIFTEQ"
@@ -3527,6 +3530,69 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
 			public override void Error(NoViableAltException nvae)
 			{
+			}
+
+			/// <summary>
+			/// The transition tables of this decision are lost, so the token is predicted by hand:
+			/// the start state of the special transition classes the first character (states 1-41),
+			/// and the next one or two characters pick the longest token that starts with it.
+			/// </summary>
+			public override int Predict(IIntStream input)
+			{
+				int mark = input.Mark();
+				try
+				{
+					int c2 = input.LA(2);
+					int c3 = input.LA(3);
+					switch (SpecialStateTransition(this, 0, input))
+					{
+					case 1: return c2 == '<' ? (c3 == '=' ? 1 : 23) : c2 == '=' ? 26 : 27;
+					case 2: return c2 == '>' ? (c3 == '=' ? 2 : c3 == '>' ? 22 : 24) : c2 == '=' ? 25 : 28;
+					case 3: return c2 == '^' ? 3 : c2 == '=' ? 12 : 33;
+					case 4: return c2 == '*' ? 4 : c2 == '=' ? 8 : 15;
+					case 5: return c2 == '=' ? 5 : c2 == '|' ? 29 : 31;
+					case 6: return c2 == '=' ? 6 : c2 == '+' ? 18 : 20;
+					case 7: return c2 == '=' ? 7 : c2 == '-' ? 19 : 21;
+					case 8: return c2 == '=' ? 9 : c2 == '*' ? 61 : c2 == '/' ? 62 : 16;
+					case 9: return c2 == '=' ? 10 : 17;
+					case 10: return c2 == '=' ? 11 : c2 == '&' ? 30 : 32;
+					case 11: return c2 == '=' ? 13 : 42;
+					case 12: return c2 == '=' ? 14 : 43;
+					case 13: return c2 == '=' ? 34 : 37;
+					case 14: return c2 == '=' ? 35 : 41;
+					case 15: return c2 == '=' ? 36 : 38;
+					case 16: return 39;
+					case 17: return c2 >= '0' && c2 <= '9' ? 58 : 40;
+					case 18: return 44;
+					case 19: return 45;
+					case 20: return 46;
+					case 21: return 47;
+					case 22: return 48;
+					case 23: return 49;
+					case 24: return 50;
+					case 25: return 51;
+					case 26: return 52;
+					case 27: return (c2 >= '0' && c2 <= '9') || (c2 >= 'A' && c2 <= 'Z') || c2 == '_' || (c2 >= 'a' && c2 <= 'z') ? 54 : 53;
+					case 28: return 54;
+					case 29: return 55;
+					case 30: return c2 >= 'a' && c2 <= 'z' ? 56 : 65;
+					case 31: return 57;
+					case 32:
+					case 33: return 58;
+					case 34: return c2 == '\n' ? 59 : 65;
+					case 35: return 59;
+					case 36: return c2 == '\n' || (c2 == '\r' && c3 == '\n') ? 60 : 64;
+					case 37:
+					case 38:
+					case 39: return 60;
+					case 40: return 63;
+					default: return 65;
+					}
+				}
+				finally
+				{
+					input.Rewind(mark);
+				}
 			}
 
 			private const string DFA27_eotS =
