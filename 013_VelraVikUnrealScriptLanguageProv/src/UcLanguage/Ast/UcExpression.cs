@@ -16,11 +16,12 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
     /// Quick info, goto and method tips get the declaration the whole expression names; member
     /// lists get the members of what stands before the last '.', or everything in scope for a bare
     /// name.
-    /// Tree shapes read: a name leaf; ^(DOT target member?) for "a.b" and "a.", with the member
-    /// wrapped as ^(UK_STATIC member?), ^(UK_CONST member?) or ^(UK_DEFAULT member?) for
-    /// "a.static.b", "a.const.b" and "a.default.b"; ^(AST_CALL target args...) for calls;
-    /// ^(AST_INDEX target index) for "a[i]"; ^(AST_POSTINC/AST_POSTDEC target);
-    /// ^(AST_CLASSREF name) for class'Name'; ^(AST_CAST qid expression) for casts.
+    /// Tree shapes read: a name leaf; ^(AST_MEMBER target member) for "a.b" and "a." (the member
+    /// is AST_MISSING after a lone dot, and ^(UK_STATIC member), ^(UK_CONST member) or
+    /// ^(UK_DEFAULT member) for "a.static.b", "a.const.b" and "a.default.b"); ^(AST_CALL target
+    /// args) for calls; ^(AST_INDEX target index) for "a[i]"; ^(AST_POSTINC/AST_POSTDEC target);
+    /// ^(AST_CLASSREF name) for class'Name'; ^(AST_CAST type expression) for casts and
+    /// ^(AST_OBJECTREF class name) for object literals.
     /// </summary>
     internal class UcExpression : IExpression
     {
@@ -96,7 +97,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
         /// </summary>
         private IEnumerable<IDeclaration> GetMembers(CommonTree tree, int line, int col)
         {
-            if (tree.Type == UcGrammarParser.DOT && tree.ChildCount > 0)
+            if (tree.Type == UcGrammarParser.AST_MEMBER && tree.ChildCount > 0)
             {
                 string op;
                 string member;
@@ -126,7 +127,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
 
             switch (tree.Type)
             {
-            case UcGrammarParser.DOT:
+            case UcGrammarParser.AST_MEMBER:
                 if (tree.ChildCount == 0)
                     break;
 
@@ -166,6 +167,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
                 return new IDeclaration[] { new UcClassRef(GetQualifiedText((CommonTree)tree.GetChild(0))) };
 
             case UcGrammarParser.AST_CAST:
+            case UcGrammarParser.AST_OBJECTREF:
+                // A cast, or an object literal such as Texture2D'Pkg.Name', stands for an object
+                // of the type named first.
                 if (tree.ChildCount == 0)
                     break;
 
@@ -219,7 +223,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
         }
 
         /// <summary>
-        /// Splits ^(DOT target member?) into the operator and the member name; the name is null
+        /// Splits ^(AST_MEMBER target member) into the operator and the member name; the name is null
         /// when nothing follows the dot.
         /// </summary>
         private static void SplitMemberAccess(CommonTree tree, out string op, out string member)
