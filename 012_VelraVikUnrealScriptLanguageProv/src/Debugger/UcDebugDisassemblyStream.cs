@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 
+using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Debugger.Interop;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
@@ -1177,25 +1178,25 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
         public int GetCodeContext(ulong uCodeLocationId, out IDebugCodeContext2 ppCodeContext)
         {
             ppCodeContext = null;
-            return NativeMethods.E_NOTIMPL;
+            return VSConstants.E_NOTIMPL;
         }
 
         public int GetCodeLocationId(IDebugCodeContext2 pCodeContext, out ulong puCodeLocationId)
         {
             puCodeLocationId = 0;
-            return NativeMethods.E_NOTIMPL;
+            return VSConstants.E_NOTIMPL;
         }
 
         public int GetCurrentLocation(out ulong puCodeLocationId)
         {
             puCodeLocationId = 0;
-            return NativeMethods.E_NOTIMPL;
+            return VSConstants.E_NOTIMPL;
         }
 
         public int GetDocument(string bstrDocumentUrl, out IDebugDocument2 ppDocument)
         {
             ppDocument = null;
-            return NativeMethods.E_NOTIMPL;
+            return VSConstants.E_NOTIMPL;
         }
 
         /// <summary>
@@ -1206,11 +1207,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
         {
             if (pdwScope == null || pdwScope.Length == 0)
             {
-                return NativeMethods.E_INVALIDARG;
+                return VSConstants.E_INVALIDARG;
             }
             pdwScope[0] = Scope;
 
-            return NativeMethods.S_OK;
+            return VSConstants.S_OK;
         }
 
         /// <summary>
@@ -1224,11 +1225,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             if (_data != null)
             {
                 pnSize = (ulong)_data.Count;
-                return NativeMethods.S_OK;
+                return VSConstants.S_OK;
             }
 
             pnSize = 0;
-            return NativeMethods.E_FAIL;
+            return VSConstants.E_FAIL;
         }
 
         /// <summary>
@@ -1268,10 +1269,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             // returns S_OK.
             if (pdwInstructionsRead == 0 && dwInstructions > 0)
             {
-                return NativeMethods.S_FALSE;
+                return VSConstants.S_FALSE;
             }
 
-            return NativeMethods.S_OK;
+            return VSConstants.S_OK;
         }
 
         /// <summary>
@@ -1294,19 +1295,19 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     }
                 case enum_SEEK_START.SEEK_START_CODECONTEXT:
                     {
-                        return NativeMethods.E_NOTIMPL;
+                        return VSConstants.E_NOTIMPL;
                     }
                 case enum_SEEK_START.SEEK_START_CODELOCID:
                     {
-                        return NativeMethods.E_NOTIMPL;
+                        return VSConstants.E_NOTIMPL;
                     }
                 case enum_SEEK_START.SEEK_START_CURRENT:
                     {
-                        return NativeMethods.E_NOTIMPL;
+                        return VSConstants.E_NOTIMPL;
                     }
                 case enum_SEEK_START.SEEK_START_END:
                     {
-                        return NativeMethods.E_NOTIMPL;
+                        return VSConstants.E_NOTIMPL;
                     }
                 default:
                     {
@@ -1323,10 +1324,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             // Seeking past the end leaves the position on the last row but reports S_FALSE.
             if (offset >= _data.Count)
             {
-                return NativeMethods.S_FALSE;
+                return VSConstants.S_FALSE;
             }
 
-            return NativeMethods.S_OK;
+            return VSConstants.S_OK;
         }
 
         #endregion

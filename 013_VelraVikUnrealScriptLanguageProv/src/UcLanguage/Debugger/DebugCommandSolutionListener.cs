@@ -7,7 +7,7 @@ using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.Shell;
 using Pimp.VisualStudio.Utility;
 using Pimp.VisualStudio.Utility.Extensions;
-using VelraVik.UnrealScriptLanguageProvider.Actions;
+using DebugBase;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio;
 using System.Threading;
@@ -24,7 +24,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
         #endregion
 
         #region Constructor
-        public DebugCommandSolutionListener(IServiceProvider serviceProvider)
+        public DebugCommandSolutionListener(System.IServiceProvider serviceProvider)
         {
             try
             {

@@ -29,8 +29,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 			var info = new CONTEXT_INFO[1];
 			// Only the absolute address is used; a context that cannot supply it fails with E_FAIL
 			// (0x80004005).
-			ErrorHandler.ThrowOnFailure(pStartContext.GetInfo((uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE, info));
-			if((info[0].dwFields & (uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE) != (uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE)
+			ErrorHandler.ThrowOnFailure(pStartContext.GetInfo(enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE, info));
+			if((info[0].dwFields & enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE) != enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE)
 			{
 				return unchecked((int)0x80004005);
 			}
@@ -62,8 +62,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 		public int WriteAt(IDebugMemoryContext2 pStartContext, uint dwCount, byte[] rgbMemory)
 		{
 			var info = new CONTEXT_INFO[1];
-			ErrorHandler.ThrowOnFailure(pStartContext.GetInfo((uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE, info));
-			if((info[0].dwFields & (uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE) != (uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE)
+			ErrorHandler.ThrowOnFailure(pStartContext.GetInfo(enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE, info));
+			if((info[0].dwFields & enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE) != enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE)
 			{
 				return unchecked((int)0x80004005);
 			}

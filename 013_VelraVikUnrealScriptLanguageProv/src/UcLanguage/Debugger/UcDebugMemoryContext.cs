@@ -42,6 +42,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 			get { return _size; }
 		}
 
+		private ulong Address
+		{
+			get { return _baseOffset + _offset; }
+		}
+
 		public string Name
 		{
 			get { return _name; }
@@ -55,7 +60,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 			return VSConstants.S_OK;
 		}
 
-		public int Compare(uint Compare, IDebugMemoryContext2[] rgpMemoryContextSet, uint dwMemoryContextSetLen, out uint pdwMemoryContext)
+		public int Compare(enum_CONTEXT_COMPARE Compare, IDebugMemoryContext2[] rgpMemoryContextSet, uint dwMemoryContextSetLen, out uint pdwMemoryContext)
 		{
 			// An empty set is reported the same way as a null one.
 			if(rgpMemoryContextSet == null || rgpMemoryContextSet.Length == 0)
@@ -64,7 +69,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 			}
 
 			pdwMemoryContext = 0;
-			switch((enum_CONTEXT_COMPARE)Compare)
+			switch(Compare)
 			{
 				case enum_CONTEXT_COMPARE.CONTEXT_EQUAL:
 				case enum_CONTEXT_COMPARE.CONTEXT_LESS_THAN:
@@ -79,22 +84,22 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 						if(item != null)
 						{
 							bool result = false;
-							switch((enum_CONTEXT_COMPARE)Compare)
+							switch(Compare)
 							{
 								case enum_CONTEXT_COMPARE.CONTEXT_EQUAL:
-									result = item._offset == _offset;
+									result = Address == item.Address;
 									break;
 								case enum_CONTEXT_COMPARE.CONTEXT_GREATER_THAN:
-									result = item._offset > _offset;
+									result = Address > item.Address;
 									break;
 								case enum_CONTEXT_COMPARE.CONTEXT_GREATER_THAN_OR_EQUAL:
-									result = item._offset >= _offset;
+									result = Address >= item.Address;
 									break;
 								case enum_CONTEXT_COMPARE.CONTEXT_LESS_THAN:
-									result = item._offset < _offset;
+									result = Address < item.Address;
 									break;
 								case enum_CONTEXT_COMPARE.CONTEXT_LESS_THAN_OR_EQUAL:
-									result = item._offset <= _offset;
+									result = Address <= item.Address;
 									break;
 								default:
 									result = false;
@@ -120,7 +125,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 			return VSConstants.E_INVALIDARG;
 		}
 
-		public int GetInfo(uint dwFields, CONTEXT_INFO[] pinfo)
+		public int GetInfo(enum_CONTEXT_INFO_FIELDS dwFields, CONTEXT_INFO[] pinfo)
 		{
 			if(pinfo == null || pinfo.Length == 0)
 			{
@@ -129,24 +134,24 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 
 			enum_CONTEXT_INFO_FIELDS fields = 0;
 
-			if((dwFields & (uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESS) == (uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESS)
+			if((dwFields & enum_CONTEXT_INFO_FIELDS.CIF_ADDRESS) == enum_CONTEXT_INFO_FIELDS.CIF_ADDRESS)
 			{
 				pinfo[0].bstrAddress = string.Format("0x{0:X8}", _baseOffset);
 				fields |= enum_CONTEXT_INFO_FIELDS.CIF_ADDRESS;
 			}
-			if((dwFields & (uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE) == (uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE)
+			if((dwFields & enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE) == enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE)
 			{
 				// With base 0x1000 and offset 0x20 this yields "0x00001020", which is the form
 				// UcDebugMemoryBytes parses back.
 				pinfo[0].bstrAddressAbsolute = string.Format("0x{0:X8}", _baseOffset + _offset);
 				fields |= enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE;
 			}
-			if((dwFields & (uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSOFFSET) == (uint)enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSOFFSET)
+			if((dwFields & enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSOFFSET) == enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSOFFSET)
 			{
 				pinfo[0].bstrAddressOffset = string.Format("0x{0:X8}", _offset);
 				fields |= enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSOFFSET;
 			}
-			pinfo[0].dwFields = (uint)fields;
+			pinfo[0].dwFields = fields;
 			return VSConstants.S_OK;
 		}
 

@@ -186,7 +186,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 				try
 				{
 					CopyIfDifferent(selfAsm.Location, dest, false);
-					CopyIfDifferent(source, Path.Combine(exedir, @"WTDebugger\UCDebuggerSocket.dll"), true);
+					CopyIfDifferent(source, Path.Combine(exedir, "WTDebugger", "UCDebuggerSocket.dll"), true);
 					result = true;
 				}
 				catch(UnauthorizedAccessException)

@@ -94,12 +94,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 							if (candidate.Equals(module, StringComparison.OrdinalIgnoreCase))
 							{
 								if (prog != null)
-									prog.Modules.Remove(mod);
+									prog.ModuleList.Remove(amod);
 
-								// The event is resent with the module object the IDE already knows
+								// The event is sent with the module object the IDE already knows
 								// about, not the newly created one.
 								m_evt.Module = amod;
-								EventSink.Callback.Event(EventSink.Engine, _program, prog.Thread, e.Event);
 							}
 						}
 					}
@@ -154,15 +153,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 						mod.Flags = flags;
 						mod.Name = namep;
 						mod.IsUserCode = triUserCode;
-						prog.Modules.Add(mod);
-
-						EventSink.Callback.Event(EventSink.Engine, _program, prog.Thread, e.Event);
+						prog.ModuleList.Add(mod);
 					}
 				}
 			}
 
-			// After the module handling above, every event is always forwarded once more here,
-			// with the program's thread when one exists.
+			// After the module handling above, every event is forwarded once here, with the
+			// program's thread when one exists.
 			thread = null;
 			if(_program is UcProgram)
 				thread = (_program as UcProgram).Thread;

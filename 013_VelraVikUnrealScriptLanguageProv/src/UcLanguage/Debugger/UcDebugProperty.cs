@@ -182,8 +182,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     bstrValue = local.GetValue(radix),
                     bstrType = local.GetDataType(_debuggerInterface),
                     pProperty = new UcDebugProperty(_debuggerInterface, local.Id),
-                    dwAttrib = (ulong)local.GetAttributes(_debuggerInterface),
-                    dwFields = (uint)(enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_TYPE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_FULLNAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
+                    dwAttrib = local.GetAttributes(_debuggerInterface),
+                    dwFields = (enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_TYPE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_FULLNAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
                 });
         }
 
@@ -191,10 +191,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 
         #region IDebugProperty2 Implementation
 
-        int IDebugProperty2.EnumChildren(uint dwFields, uint dwRadix, ref Guid guidFilter, ulong dwAttribFilter, string pszNameFilter, uint dwTimeout, out IEnumDebugPropertyInfo2 ppEnum)
+        int IDebugProperty2.EnumChildren(enum_DEBUGPROP_INFO_FLAGS dwFields, uint dwRadix, ref Guid guidFilter, enum_DBG_ATTRIB_FLAGS dwAttribFilter, string pszNameFilter, uint dwTimeout, out IEnumDebugPropertyInfo2 ppEnum)
         {
             // The filter and name-filter arguments are not applied; every child is listed.
-            ppEnum = new DebugBase.EnumDebugPropertyInfo(EnumChildren((enum_DEBUGPROP_INFO_FLAGS)dwFields, (int)dwRadix, guidFilter, (int)dwTimeout));
+            ppEnum = new DebugBase.EnumDebugPropertyInfo(EnumChildren(dwFields, (int)dwRadix, guidFilter, (int)dwTimeout));
             return VSConstants.S_OK;
         }
 
@@ -236,7 +236,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             return VSConstants.S_OK;
         }
 
-        int IDebugProperty2.GetPropertyInfo(uint dwFields, uint dwRadix, uint dwTimeout, IDebugReference2[] rgpArgs, uint dwArgCount, DEBUG_PROPERTY_INFO[] pPropertyInfo)
+        int IDebugProperty2.GetPropertyInfo(enum_DEBUGPROP_INFO_FLAGS dwFields, uint dwRadix, uint dwTimeout, IDebugReference2[] rgpArgs, uint dwArgCount, DEBUG_PROPERTY_INFO[] pPropertyInfo)
         {
             if (pPropertyInfo == null || pPropertyInfo.Length == 0)
             {
@@ -252,8 +252,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     bstrName = Name,
                     bstrValue = "Expression evaluation in progress. Press 'refresh' to see results.",
                     pProperty = this,
-                    dwAttrib = (ulong)(enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_VALUE_ERROR | enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_VALUE_INVALID),
-                    dwFields = (uint)(enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
+                    dwAttrib = (enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_VALUE_ERROR | enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_VALUE_INVALID),
+                    dwFields = (enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
                 };
                 return VSConstants.S_OK;
             }
@@ -268,8 +268,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     bstrValue = _debuggerInterface.SelfName,
                     bstrType = _debuggerInterface.SelfType,
                     pProperty = new UcDebugProperty(_debuggerInterface, _debuggerInterface.SelfId),
-                    dwAttrib = (ulong)(enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_OBJ_IS_EXPANDABLE | enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_DATA),
-                    dwFields = (uint)(enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_TYPE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
+                    dwAttrib = (enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_OBJ_IS_EXPANDABLE | enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_DATA),
+                    dwFields = (enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_TYPE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
                 };
                 return VSConstants.S_OK;
             }
@@ -288,8 +288,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                 bstrValue = watchData.GetValue((int)dwRadix),
                 bstrType = watchData.GetDataType(_debuggerInterface),
                 pProperty = new UcDebugProperty(_debuggerInterface, WatchData.Value.Id),
-                dwAttrib = (ulong)watchData.GetAttributes(_debuggerInterface),
-                dwFields = (uint)(enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_TYPE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_FULLNAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
+                dwAttrib = watchData.GetAttributes(_debuggerInterface),
+                dwFields = (enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_TYPE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_FULLNAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
             };
 
             return VSConstants.S_OK;
@@ -364,9 +364,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             return VSConstants.E_NOTIMPL;
         }
 
-        int IDebugProperty3.GetStringChars(uint buflen, out string rgString, out uint pceltFetched)
+        int IDebugProperty3.GetStringChars(uint buflen, ushort[] rgString, out uint pceltFetched)
         {
-            rgString = null;
             pceltFetched = 0;
             return VSConstants.E_NOTIMPL;
         }
@@ -392,7 +391,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             return VSConstants.S_OK;
         }
 
-        int IDebugProperty3.EnumChildren(uint dwFields, uint dwRadix, ref Guid guidFilter, ulong dwAttribFilter, string pszNameFilter, uint dwTimeout, out IEnumDebugPropertyInfo2 ppEnum)
+        int IDebugProperty3.EnumChildren(enum_DEBUGPROP_INFO_FLAGS dwFields, uint dwRadix, ref Guid guidFilter, enum_DBG_ATTRIB_FLAGS dwAttribFilter, string pszNameFilter, uint dwTimeout, out IEnumDebugPropertyInfo2 ppEnum)
         {
             return ((IDebugProperty2)this).EnumChildren(dwFields, dwRadix, ref guidFilter, dwAttribFilter, pszNameFilter, dwTimeout, out ppEnum);
         }
@@ -422,7 +421,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             return ((IDebugProperty2)this).GetParent(out ppParent);
         }
 
-        int IDebugProperty3.GetPropertyInfo(uint dwFields, uint dwRadix, uint dwTimeout, IDebugReference2[] rgpArgs, uint dwArgCount, DEBUG_PROPERTY_INFO[] pPropertyInfo)
+        int IDebugProperty3.GetPropertyInfo(enum_DEBUGPROP_INFO_FLAGS dwFields, uint dwRadix, uint dwTimeout, IDebugReference2[] rgpArgs, uint dwArgCount, DEBUG_PROPERTY_INFO[] pPropertyInfo)
         {
             return ((IDebugProperty2)this).GetPropertyInfo(dwFields, dwRadix, dwTimeout, rgpArgs, dwArgCount, pPropertyInfo);
         }
@@ -475,7 +474,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             return VSConstants.E_NOTIMPL;
         }
 
-        public int EnumChildren(uint dwFields, uint dwRadix, ref Guid guidFilter, ulong dwAttribFilter, string pszNameFilter, uint dwTimeout, out IEnumDebugPropertyInfo2 ppEnum)
+        public int EnumChildren(enum_DEBUGPROP_INFO_FLAGS dwFields, uint dwRadix, ref Guid guidFilter, enum_DBG_ATTRIB_FLAGS dwAttribFilter, string pszNameFilter, uint dwTimeout, out IEnumDebugPropertyInfo2 ppEnum)
         {
             ppEnum = null;
             return VSConstants.E_FAIL;
@@ -523,7 +522,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             return VSConstants.E_NOTIMPL;
         }
 
-        public int GetPropertyInfo(uint dwFields, uint dwRadix, uint dwTimeout, IDebugReference2[] rgpArgs, uint dwArgCount, DEBUG_PROPERTY_INFO[] pPropertyInfo)
+        public int GetPropertyInfo(enum_DEBUGPROP_INFO_FLAGS dwFields, uint dwRadix, uint dwTimeout, IDebugReference2[] rgpArgs, uint dwArgCount, DEBUG_PROPERTY_INFO[] pPropertyInfo)
         {
             if (pPropertyInfo == null || pPropertyInfo.Length == 0)
             {
@@ -537,8 +536,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                 bstrName = _value.ToString(),
                 bstrValue = _value.ToString(),
                 pProperty = this,
-                dwAttrib = (ulong)(enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_VALUE_READONLY | enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_VALUE_NAT),
-                dwFields = (uint)(enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
+                dwAttrib = (enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_VALUE_READONLY | enum_DBG_ATTRIB_FLAGS.DBG_ATTRIB_VALUE_NAT),
+                dwFields = (enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB | enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
             };
 
             return VSConstants.S_OK;
@@ -562,9 +561,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             return VSConstants.E_NOTIMPL;
         }
 
-        public int GetStringChars(uint buflen, out string rgString, out uint pceltFetched)
+        public int GetStringChars(uint buflen, ushort[] rgString, out uint pceltFetched)
         {
-            rgString = null;
             pceltFetched = 0;
             return VSConstants.E_NOTIMPL;
         }

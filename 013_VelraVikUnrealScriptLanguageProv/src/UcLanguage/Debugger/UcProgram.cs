@@ -29,6 +29,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
     public override string EngineName { get { return "UnrealScript"; } }
     public override Guid EngineId { get { return typeof(UcDebugEngine).GUID; } }
     public override IEnumerable<IDebugModule2> Modules { get { return _modules; } }
+    internal IList<IDebugModule2> ModuleList { get { return _modules; } }
     /// <summary>
     /// Always yields exactly one entry, which is null until CreateThread has run.
     /// </summary>

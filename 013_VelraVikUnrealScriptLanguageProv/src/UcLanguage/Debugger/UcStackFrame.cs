@@ -9,6 +9,7 @@ using DebugBase.Extensions;
 using Microsoft.VisualStudio;
 
 using Pimp.VisualStudio.Utility;
+using Pimp.VisualStudio.Utility.Extensions;
 
 using Public = Microsoft.VisualStudio.Debugger.Interop;
 
@@ -169,10 +170,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
           bstrValue = o.local.GetValue(radix),
           bstrType = o.local.GetDataType(process.DebuggerInterface),
           pProperty = o.prop,
-          dwAttrib = (ulong)o.prop.Attributes,
-          dwFields = (uint)(Public.enum_DEBUGPROP_INFO_FLAGS.PROP_INFO_NAME | Public.enum_DEBUGPROP_INFO_FLAGS.PROP_INFO_FULLNAME |
-                            Public.enum_DEBUGPROP_INFO_FLAGS.PROP_INFO_VALUE | Public.enum_DEBUGPROP_INFO_FLAGS.PROP_INFO_ATTRIB |
-                            Public.enum_DEBUGPROP_INFO_FLAGS.PROP_INFO_TYPE | Public.enum_DEBUGPROP_INFO_FLAGS.PROP_INFO_PROP)
+          dwAttrib = o.prop.Attributes,
+          dwFields = (Public.enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME | Public.enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_FULLNAME |
+                            Public.enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | Public.enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB |
+                            Public.enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_TYPE | Public.enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
         };
 
       // "self" is always listed first, ahead of the sorted locals, and it has no full name field.
@@ -185,10 +186,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                         bstrValue = process.DebuggerInterface.SelfName,
                         bstrType = process.DebuggerInterface.SelfType,
                         pProperty = self,
-                        dwAttrib = (ulong)self.Attributes,
-                        dwFields = (uint)(Microsoft.VisualStudio.Debugger.Interop.enum_DEBUGPROP_INFO_FLAGS.PROP_INFO_NAME |
-                            Microsoft.VisualStudio.Debugger.Interop.enum_DEBUGPROP_INFO_FLAGS.PROP_INFO_VALUE | Microsoft.VisualStudio.Debugger.Interop.enum_DEBUGPROP_INFO_FLAGS.PROP_INFO_ATTRIB |
-                            Microsoft.VisualStudio.Debugger.Interop.enum_DEBUGPROP_INFO_FLAGS.PROP_INFO_TYPE | Microsoft.VisualStudio.Debugger.Interop.enum_DEBUGPROP_INFO_FLAGS.PROP_INFO_PROP)
+                        dwAttrib = self.Attributes,
+                        dwFields = (Microsoft.VisualStudio.Debugger.Interop.enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_NAME |
+                            Microsoft.VisualStudio.Debugger.Interop.enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_VALUE | Microsoft.VisualStudio.Debugger.Interop.enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_ATTRIB |
+                            Microsoft.VisualStudio.Debugger.Interop.enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_TYPE | Microsoft.VisualStudio.Debugger.Interop.enum_DEBUGPROP_INFO_FLAGS.DEBUGPROP_INFO_PROP)
                     }
                 };
 

@@ -85,7 +85,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                 // User watches are always re-requested, since the set can change between reads.
                 this.SendCommand("getuserwatches");
 
-                return GetWatches(WatchType.UserWatch).ToArray();
+                return GetWatches(WatchType.User).ToArray();
             }
         }
 
@@ -1230,7 +1230,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             {
                 // Class names are upper-cased so hashes match however the caller spelled them;
                 // collisions are not told apart.
-                return new KeyValuePair<int, string>(line, classname.ToUpperInvariant()).GetHashCode();
+                return Tuple.Create(line, classname.ToUpperInvariant()).GetHashCode();
             }
         }
 
