@@ -4,9 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Package;
-using Pimp.VisualStudio.LanguageService.Extensions;
 using Pimp.VisualStudio.Utility;
-using Pimp.VisualStudio.LanguageService;
 using System.Text.RegularExpressions;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage {

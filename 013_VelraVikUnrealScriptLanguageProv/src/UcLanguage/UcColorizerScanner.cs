@@ -5,7 +5,6 @@ using Antlr.Runtime;
 using Antlr.VisualStudio.Package;
 using Microsoft.VisualStudio.Package;
 using Microsoft.VisualStudio.TextManager.Interop;
-using Pimp.VisualStudio.LanguageService;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage

@@ -10,7 +10,6 @@ using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
 using Antlr.Runtime;
 using Antlr.Runtime.Tree;
 using Microsoft.VisualStudio;
-using Pimp.VisualStudio.LanguageService;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 {
