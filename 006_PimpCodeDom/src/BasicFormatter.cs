@@ -70,12 +70,10 @@ namespace Pimp.CodeDom
             _output.Append(value);
         }
 
-        /// <summary>
-        /// Writes no text, only pending indentation.
-        /// </summary>
         public void WriteDeclaration(string value, object target)
         {
             CheckForLineStart();
+            _output.Append(value);
         }
 
         /// <summary>
@@ -117,19 +115,18 @@ namespace Pimp.CodeDom
         }
 
         /// <summary>
-        /// Writes no text, only pending indentation.
+        /// Writes "name: value", as PlainTextFormatter does.
         /// </summary>
         public void WriteProperty(string name, string value)
         {
             CheckForLineStart();
+            _output.Append(name).Append(": ").Append(value);
         }
 
-        /// <summary>
-        /// Writes no text, only pending indentation.
-        /// </summary>
         public void WriteReference(string value, string description, object target)
         {
             CheckForLineStart();
+            _output.Append(value);
         }
     }
 }

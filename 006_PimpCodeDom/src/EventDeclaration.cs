@@ -60,5 +60,13 @@ namespace Pimp.CodeDom
             get;
             set;
         }
+
+        /// <summary>
+        /// A declaration is already resolved, so it returns itself.
+        /// </summary>
+        public override IEventDeclaration Resolve()
+        {
+            return this;
+        }
     }
 }

@@ -106,5 +106,13 @@ namespace Pimp.CodeDom
             get;
             set;
         }
+
+        /// <summary>
+        /// A declaration is already resolved, so it returns itself.
+        /// </summary>
+        public override IMethodDeclaration Resolve()
+        {
+            return this;
+        }
     }
 }

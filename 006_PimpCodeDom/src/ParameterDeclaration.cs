@@ -17,5 +17,13 @@ namespace Pimp.CodeDom
         public IType ParameterType { get; set; }
 
         public ICollection<ICustomAttribute> Attributes { get { return _attributes; } }
+
+        /// <summary>
+        /// A declaration is already resolved, so it returns itself.
+        /// </summary>
+        public override IParameterDeclaration Resolve()
+        {
+            return this;
+        }
     }
 }

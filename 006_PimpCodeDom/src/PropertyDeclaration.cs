@@ -33,5 +33,13 @@ namespace Pimp.CodeDom
         public ICollection<ICustomAttribute> Attributes { get { return _attributes; } }
 
         public string Documentation { get; set; }
+
+        /// <summary>
+        /// A declaration is already resolved, so it returns itself.
+        /// </summary>
+        public override IPropertyDeclaration Resolve()
+        {
+            return this;
+        }
     }
 }

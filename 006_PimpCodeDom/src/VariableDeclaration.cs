@@ -14,5 +14,13 @@ namespace Pimp.CodeDom
         public bool Symbol { get; set; }
 
         public IType VariableType { get; set; }
+
+        /// <summary>
+        /// A declaration is already resolved, so it returns itself.
+        /// </summary>
+        public override IVariableDeclaration Resolve()
+        {
+            return this;
+        }
     }
 }

@@ -127,28 +127,70 @@ namespace Pimp.CodeDom.Analysis {
         /// is looked at.
         /// </summary>
         protected override ILiteralExpression OnUnaryExpression(IUnaryExpression expression) {
-            if (HandleExpression(expression.Expression) == null)
+            ILiteralExpression operand = HandleExpression(expression.Expression);
+            if (operand == null)
                 return null;
+            object value;
             switch (expression.Operator) {
                 case UnaryOperator.Plus:
-                    throw new NotImplementedException();
+                    // Any number is its own unary plus.
+                    value = operand.Value is ulong || Negate(operand.Value) != null ? operand.Value : null;
+                    break;
                 case UnaryOperator.Negate:
-                    throw new NotImplementedException();
+                    value = Negate(operand.Value);
+                    break;
                 case UnaryOperator.BooleanNot:
-                    throw new NotImplementedException();
+                    value = operand.Value is bool ? (object)!(bool)operand.Value : null;
+                    break;
                 case UnaryOperator.BitwiseNot:
-                    throw new NotImplementedException();
+                    value = Complement(operand.Value);
+                    break;
+                // Increments and decrements change a variable, so they are never constant.
                 case UnaryOperator.PreIncrement:
-                    throw new NotImplementedException();
                 case UnaryOperator.PreDecrement:
-                    throw new NotImplementedException();
                 case UnaryOperator.PostIncrement:
-                    throw new NotImplementedException();
                 case UnaryOperator.PostDecrement:
-                    throw new NotImplementedException();
                 // Operators outside this list are treated as not constant.
                 default:
                     return null;
+            }
+            return value == null ? null : new LiteralExpression(value);
+        }
+        /// <summary>
+        /// The negated number, with C#'s promotion of small integers to int and uint to long; null
+        /// for a value that is not a number.
+        /// </summary>
+        private static object Negate(object value) {
+            switch (value) {
+                case int i: return -i;
+                case long l: return -l;
+                case float f: return -f;
+                case double d: return -d;
+                case decimal m: return -m;
+                case uint u: return -(long)u;
+                case short s: return -s;
+                case ushort us: return -us;
+                case sbyte sb: return -sb;
+                case byte b: return -b;
+                case char c: return -c;
+                default: return null;
+            }
+        }
+        /// <summary>
+        /// The bitwise complement of an integer, with the same promotions; null for anything else.
+        /// </summary>
+        private static object Complement(object value) {
+            switch (value) {
+                case int i: return ~i;
+                case uint u: return ~u;
+                case long l: return ~l;
+                case ulong ul: return ~ul;
+                case short s: return ~s;
+                case ushort us: return ~us;
+                case sbyte sb: return ~sb;
+                case byte b: return ~b;
+                case char c: return ~c;
+                default: return null;
             }
         }
         protected override ILiteralExpression OnValueOfTypedReferenceExpression(IValueOfTypedReferenceExpression expression) => null;

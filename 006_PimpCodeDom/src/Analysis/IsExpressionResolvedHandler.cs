@@ -6,8 +6,7 @@ namespace Pimp.CodeDom.Analysis
 {
   /// <summary>
   /// Reports true when an expression and everything it contains refer only to declarations rather
-  /// than unresolved references. Kinds with no handler here throw NotImplementedException instead
-  /// of returning false.
+  /// than unresolved references.
   /// </summary>
   public class IsExpressionResolvedHandler : ExpressionHandler<bool>
   {
@@ -124,12 +123,15 @@ namespace Pimp.CodeDom.Analysis
 
     protected override bool OnAnonymousMethodExpression(IAnonymousMethodExpression expression)
     {
-      throw new NotImplementedException();
+      return HandleType(expression.DelegateType)
+        && expression.Parameters.All(p => HandleType(p.ParameterType))
+        && (expression.ReturnType == null || HandleType(expression.ReturnType.Type))
+        && HandleStatement(expression.Body);
     }
 
     protected override bool OnArgumentListExpression(IArgumentListExpression expression)
     {
-      throw new NotImplementedException();
+      return true;
     }
 
     /// <summary>
@@ -142,7 +144,7 @@ namespace Pimp.CodeDom.Analysis
 
     protected override bool OnArrayCreateExpression(IArrayCreateExpression expression)
     {
-      throw new NotImplementedException();
+      return HandleType(expression.Type) && expression.Dimensions.All(e => HandleExpression(e)) && HandleExpression(expression.Initializer);
     }
 
     protected override bool OnArrayIndexerExpression(IArrayIndexerExpression expression)
@@ -174,12 +176,12 @@ namespace Pimp.CodeDom.Analysis
 
     protected override bool OnCanCastExpression(ICanCastExpression expression)
     {
-      throw new NotImplementedException();
+      return HandleExpression(expression.Expression) && HandleType(expression.TargetType);
     }
 
     protected override bool OnCastExpression(ICastExpression expression)
     {
-      throw new NotImplementedException();
+      return HandleExpression(expression.Expression) && HandleType(expression.TargetType);
     }
 
     protected override bool OnConditionExpression(IConditionExpression expression)
@@ -216,12 +218,12 @@ namespace Pimp.CodeDom.Analysis
 
     protected override bool OnGenericDefaultExpression(IGenericDefaultExpression expression)
     {
-      throw new NotImplementedException();
+      return true;
     }
 
     protected override bool OnLambdaExpression(ILambdaExpression expression)
     {
-      throw new NotImplementedException();
+      return expression.Parameters.All(p => HandleType(p.VariableType)) && HandleExpression(expression.Body);
     }
 
     protected override bool OnLiteralExpression(ILiteralExpression expression)
@@ -258,7 +260,11 @@ namespace Pimp.CodeDom.Analysis
 
     protected override bool OnObjectCreateExpression(IObjectCreateExpression expression)
     {
-      throw new NotImplementedException();
+      // A value type may be created without a constructor.
+      return (expression.Constructor == null || expression.Constructor is IMethodDeclaration)
+        && HandleType(expression.Type)
+        && expression.Arguments.All(e => HandleExpression(e))
+        && HandleExpression(expression.Initializer);
     }
 
     protected override bool OnPropertyIndexerExpression(IPropertyIndexerExpression expression)
@@ -273,12 +279,12 @@ namespace Pimp.CodeDom.Analysis
 
     protected override bool OnQueryExpression(IQueryExpression expression)
     {
-      throw new NotImplementedException();
+      return Analyzer.QueryHandler.HandleQueryClause(expression.From) && Analyzer.QueryHandler.HandleQueryBody(expression.Body);
     }
 
     protected override bool OnSizeOfExpression(ISizeOfExpression expression)
     {
-      throw new NotImplementedException();
+      return HandleType(expression.Type);
     }
 
     /// <summary>
@@ -291,7 +297,7 @@ namespace Pimp.CodeDom.Analysis
 
     protected override bool OnStackAllocateExpression(IStackAllocateExpression expression)
     {
-      throw new NotImplementedException();
+      return HandleType(expression.Type) && HandleExpression(expression.Expression);
     }
 
     protected override bool OnThisReferenceExpression(IThisReferenceExpression expression)
@@ -301,7 +307,7 @@ namespace Pimp.CodeDom.Analysis
 
     protected override bool OnTryCastExpression(ITryCastExpression expression)
     {
-      throw new NotImplementedException();
+      return HandleExpression(expression.Expression) && HandleType(expression.TargetType);
     }
 
     protected override bool OnTypedReferenceCreateExpression(ITypedReferenceCreateExpression expression)
@@ -311,7 +317,7 @@ namespace Pimp.CodeDom.Analysis
 
     protected override bool OnTypeOfExpression(ITypeOfExpression expression)
     {
-      throw new NotImplementedException();
+      return HandleType(expression.Type);
     }
 
     protected override bool OnTypeOfTypedReferenceExpression(ITypeOfTypedReferenceExpression expression)
@@ -331,12 +337,12 @@ namespace Pimp.CodeDom.Analysis
 
     protected override bool OnValueOfTypedReferenceExpression(IValueOfTypedReferenceExpression expression)
     {
-      throw new NotImplementedException();
+      return HandleExpression(expression.Expression) && HandleType(expression.TargetType);
     }
 
     protected override bool OnVariableDeclarationExpression(IVariableDeclarationExpression expression)
     {
-      throw new NotImplementedException();
+      return HandleType(expression.Variable.VariableType);
     }
 
     protected override bool OnVariableReferenceExpression(IVariableReferenceExpression expression)

@@ -33,11 +33,12 @@ namespace Pimp.CodeDom.Analysis
     }
 
     /// <summary>
-    /// Only the declared type of a range variable is checked. Its name plays no part.
+    /// Only the declared type of a range variable is checked. Its name plays no part. An absent
+    /// variable, such as the into of a join without one, counts as resolved.
     /// </summary>
     private bool HandleVariable(IVariableDeclaration variable)
     {
-      return HandleType(variable.VariableType);
+      return variable == null || HandleType(variable.VariableType);
     }
 
     static IsQueryResolvedHandler()
@@ -214,8 +215,7 @@ namespace Pimp.CodeDom.Analysis
     }
 
     /// <summary>
-    /// Every part of a join must resolve. The into variable goes through HandleVariable, which
-    /// reads its VariableType.
+    /// Every part of a join must resolve; an absent into variable counts as resolved.
     /// </summary>
     protected override bool OnJoinClause(IJoinClause clause)
     {
