@@ -52,7 +52,12 @@ namespace Antlr.VisualStudio.Package
         {
             // Open-dialog filter form: the text shown, a bar, then the patterns, e.g. "Grammar
             // Files (.g;.g3)|.g;.g3".
-            get { return string.Format("{0} Files ({1})|{1}", _name, Extension); }
+            get
+            {
+                // A name that already ends in "Files" does not get the word twice.
+                string name = _name.EndsWith("Files") ? _name : _name + " Files";
+                return string.Format("{0} ({1})|{1}", name, Extension);
+            }
         }
         public string Extension
         {

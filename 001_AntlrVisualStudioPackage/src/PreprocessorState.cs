@@ -77,9 +77,9 @@ namespace Antlr.VisualStudio.Package
             // A frozen instance cannot change, so it is returned as is rather than copied.
             if (IsFrozen) return this;
             PreprocessorState result = CreateInstance();
-            // The new copy is not marked frozen here; GetAsFrozenCore is handed the source to copy
-            // from.
+            // GetAsFrozenCore is handed the source to copy from, then the copy is frozen.
             result.GetAsFrozenCore(this);
+            result.Freeze();
             return result;
         }
         protected virtual void GetAsFrozenCore(PreprocessorState sourceState)

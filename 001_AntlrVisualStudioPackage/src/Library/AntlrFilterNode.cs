@@ -111,9 +111,9 @@ namespace Antlr.VisualStudio.Package.Library
             if (!SearchCriteria.HasValue)
                 return (ListFlags & LibraryListFlags.UseSearchFilter) == 0;
 
-            // Case is matched only when the MATCHCASE bit is set; otherwise comparisons ignore
+            // Case is matched only when the CASESENSITIVE bit is set; otherwise comparisons ignore
             // case, for example "Expr" matches "expr".
-            StringComparison comparisonType = (SearchCriteria.Value.grfOptions & (uint)_VSOBSEARCHOPTIONS.VSOBSO_MATCHCASE) == (uint)_VSOBSEARCHOPTIONS.VSOBSO_MATCHCASE
+            StringComparison comparisonType = (SearchCriteria.Value.grfOptions & (uint)_VSOBSEARCHOPTIONS.VSOBSO_CASESENSITIVE) == (uint)_VSOBSEARCHOPTIONS.VSOBSO_CASESENSITIVE
                                             ? StringComparison.Ordinal
                                             : StringComparison.OrdinalIgnoreCase;
             string text = node.GetText(TreeTextOptions.SearchText);

@@ -279,7 +279,7 @@ namespace Antlr.VisualStudio.Package.Library
                 // by name.
                 if (searchCriteria.Value.eSrchType == ExactSearch
                     && (searchCriteria.Value.grfOptions & SupersetOfSearchOption) == SupersetOfSearchOption
-                    && (searchCriteria.Value.grfOptions & (uint)_VSOBSEARCHOPTIONS.VSOBSO_MATCHCASE) == (uint)_VSOBSEARCHOPTIONS.VSOBSO_MATCHCASE)
+                    && (searchCriteria.Value.grfOptions & (uint)_VSOBSEARCHOPTIONS.VSOBSO_CASESENSITIVE) == (uint)_VSOBSEARCHOPTIONS.VSOBSO_CASESENSITIVE)
                 {
                     return CreateFindReferencesNode(listType, listFlags, searchCriteria);
                 }
@@ -332,8 +332,8 @@ namespace Antlr.VisualStudio.Package.Library
         int IVsSimpleLibrary2.GetLibFlags2(out uint pgrfFlags)
         {
             // Capabilities and Flags are combined into one bit set, so their values must not
-            // overlap.
-            pgrfFlags = (uint)Capabilities | (uint)Flags;
+            // overlap. The library's own capabilities stay out of it.
+            pgrfFlags = (uint)(Capabilities & LibraryCapabilities.VisualStudioFlags) | (uint)Flags;
             return VSConstants.S_OK;
         }
 
