@@ -1,3 +1,4 @@
+using System;
 using Antlr.Runtime;
 using Antlr.VisualStudio.Package;
 using Microsoft.VisualStudio.Package;
@@ -6,8 +7,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 {
     /// <summary>
     /// The parser's lexer. It is the colorizer's lexer of the same vocabulary, with whitespace,
-    /// newlines and comments put on the hidden channel so that the parser skips them, and with its
-    /// recognition errors going to the error handler.
+    /// newlines and comments put on the hidden channel so that the parser skips them, directives
+    /// named without their backquote for the preprocessor, and its recognition errors going to the
+    /// error handler.
     /// </summary>
     public class UcGrammarLexer : UcColorableLexer, ILexer
     {
@@ -35,6 +37,15 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             case DOC_COMMENT:
             case LINE_COMMENT:
                 token.Channel = TokenChannels.Hidden;
+                break;
+
+            case DIRECTIVE:
+                // The preprocessor reads a directive or macro call by its name alone: "`define"
+                // and "`{define}" are both "define".
+                string name = token.Text.TrimStart('`');
+                if (name.StartsWith("{", StringComparison.Ordinal) && name.EndsWith("}", StringComparison.Ordinal))
+                    name = name.Substring(1, name.Length - 2);
+                token.Text = name;
                 break;
             }
 
