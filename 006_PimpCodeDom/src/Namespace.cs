@@ -19,9 +19,7 @@ namespace Pimp.CodeDom
 
         public ICollection<ITypeDeclaration> Types
         {
-            // Always throws: the list is never exposed, so type declarations cannot be read
-            // through a namespace.
-            get { throw new NotImplementedException("Need to make sure type declarations are consistent with their namespaces."); }
+            get { return _types; }
         }
     }
 }

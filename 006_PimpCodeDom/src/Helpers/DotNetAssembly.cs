@@ -7,8 +7,7 @@ using System.Configuration.Assemblies;
 namespace Pimp.CodeDom.Helpers
 {
     /// <summary>
-    /// Exposes a reflection Assembly through the model; most members throw, and the setters refuse
-    /// changes.
+    /// Exposes a reflection Assembly through the model; the setters refuse changes.
     /// </summary>
     public class DotNetAssembly : IAssembly
     {
@@ -23,10 +22,13 @@ namespace Pimp.CodeDom.Helpers
 
         public System.Reflection.Assembly Assembly { get; private set; }
 
+        /// <summary>
+        /// Set by the manager whose collection the assembly joins.
+        /// </summary>
         public IAssemblyManager AssemblyManager
         {
             get { return _assemblyManager; }
-            set { throw new NotSupportedException(); }
+            set { _assemblyManager = value; }
         }
 
         /// <summary>
@@ -50,7 +52,7 @@ namespace Pimp.CodeDom.Helpers
 
         public AssemblyHashAlgorithm HashAlgorithm
         {
-            get { throw new NotImplementedException(); }
+            get { return this.Assembly.GetName().HashAlgorithm; }
             set { throw new NotSupportedException(); }
         }
 
@@ -70,18 +72,18 @@ namespace Pimp.CodeDom.Helpers
 
         public ICollection<IResource> Resources
         {
-            get { throw new NotImplementedException(); }
+            get { return this.Assembly.GetManifestResourceNames().Select(name => (IResource)new Resource { Name = name, Module = Modules.FirstOrDefault() }).ToArray(); }
         }
 
         public string Status
         {
-            get { throw new NotImplementedException(); }
+            get { return null; }
         }
 
         public AssemblyType Type
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return this.Assembly.EntryPoint == null ? AssemblyType.Library : AssemblyType.Application; }
+            set { throw new NotSupportedException(); }
         }
 
         public string Location
@@ -101,60 +103,62 @@ namespace Pimp.CodeDom.Helpers
 
         public IModule Context
         {
-            get { throw new NotImplementedException(); }
+            get { return Modules.FirstOrDefault(); }
             set { throw new NotSupportedException(); }
         }
 
         public string Culture
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return this.Assembly.GetName().CultureName; }
+            set { throw new NotSupportedException(); }
         }
 
         public byte[] HashValue
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return null; }
+            set { throw new NotSupportedException(); }
         }
 
         public string Name
         {
-            get { throw new NotImplementedException(); }
+            get { return this.Assembly.GetName().Name; }
             set { throw new NotSupportedException(); }
         }
 
         public byte[] PublicKey
         {
-            get { throw new NotImplementedException(); }
+            get { return this.Assembly.GetName().GetPublicKey(); }
             set { throw new NotSupportedException(); }
         }
 
         public byte[] PublicKeyToken
         {
-            get { throw new NotImplementedException(); }
+            get { return this.Assembly.GetName().GetPublicKeyToken(); }
             set { throw new NotSupportedException(); }
         }
 
         public bool Retargetable
         {
-            get { throw new NotImplementedException(); }
+            get { return (this.Assembly.GetName().Flags & AssemblyNameFlags.Retargetable) == AssemblyNameFlags.Retargetable; }
             set { throw new NotSupportedException(); }
         }
 
         public Version Version
         {
-            get { throw new NotImplementedException(); }
+            get { return this.Assembly.GetName().Version; }
             set { throw new NotSupportedException(); }
         }
 
         public int CompareTo(IAssemblyReference other)
         {
-            throw new NotImplementedException();
+            // Orders by name (ignoring case), then version, as AssemblyReference does.
+            int result = other == null ? 1 : string.Compare(this.Name, other.Name, StringComparison.OrdinalIgnoreCase);
+            return result != 0 ? result : Comparer<Version>.Default.Compare(this.Version, other.Version);
         }
 
         public ICollection<ICustomAttribute> Attributes
         {
-            get { throw new NotImplementedException(); }
+            get { return this.Assembly.GetCustomAttributes(false).Select(attr => new DotNetCustomAttribute(attr)).ToArray(); }
         }
     }
 }

@@ -27,9 +27,18 @@ namespace Pimp.CodeDom.Helpers
             _assemblies = new List<IAssembly>();
         }
 
+        /// <summary>
+        /// Asks the Resolver when there is one, else loads the assembly by its name
+        /// reflection-only; raises AssemblyLoaded.
+        /// </summary>
         public IAssembly Load(IAssemblyReference value, string localPath)
         {
-            throw new NotImplementedException();
+            if (this.Resolver != null)
+                return this.Resolver.Resolve(value, localPath);
+
+            AssemblyName name = new AssemblyName(value.Name) { Version = value.Version, CultureName = value.Culture };
+            name.SetPublicKeyToken(value.PublicKeyToken);
+            return Add(new DotNetAssembly(System.Reflection.Assembly.ReflectionOnlyLoad(name.FullName), this));
         }
 
         public IAssembly LoadFile(string location)
@@ -40,21 +49,38 @@ namespace Pimp.CodeDom.Helpers
                 this
             );
 
-            // Loading the same file twice adds two entries; nothing removes them, since Unload
-            // throws.
-            _assemblies.Add(assembly);
+            return Add(assembly);
+        }
 
+        /// <summary>
+        /// Loading the same file twice adds two entries.
+        /// </summary>
+        private IAssembly Add(IAssembly assembly)
+        {
+            _assemblies.Add(assembly);
+            EventHandler handler = AssemblyLoaded;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
             return assembly;
         }
 
+        /// <summary>
+        /// A reflection-only assembly is read, never written.
+        /// </summary>
         public void SaveFile(IAssembly value, string location)
         {
-            throw new NotImplementedException();
+            throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// Forgets the assembly (the runtime keeps it loaded); raises AssemblyUnloaded when it was
+        /// known.
+        /// </summary>
         public void Unload(IAssembly value)
         {
-            throw new NotImplementedException();
+            EventHandler handler = AssemblyUnloaded;
+            if (_assemblies.Remove(value) && handler != null)
+                handler(this, EventArgs.Empty);
         }
 
         public ICollection<IAssembly> Assemblies
@@ -64,23 +90,11 @@ namespace Pimp.CodeDom.Helpers
             get { return new ReadOnlyCollection<IAssembly>(_assemblies); }
         }
 
-        public IAssemblyComparer Comparer
-        {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
-        }
+        public IAssemblyComparer Comparer { get; set; }
 
-        public IAssemblyResolver Resolver
-        {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
-        }
+        public IAssemblyResolver Resolver { get; set; }
 
-        public bool Symbols
-        {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
-        }
+        public bool Symbols { get; set; }
 
         /// <summary>
         /// Occurs after an assembly has been loaded.

@@ -5,7 +5,8 @@ using System.Collections.Generic;
 namespace Pimp.CodeDom.Helpers
 {
     /// <summary>
-    /// All members throw, so constructing an instance always fails.
+    /// An attribute instance as the model sees it: the constructor of its type. The instance does not
+    /// keep the arguments it was made with, so Arguments is empty.
     /// </summary>
     public class DotNetCustomAttribute : ICustomAttribute
     {
@@ -14,18 +15,19 @@ namespace Pimp.CodeDom.Helpers
 
         public DotNetCustomAttribute(object value)
         {
-            throw new NotImplementedException();
+            _arguments = new IExpression[0];
+            _constructor = new MethodReference { Name = ".ctor", DeclaringType = DotNetTypeDeclaration.FromType(value.GetType()) };
         }
 
         public ICollection<IExpression> Arguments
         {
-            get { throw new NotImplementedException(); }
+            get { return _arguments; }
         }
 
         public IMethodReference Constructor
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return _constructor; }
+            set { throw new NotSupportedException(); }
         }
     }
 }

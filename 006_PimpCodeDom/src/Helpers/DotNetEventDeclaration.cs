@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace Pimp.CodeDom.Helpers
@@ -24,24 +25,29 @@ namespace Pimp.CodeDom.Helpers
 
         /// <summary>
         /// A new method wrapper is created on each read, so two reads return distinct objects for
-        /// the same accessor.
+        /// the same accessor; an absent accessor (C# events have no raise method) gives null.
         /// </summary>
         public IMethodReference AddMethod
         {
-            get { return new DotNetMethodDeclaration(this._event.GetAddMethod()); }
+            get { return Wrap(this._event.GetAddMethod()); }
             set { throw new NotSupportedException(); }
         }
 
         public IMethodReference InvokeMethod
         {
-            get { return new DotNetMethodDeclaration(this._event.GetRaiseMethod()); }
+            get { return Wrap(this._event.GetRaiseMethod()); }
             set { throw new NotSupportedException(); }
         }
 
         public IMethodReference RemoveMethod
         {
-            get { return new DotNetMethodDeclaration(this._event.GetRemoveMethod()); }
+            get { return Wrap(this._event.GetRemoveMethod()); }
             set { throw new NotSupportedException(); }
+        }
+
+        private static IMethodReference Wrap(MethodInfo method)
+        {
+            return method == null ? null : new DotNetMethodDeclaration(method);
         }
 
         public bool RuntimeSpecialName
@@ -78,14 +84,14 @@ namespace Pimp.CodeDom.Helpers
 
         public int CompareTo(IMemberReference other)
         {
-            throw new NotImplementedException();
+            return string.CompareOrdinal(this.Name, other == null ? null : other.Name);
         }
 
         #region ICustomAttributeProvider Members
 
         public ICollection<ICustomAttribute> Attributes
         {
-            get { throw new NotImplementedException(); }
+            get { return this._event.GetCustomAttributes(false).Select(attr => new DotNetCustomAttribute(attr)).ToArray(); }
         }
 
         #endregion
@@ -148,7 +154,7 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return null;
             }
             set
             {

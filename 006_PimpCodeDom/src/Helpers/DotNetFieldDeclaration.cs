@@ -1,18 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace Pimp.CodeDom.Helpers
 {
     /// <summary>
-    /// Read-only view of a reflected field. Every member throws NotImplementedException, including
-    /// the setters.
+    /// Read-only view of a reflected field. Every setter throws NotSupportedException.
     /// </summary>
     public class DotNetFieldDeclaration : IFieldDeclaration
     {
-        /// <summary>
-        /// Kept for the members of this wrapper. None of the shown getters read it yet.
-        /// </summary>
         private FieldInfo _field;
 
         public DotNetFieldDeclaration(FieldInfo field)
@@ -26,11 +23,12 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                // Only a literal field has a value that reflection can read.
+                return this._field.IsLiteral ? new LiteralExpression(this._field.GetRawConstantValue()) : null;
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -38,11 +36,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return this._field.IsLiteral;
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -50,11 +48,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return this._field.IsInitOnly;
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -62,11 +60,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return (this._field.Attributes & FieldAttributes.RTSpecialName) == FieldAttributes.RTSpecialName;
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -74,11 +72,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return this._field.IsSpecialName;
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -86,11 +84,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return this._field.IsStatic;
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -98,11 +96,12 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                // FieldAccessMask values 0 to 6 are in the order of FieldVisibility.
+                return (FieldVisibility)(int)(this._field.Attributes & FieldAttributes.FieldAccessMask);
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -111,12 +110,11 @@ namespace Pimp.CodeDom.Helpers
         #region IMemberReference Members
 
         /// <summary>
-        /// Throws NotImplementedException rather than returning this, unlike the event, method,
-        /// property and parameter wrappers.
+        /// The reflected field is already fully known, so it resolves to itself.
         /// </summary>
         public IFieldDeclaration Resolve()
         {
-            throw new NotImplementedException();
+            return this;
         }
 
         #endregion
@@ -127,11 +125,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return DotNetTypeDeclaration.FromType(this._field.FieldType);
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -139,11 +137,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return null;
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -155,11 +153,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return DotNetTypeDeclaration.FromType(this._field.DeclaringType);
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -167,11 +165,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return this._field.Name;
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -179,7 +177,7 @@ namespace Pimp.CodeDom.Helpers
 
         public int CompareTo(IMemberReference other)
         {
-            throw new NotImplementedException();
+            return string.CompareOrdinal(this.Name, other == null ? null : other.Name);
         }
 
 
@@ -187,7 +185,7 @@ namespace Pimp.CodeDom.Helpers
 
         public ICollection<ICustomAttribute> Attributes
         {
-            get { throw new NotImplementedException(); }
+            get { return this._field.GetCustomAttributes(false).Select(attr => new DotNetCustomAttribute(attr)).ToArray(); }
         }
 
         #endregion
@@ -202,11 +200,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 

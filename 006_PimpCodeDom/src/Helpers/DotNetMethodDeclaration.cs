@@ -65,7 +65,8 @@ namespace Pimp.CodeDom.Helpers
 
         public ICollection<IMethodReference> Overrides
         {
-            get { throw new NotImplementedException(); }
+            get { // The base definition is the method overridden; a method that overrides none has none.
+return this._method.GetBaseDefinition() == this._method ? new IMethodReference[0] : new IMethodReference[] { new DotNetMethodDeclaration(this._method.GetBaseDefinition()) }; }
         }
 
         public bool RuntimeSpecialName
@@ -159,7 +160,7 @@ namespace Pimp.CodeDom.Helpers
 
         public int CompareTo(IMemberReference other)
         {
-            throw new NotImplementedException();
+            return string.CompareOrdinal(this.Name, other == null ? null : other.Name);
         }
 
         #endregion
@@ -170,7 +171,8 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                // Managed methods use the platform default.
+                return CallingConvention.Winapi;
             }
             set
             {
@@ -222,11 +224,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return new MethodReturnType { Type = DotNetTypeDeclaration.FromType(this._method.ReturnType) };
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 
@@ -236,7 +238,7 @@ namespace Pimp.CodeDom.Helpers
 
         public ICollection<IType> GenericArguments
         {
-            get { throw new NotImplementedException(); }
+            get { return this._method.GetGenericArguments().Select(DotNetTypeDeclaration.FromType).ToArray(); }
         }
 
         #endregion
@@ -245,7 +247,7 @@ namespace Pimp.CodeDom.Helpers
 
         public int CompareTo(IGenericArgumentProvider other)
         {
-            throw new NotImplementedException();
+            return CompareTo(other as IMemberReference);
         }
 
         #endregion
@@ -254,7 +256,7 @@ namespace Pimp.CodeDom.Helpers
 
         public ICollection<ICustomAttribute> Attributes
         {
-            get { throw new NotImplementedException(); }
+            get { return this._method.GetCustomAttributes(false).Select(attr => new DotNetCustomAttribute(attr)).ToArray(); }
         }
 
         #endregion
@@ -269,11 +271,11 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
             set
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
         }
 

@@ -1,17 +1,18 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace Pimp.CodeDom.Helpers
 {
     /// <summary>
-    /// Read-only wrapper around a reflected Module. Only Resolve is implemented. Every other getter
-    /// throws NotImplementedException, and every setter throws NotSupportedException.
+    /// Read-only wrapper around a reflected Module. Every setter throws NotSupportedException, as
+    /// does FileAlignment, which reflection does not give.
     /// </summary>
     public class DotNetModule : IModule
     {
         /// <summary>
-        /// Assigned once in the constructor. No shown member reads it yet.
+        /// Assigned once in the constructor.
         /// </summary>
         private System.Reflection.Module _module;
 
@@ -26,7 +27,8 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                // The wrapper the shared manager made when it loaded the assembly, if it did.
+                return DotNetAssemblyManager.Instance.Assemblies.OfType<DotNetAssembly>().FirstOrDefault(a => a.Assembly == this._module.Assembly);
             }
             set
             {
@@ -36,14 +38,14 @@ namespace Pimp.CodeDom.Helpers
 
         public ICollection<IAssemblyReference> AssemblyReferences
         {
-            get { throw new NotImplementedException(); }
+            get { return this._module.Assembly.GetReferencedAssemblies().Select(name => (IAssemblyReference)new AssemblyReference { Name = name.Name, Version = name.Version, Culture = name.CultureName, PublicKeyToken = name.GetPublicKeyToken(), Context = this }).ToArray(); }
         }
 
         public int FileAlignment
         {
             get
             {
-                throw new NotImplementedException();
+                throw new NotSupportedException();
             }
             set
             {
@@ -55,7 +57,7 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return this._module.FullyQualifiedName;
             }
             set
             {
@@ -65,14 +67,15 @@ namespace Pimp.CodeDom.Helpers
 
         public ICollection<IModuleReference> ModuleReferences
         {
-            get { throw new NotImplementedException(); }
+            get { // Reflection does not list module references.
+return new IModuleReference[0]; }
         }
 
         public string TargetRuntimeVersion
         {
             get
             {
-                throw new NotImplementedException();
+                return this._module.Assembly.ImageRuntimeVersion;
             }
             set
             {
@@ -82,19 +85,20 @@ namespace Pimp.CodeDom.Helpers
 
         public ICollection<ITypeDeclaration> Types
         {
-            get { throw new NotImplementedException(); }
+            get { return this._module.GetTypes().Select(t => (ITypeDeclaration)DotNetTypeDeclaration.FromType(t)).ToArray(); }
         }
 
         public ICollection<IUnmanagedResource> UnmanagedResources
         {
-            get { throw new NotImplementedException(); }
+            get { // Reflection does not read native resources.
+return new IUnmanagedResource[0]; }
         }
 
         public Guid Version
         {
             get
             {
-                throw new NotImplementedException();
+                return this._module.ModuleVersionId;
             }
             set
             {
@@ -122,7 +126,7 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return this;
             }
             set
             {
@@ -138,7 +142,7 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return this._module.Name;
             }
             set
             {
@@ -152,7 +156,7 @@ namespace Pimp.CodeDom.Helpers
 
         public ICollection<ICustomAttribute> Attributes
         {
-            get { throw new NotImplementedException(); }
+            get { return this._module.GetCustomAttributes(false).Select(attr => new DotNetCustomAttribute(attr)).ToArray(); }
         }
 
         #endregion

@@ -45,7 +45,7 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return !(this._property.GetGetMethod(true) ?? this._property.GetSetMethod(true)).IsStatic;
             }
             set
             {
@@ -57,7 +57,7 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return null;
             }
             set
             {
@@ -109,7 +109,7 @@ namespace Pimp.CodeDom.Helpers
         {
             get
             {
-                throw new NotImplementedException();
+                return this._property.Name;
             }
             set
             {
@@ -123,7 +123,7 @@ namespace Pimp.CodeDom.Helpers
 
         public int CompareTo(IMemberReference other)
         {
-            throw new NotImplementedException();
+            return string.CompareOrdinal(this.Name, other == null ? null : other.Name);
         }
 
         #endregion
@@ -132,7 +132,7 @@ namespace Pimp.CodeDom.Helpers
 
         public ICollection<ICustomAttribute> Attributes
         {
-            get { throw new NotImplementedException(); }
+            get { return this._property.GetCustomAttributes(false).Select(attr => new DotNetCustomAttribute(attr)).ToArray(); }
         }
 
         #endregion

@@ -12,6 +12,11 @@ namespace Pimp.CodeDom.Helpers
     public class DotNetTypeDeclaration : ITypeDeclaration
     {
         /// <summary>
+        /// Every member of a type, public or not, instance or static.
+        /// </summary>
+        private const BindingFlags AllMembers = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        /// <summary>
         /// Maps each Type to its single wrapper, so reference comparison between wrappers matches
         /// comparison of the reflected types. Entries are never removed.
         /// </summary>
@@ -78,8 +83,8 @@ namespace Pimp.CodeDom.Helpers
             get
             {
                 // Wraps through the cache, so the base type of every subclass is the same wrapper
-                // instance.
-                return FromType(Type.BaseType);
+                // instance. System.Object and interfaces have none.
+                return Type.BaseType == null ? null : FromType(Type.BaseType);
             }
             set
             {
@@ -106,7 +111,7 @@ namespace Pimp.CodeDom.Helpers
                 // Each member list below is built on first read and then kept. Later changes to
                 // the reflected type are not picked up.
                 if (this._events == null)
-                    this._events = (from e in this.Type.GetEvents(BindingFlags.NonPublic)
+                    this._events = (from e in this.Type.GetEvents(AllMembers)
                                     select new DotNetEventDeclaration(e)).ToArray();
                 return this._events;
             }
@@ -117,7 +122,7 @@ namespace Pimp.CodeDom.Helpers
             get
             {
                 if (this._fields == null)
-                    this._fields = (from f in this.Type.GetFields(BindingFlags.NonPublic)
+                    this._fields = (from f in this.Type.GetFields(AllMembers)
                                     select new DotNetFieldDeclaration(f)).ToArray();
                 return this._fields;
             }
@@ -152,7 +157,7 @@ namespace Pimp.CodeDom.Helpers
             {
                 if (this._methods == null)
                 {
-                    this._methods = (from m in this.Type.GetMethods(BindingFlags.NonPublic)
+                    this._methods = (from m in this.Type.GetMethods(AllMembers)
                                      select new DotNetMethodDeclaration(m)).ToArray();
                 }
                 return this._methods;
@@ -165,7 +170,7 @@ namespace Pimp.CodeDom.Helpers
             {
                 if (this._nestedTypes == null)
                 {
-                    this._nestedTypes = (from t in this.Type.GetNestedTypes(BindingFlags.NonPublic)
+                    this._nestedTypes = (from t in this.Type.GetNestedTypes(AllMembers)
                                          select FromType(t)).ToArray();
                 }
                 return this._nestedTypes;
@@ -177,7 +182,7 @@ namespace Pimp.CodeDom.Helpers
             get
             {
                 if (this._properties == null)
-                    this._properties = (from p in this.Type.GetProperties(BindingFlags.NonPublic)
+                    this._properties = (from p in this.Type.GetProperties(AllMembers)
                                         select new DotNetPropertyDeclaration(p)).ToArray();
                 return this._properties;
             }
@@ -228,7 +233,7 @@ namespace Pimp.CodeDom.Helpers
                         throw new NotSupportedException();
                 }
             }
-            set { throw new NotImplementedException(); }
+            set { throw new NotSupportedException(); }
         }
 
         public ICollection<ICustomAttribute> Attributes
@@ -293,11 +298,14 @@ namespace Pimp.CodeDom.Helpers
             }
         }
 
+        /// <summary>
+        /// The enclosing type of a nested type, else the module.
+        /// </summary>
         public object Owner
         {
             get
             {
-                throw new NotImplementedException();
+                return this.Type.DeclaringType != null ? (object)FromType(this.Type.DeclaringType) : new DotNetModule(this.Type.Module);
             }
             set
             {
@@ -320,9 +328,13 @@ namespace Pimp.CodeDom.Helpers
         #endregion
 
 
+        /// <summary>
+        /// Orders by full name.
+        /// </summary>
         public int CompareTo(IType other)
         {
-            throw new NotImplementedException();
+            ITypeReference reference = other as ITypeReference;
+            return reference == null ? 1 : string.CompareOrdinal(this.Namespace + "." + this.Name, reference.Namespace + "." + reference.Name);
         }
 
 
@@ -339,7 +351,7 @@ namespace Pimp.CodeDom.Helpers
 
         public int CompareTo(IGenericArgumentProvider other)
         {
-            throw new NotImplementedException();
+            return CompareTo(other as IType);
         }
     }
 }
