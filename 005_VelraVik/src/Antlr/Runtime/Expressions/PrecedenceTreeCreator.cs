@@ -229,11 +229,11 @@ namespace Antlr.Runtime.Expressions
 			{
 				OperatorGroup group = _operatorGroups[op];
 
-				// Left-to-right groups scan forward and right-to-left groups scan backward, so the
+				// Left-to-right groups scan backward and right-to-left groups scan forward, so the
 				// operator chosen as root is the one that binds last.
-				int opLevelStartIndex = group.Associativity == OperatorAssociativity.LeftToRight ? startIndex : stopIndex;
-				int opLevelStopIndex = group.Associativity == OperatorAssociativity.LeftToRight ? stopIndex + 1 : startIndex - 1;
-				int opLevelStep = group.Associativity == OperatorAssociativity.LeftToRight ? 1 : -1;
+				int opLevelStartIndex = group.Associativity == OperatorAssociativity.LeftToRight ? stopIndex : startIndex;
+				int opLevelStopIndex = group.Associativity == OperatorAssociativity.LeftToRight ? startIndex - 1 : stopIndex + 1;
+				int opLevelStep = group.Associativity == OperatorAssociativity.LeftToRight ? -1 : 1;
 				for (int i = opLevelStartIndex; i != opLevelStopIndex; i += opLevelStep)
 				{
 					// Elements that already have children are finished subtrees, not operator
