@@ -99,14 +99,24 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
             WriteBad();
         }
         /// <summary>
-        /// The script's iterator form: foreach Expression(Variable).
+        /// The script's iterator forms: foreach Iterator(Arguments, Variable) over an iterator
+        /// function, foreach Array(Variable) over an array.
         /// </summary>
         protected override void OnForEachStatement(IForEachStatement statement)
         {
             Formatter.WriteKeyword("foreach");
             Formatter.Write(" ");
-            Writer.WriteExpression(statement.Expression);
+            IMethodInvokeExpression iterator = statement.Expression as IMethodInvokeExpression;
+            Writer.WriteExpression(iterator != null ? iterator.Method : statement.Expression);
             Formatter.Write("(");
+            if (iterator != null)
+            {
+                foreach (IExpression argument in iterator.Arguments)
+                {
+                    Writer.WriteExpression(argument);
+                    Formatter.Write(", ");
+                }
+            }
             Formatter.WriteReference(statement.Variable.Name, string.Empty, statement.Variable);
             Formatter.Write(")");
             Formatter.WriteLine();
