@@ -87,11 +87,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
         {
             Formatter.WriteComment("// module " + value.Name);
             Formatter.WriteLine();
-            foreach (ITypeDeclaration type in value.Types)
-            {
-                Formatter.WriteLine();
-                WriteTypeDeclaration(type);
-            }
+            WriteTypes(value.Types);
         }
         public void WriteModuleReference(IModuleReference value)
         {
@@ -115,12 +111,14 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
                 }
             }
             if (Option(ShowNamespaceBody))
+                WriteTypes(value.Types);
+        }
+        private void WriteTypes(System.Collections.Generic.IEnumerable<ITypeDeclaration> types)
+        {
+            foreach (ITypeDeclaration type in types)
             {
-                foreach (ITypeDeclaration type in value.Types)
-                {
-                    Formatter.WriteLine();
-                    WriteTypeDeclaration(type);
-                }
+                Formatter.WriteLine();
+                WriteTypeDeclaration(type);
             }
         }
         public void WriteResource(IResource value)

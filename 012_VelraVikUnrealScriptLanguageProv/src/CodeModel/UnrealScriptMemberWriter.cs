@@ -57,14 +57,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
                 return;
             }
 
-            Formatter.WriteKeyword("var");
-            Formatter.Write(" ");
-            WriteVisibility(member.Visibility == FieldVisibility.Private, member.Visibility == FieldVisibility.Family);
-            Writer.WriteTypeName(member.FieldType);
-            Formatter.Write(" ");
-            Formatter.WriteDeclaration(member.Name, member);
-            Formatter.Write(";");
-            Formatter.WriteLine();
+            WriteVariable("var", member.Visibility == FieldVisibility.Private, member.Visibility == FieldVisibility.Family, member.FieldType, member.Name, member);
         }
         /// <summary>
         /// function ReturnType Name(Type A, out Type B), then the body with the locals declared
@@ -125,13 +118,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
             Formatter.WriteIndent();
             foreach (IVariableDeclaration local in member.Body.LocalVariables)
             {
-                Formatter.WriteKeyword("local");
-                Formatter.Write(" ");
-                Writer.WriteTypeName(local.VariableType);
-                Formatter.Write(" ");
-                Formatter.WriteDeclaration(local.Name, local);
-                Formatter.Write(";");
-                Formatter.WriteLine();
+                WriteVariable("local", false, false, local.VariableType, local.Name, local);
             }
             if (member.Body.LocalVariables.Count > 0 && member.Body.Statements.Count > 0)
                 Formatter.WriteLine();
@@ -149,13 +136,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
         protected override void OnPropertyDeclaration(IPropertyDeclaration member)
         {
             Writer.WriteDocumentationAndAttributes(member);
-            Formatter.WriteKeyword("var");
-            Formatter.Write(" ");
-            Writer.WriteTypeName(member.PropertyType);
-            Formatter.Write(" ");
-            Formatter.WriteDeclaration(member.Name, member);
-            Formatter.Write(";");
-            Formatter.WriteLine();
+            WriteVariable("var", false, false, member.PropertyType, member.Name, member);
         }
         protected override void OnEventReference(IEventReference member)
         {
@@ -174,6 +155,20 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
             Formatter.WriteReference(member.Name, string.Empty, member);
         }
 
+        /// <summary>
+        /// keyword [private|protected] Type Name;
+        /// </summary>
+        private void WriteVariable(string keyword, bool isPrivate, bool isProtected, IType type, string name, object target)
+        {
+            Formatter.WriteKeyword(keyword);
+            Formatter.Write(" ");
+            WriteVisibility(isPrivate, isProtected);
+            Writer.WriteTypeName(type);
+            Formatter.Write(" ");
+            Formatter.WriteDeclaration(name, target);
+            Formatter.Write(";");
+            Formatter.WriteLine();
+        }
         private void WriteVisibility(bool isPrivate, bool isProtected)
         {
             if (isPrivate || isProtected)

@@ -53,11 +53,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
         }
         protected override void OnConditionStatement(IConditionStatement statement)
         {
-            Formatter.WriteKeyword("if");
-            Formatter.Write(" (");
-            Writer.WriteExpression(statement.Condition);
-            Formatter.Write(")");
-            Formatter.WriteLine();
+            WriteHeader("if", statement.Condition);
             WriteBlock(statement.Then);
             if (statement.Else != null && statement.Else.Statements.Count > 0)
             {
@@ -183,11 +179,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
         }
         protected override void OnSwitchStatement(ISwitchStatement statement)
         {
-            Formatter.WriteKeyword("switch");
-            Formatter.Write(" (");
-            Writer.WriteExpression(statement.Expression);
-            Formatter.Write(")");
-            Formatter.WriteLine();
+            WriteHeader("switch", statement.Expression);
             Formatter.Write("{");
             Formatter.WriteLine();
             Formatter.WriteIndent();
@@ -228,11 +220,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
         }
         protected override void OnWhileStatement(IWhileStatement statement)
         {
-            Formatter.WriteKeyword("while");
-            Formatter.Write(" (");
-            Writer.WriteExpression(statement.Condition);
-            Formatter.Write(")");
-            Formatter.WriteLine();
+            WriteHeader("while", statement.Condition);
             WriteBlock(statement.Body);
         }
 
@@ -250,6 +238,17 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
                 return;
             }
             OnBlockStatement(block);
+        }
+        /// <summary>
+        /// keyword (expression), then the line end.
+        /// </summary>
+        private void WriteHeader(string keyword, IExpression expression)
+        {
+            Formatter.WriteKeyword(keyword);
+            Formatter.Write(" (");
+            Writer.WriteExpression(expression);
+            Formatter.Write(")");
+            Formatter.WriteLine();
         }
         private void WriteStatements(IBlockStatement block)
         {
