@@ -4,9 +4,7 @@ using Microsoft.VisualStudio.Text.Editor;
 using Microsoft.VisualStudio.TextManager.Interop;
 using Microsoft.VisualStudio.Language.Intellisense;
 using Microsoft.VisualStudio.OLE.Interop;
-using Babel.Parser;
 using Microsoft.VisualStudio.Package;
-using VelraVik.UnrealScriptLanguageProvider.UnrealScriptLanguage;
 using Antlr.VisualStudio.Package;
 
 namespace VelraVik.UnrealScriptLanguageProvider.IniLanguage
