@@ -28,6 +28,7 @@ namespace Antlr.VisualStudio.Package
         private AntlrLibraryManager _libraryManager;
         private uint _solutionEventsCookie;
         private IVsOutputWindowPane _outputPane;
+        private bool _initialized;
 
         public virtual AntlrConfiguration Configuration
         {
@@ -318,9 +319,16 @@ namespace Antlr.VisualStudio.Package
         #endregion
 
         #region lifetime
+        /// <summary>
+        /// Runs each time a code window opens; the solution events and the library are set up on
+        /// the first run only.
+        /// </summary>
         public override void Initialize()
         {
             base.Initialize();
+            if (_initialized)
+                return;
+            _initialized = true;
             IVsSolution solution = Site == null ? null : Site.GetService(typeof(SVsSolution)) as IVsSolution;
             if (solution != null)
                 solution.AdviseSolutionEvents(this, out _solutionEventsCookie);
