@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using Antlr.VisualStudio.Package;
 using Antlr.VisualStudio.Package.Library;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
-using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Parsing;
-using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Reflection;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
 {

@@ -5,8 +5,6 @@ using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.Win32;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.OptionsPages;
-using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Parsing;
-using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Reflection;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
 {

@@ -9,7 +9,6 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.OLE.Interop;
 using Pimp.VisualStudio.Utility;
-using Pimp.VisualStudio.LanguageService;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast;
 using Antlr.VisualStudio.Package;
 using Antlr.VisualStudio.Package.Library;
