@@ -60,16 +60,25 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 				bool pipeInUse = false;
 				// A game hosting the debug bridge already owns the pipe named with its process id,
 				// so failing to create that server pipe marks the process as debuggable. A free
-				// name is created and disposed at once.
-				try
+				// name is created and disposed at once. Under Mono a pipe is a socket file in the
+				// temp folder that a second server of the same name would replace, so the file is
+				// looked for instead.
+				if(Environment.OSVersion.Platform == PlatformID.Unix)
 				{
-					using(new NamedPipeServerStream(pipeName))
-					{
-					}
+					pipeInUse = File.Exists(Path.Combine(Path.GetTempPath(), "CoreFxPipe_" + pipeName));
 				}
-				catch(IOException)
+				else
 				{
-					pipeInUse = true;
+					try
+					{
+						using(new NamedPipeServerStream(pipeName))
+						{
+						}
+					}
+					catch(IOException)
+					{
+						pipeInUse = true;
+					}
 				}
 
 				if(!pipeInUse)
