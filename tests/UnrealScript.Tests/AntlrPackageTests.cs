@@ -3,6 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Antlr.VisualStudio.Package;
+using Antlr.VisualStudio.Package.Library;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.Package;
 using Microsoft.VisualStudio.TextManager.Interop;
 using UnrealScript.Tests.Antlr;
@@ -170,6 +173,106 @@ namespace UnrealScript.Tests
             Assert.Equal("Comment", name);
             Assert.Equal("Test Files (.t;.ti)\n*.t;*.ti\nAll Files (.*)\n*.*\n", service.GetFormatFilterList());
             Assert.True(new PreprocessorState().GetAsFrozen().IsFrozen);
+        }
+
+        static IVsSimpleObjectList2 GetList(IVsSimpleLibrary2 library, _LIB_LISTTYPE type, _LIB_LISTFLAGS flags, VSOBSEARCHCRITERIA2 criteria)
+        {
+            IVsSimpleObjectList2 list;
+            Assert.Equal(VSConstants.S_OK, library.GetList2((uint)type, (uint)flags, new[] { criteria }, out list));
+            return list;
+        }
+
+        static string[] Texts(IVsSimpleObjectList2 list)
+        {
+            uint count;
+            list.GetItemCount(out count);
+            return Enumerable.Range(0, (int)count).Select(i =>
+            {
+                string text;
+                list.GetTextWithOwnership((uint)i, VSTREETEXTOPTIONS.TTO_DEFAULT, out text);
+                return text;
+            }).ToArray();
+        }
+
+        [Fact]
+        public void LibrarySearchFiltersClassesBySubstringAndCaseAndGivesTheirCategoriesAndNavigation()
+        {
+            var library = new TestLibrary(new TestLanguageService());
+            library.AddProject(null);
+            var search = new VSOBSEARCHCRITERIA2 { eSrchType = VSOBSEARCHTYPE.SO_SUBSTRING, szName = "aw" };
+
+            var classes = GetList(library, _LIB_LISTTYPE.LLT_CLASSES, _LIB_LISTFLAGS.LLF_USESEARCHFILTER, search);
+            Assert.Equal(new[] { "Pawn" }, Texts(classes));
+            uint field;
+            Assert.Equal(VSConstants.S_OK, classes.GetCategoryField2(0, (int)LIB_CATEGORY.LC_CLASSTYPE, out field));
+            Assert.Equal((uint)_LIBCAT_CLASSTYPE.LCCT_CLASS, field);
+            classes.GetCategoryField2(0, (int)LIB_CATEGORY.LC_LISTTYPE, out field);
+            Assert.Equal((uint)_LIB_LISTTYPE.LLT_MEMBERS, field);
+            IVsNavInfo navInfo;
+            Assert.Equal(VSConstants.S_OK, classes.GetNavInfo(0, out navInfo));
+            uint symbolType;
+            navInfo.GetSymbolType(out symbolType);
+            Assert.Equal((uint)_LIB_LISTTYPE.LLT_CLASSES, symbolType);
+            Assert.Same(library.RootNode.GetChild(0).GetChild(1), library.GetNodeByName("Pawn"));
+
+            search.szName = "T";
+            Assert.Equal(new[] { "Tick", "touch", "TakeDamage" }, Texts(GetList(library, _LIB_LISTTYPE.LLT_MEMBERS, _LIB_LISTFLAGS.LLF_USESEARCHFILTER, search)));
+            search.grfOptions = (uint)_VSOBSEARCHOPTIONS.VSOBSO_CASESENSITIVE;
+            Assert.Equal(new[] { "Tick", "TakeDamage" }, Texts(GetList(library, _LIB_LISTTYPE.LLT_MEMBERS, _LIB_LISTFLAGS.LLF_USESEARCHFILTER, search)));
+            search.eSrchType = VSOBSEARCHTYPE.SO_PRESTRING;
+            search.szName = "t";
+            Assert.Equal(new[] { "touch" }, Texts(GetList(library, _LIB_LISTTYPE.LLT_MEMBERS, _LIB_LISTFLAGS.LLF_USESEARCHFILTER, search)));
+
+            // Without the search filter the whole tree comes back, projects first.
+            Assert.Equal(new[] { "Pkg" }, Texts(GetList(library, _LIB_LISTTYPE.LLT_CLASSES, 0, search)));
+        }
+
+        [Fact]
+        public void LibraryListsFindReferencesResultsAndCallers()
+        {
+            var library = new TestLibrary(new TestLanguageService());
+            library.AddProject(null);
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(file, new[] { "one", "  Tick();" });
+            var member = library.GetNodeByName("Actor.Tick");
+            library.SetFindReferencesResults(new[] { new LibraryReferenceNode(library.Language, member, file, 1) { ValidReference = true } });
+
+            var references = GetList(library, _LIB_LISTTYPE.LLT_MEMBERS, _LIB_LISTFLAGS.LLF_USESEARCHFILTER, new VSOBSEARCHCRITERIA2 { dwCustom = AntlrLibrary.FindReferencesResults });
+            Assert.Equal(new[] { file + "(2): Tick();" }, Texts(references));
+            string fileName;
+            uint line;
+            Assert.Equal(VSConstants.S_OK, references.GetSourceContextWithOwnership(0, out fileName, out line));
+            Assert.Equal(1u, line);
+            System.IO.File.Delete(file);
+
+            var calls = new VSOBSEARCHCRITERIA2
+            {
+                grfOptions = (uint)_VSOBSEARCHOPTIONS2.VSOBSO_CALLSTO,
+                szName = "Pawn.TakeDamage",
+                pIVsNavInfo = new LibraryNavInfo(library, LibraryListType.Members, new IVsNavInfoNode[] { new SimpleNavInfoNode("Pawn.TakeDamage", LibraryListType.Members) }, null)
+            };
+            var root = GetList(library, _LIB_LISTTYPE.LLT_MEMBERS, _LIB_LISTFLAGS.LLF_USESEARCHFILTER, calls);
+            Assert.Equal(new[] { "TakeDamage" }, Texts(root));
+            IVsSimpleObjectList2 callers;
+            Assert.Equal(VSConstants.S_OK, root.GetList2(0, (uint)_LIB_LISTTYPE.LLT_MEMBERS, 0, new[] { calls }, out callers));
+            Assert.Equal(new[] { "Tick" }, Texts(callers));
+        }
+
+        [Fact]
+        public void LibraryEnumsCarryTheInteropValuesAndOwnCapabilitiesStayOutOfTheLibraryFlags()
+        {
+            Assert.Equal((int)_LIB_LISTTYPE.LLT_PHYSICALCONTAINERS, (int)LibraryListType.PhysicalContainers);
+            Assert.Equal((int)_LIB_CATEGORY2.LC_SEARCHMATCHTYPE, (int)LibraryCategory.SearchMatchType);
+            Assert.Equal((int)_LIBCAT_MEMBERTYPE.LCMT_ENUMITEM, (int)LibraryMemberType.EnumMember);
+            Assert.Equal((int)_LIBCAT_SEARCHMATCHTYPE.LSMT_SUBSTRING, (int)LibrarySearchMatchType.Substring);
+            Assert.Equal((int)VSTREETEXTOPTIONS.TTO_SEARCHTEXT, (int)TreeTextOptions.SearchText);
+            Assert.Equal(0, (int)IconImageIndex.ClassPublic);
+            Assert.Equal(208, (int)IconImageIndex.Reference);
+
+            IVsSimpleLibrary2 library = new TestLibrary(new TestLanguageService());
+            uint flags;
+            library.GetLibFlags2(out flags);
+            Assert.Equal((uint)(_LIB_FLAGS2.LF_SUPPORTSALWAYSUPDATE | _LIB_FLAGS2.LF_SUPPORTSCALLBROWSER) | (uint)_LIB_FLAGS.LF_PROJECT, flags);
         }
     }
 }
