@@ -10,7 +10,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.IniLanguage {
     /// Implementation of Source for configuration files.
     /// </summary>
     public class IniSource : AntlrSource {
-        internal IniSource(AntlrLanguageService service, IVsTextLines textLines, Colorizer colorizer)
+        public IniSource(AntlrLanguageService service, IVsTextLines textLines, Colorizer colorizer)
             : base(service, textLines, colorizer) {
         }
 
