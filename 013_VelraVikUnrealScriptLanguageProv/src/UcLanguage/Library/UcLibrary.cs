@@ -249,6 +249,18 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
             }
         }
 
+        /// <summary>
+        /// The callers of a method for the call hierarchy: each method that holds a reference to
+        /// it, with the places of those references, as the call browser's callers are found.
+        /// </summary>
+        internal IEnumerable<IGrouping<UcCachedMethod, CodeAddress>> FindCallers(UcCachedMethod method)
+        {
+            return FindAllReferences(method)
+                .Select(a => new { Address = a, Scope = UcCache.GetElementScope(a) as UcCachedMethod })
+                .Where(a => a.Scope != null)
+                .GroupBy(a => a.Scope, a => a.Address);
+        }
+
         protected override LibraryRootNode CreateRootNode()
         {
             return new UcLibraryRootNode(Language);

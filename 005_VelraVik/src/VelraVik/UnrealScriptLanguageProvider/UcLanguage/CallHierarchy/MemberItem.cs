@@ -1,18 +1,24 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Media;
+using Antlr.VisualStudio.Package;
+using Antlr.VisualStudio.Package.Library;
 using Microsoft.VisualStudio.Language.CallHierarchy;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.Text;
 using Microsoft.VisualStudio.Text.Editor;
 using Microsoft.VisualStudio.TextManager.Interop;
 using Pimp.VisualStudio.Utility;
+using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
+using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CallHierarchy
 {
 	/// <summary>
-	/// Call-hierarchy entry for one cached method; only the name, glyph, sort and category members
-	/// return values, the others throw NotImplementedException.
+	/// Call-hierarchy entry for one cached method: its callers (with their call sites), callees and
+	/// overrides come from the cache and the library's call scanning. Searches run to the end in
+	/// StartSearch, so there is nothing left to cancel, suspend or resume.
 	/// </summary>
 	internal class MemberItem : ICallHierarchyMemberItem
 	{
@@ -66,7 +72,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CallHierarchy
 
 		public IEnumerable<Microsoft.VisualStudio.Language.CallHierarchy.ICallHierarchyItemDetails> Details
 		{
-			get { throw new NotImplementedException(); }
+			get { yield return Definition(_method); }
 		}
 
 		public ImageSource DisplayGlyph
@@ -124,13 +130,44 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CallHierarchy
 
 		public bool Valid
 		{
-			get { throw new NotImplementedException(); }
+			get
+			{
+				// The item stays valid while its class is cached and still has the method.
+				UcCachedType type = UcCache.ResolveType(_method.Parent.Name);
+				return type != null && type.FindMember(_method.Name, StringComparison.OrdinalIgnoreCase) != null;
+			}
+		}
+
+		private UcLibrary Library
+		{
+			get { return _languageService.LibraryManager == null ? null : _languageService.LibraryManager.Library as UcLibrary; }
 		}
 
 		// Methods
 		public void FindReferences()
 		{
-			throw new NotImplementedException();
+			// Shown as the view filter shows them: the results go to the library, and the
+			// find-symbol window reads them back from it.
+			UcLibrary library = Library;
+			if (library == null)
+				return;
+			library.SetFindReferencesResults(library.FindAllReferences(_method)
+				.Select(a => (AntlrLibraryNode)new LibraryReferenceNode(_languageService, null, a.FileName, a.Line) { ValidReference = true })
+				.ToList());
+			IVsFindSymbol findSymbol = _languageService.GetService(typeof(SVsObjectSearch)) as IVsFindSymbol;
+			if (findSymbol != null)
+			{
+				findSymbol.DoSearch(new Guid(SymbolScopeGuids80.All), new[]
+				{
+					new VSOBSEARCHCRITERIA2
+					{
+						dwCustom = AntlrLibrary.FindReferencesResults,
+						eSrchType = VSOBSEARCHTYPE.SO_ENTIREWORD,
+						grfOptions = (uint)_VSOBSEARCHOPTIONS2.VSOBSO_LISTREFERENCES,
+						szName = _method.Name
+					}
+				});
+			}
 		}
 
 		public void ItemSelected()
@@ -140,32 +177,128 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CallHierarchy
 			// visible code definition window.
 			if (codeDefView != null && codeDefView.IsVisible() == 0)
 			{
-				throw new NotImplementedException("TODO: Update the code definition window.");
+				ItemDetails definition = Definition(_method);
+				codeDefView.SetContext(new CodeDefViewContext(_method.Name, definition.File, definition.StartLine, definition.StartColumn));
 			}
 		}
 		public void NavigateTo()
 		{
-			throw new NotImplementedException();
+			Definition(_method).NavigateTo();
 		}
 
 		public void CancelSearch(string categoryName)
 		{
-			throw new NotImplementedException();
 		}
 
 		public void ResumeSearch(string categoryName)
 		{
-			throw new NotImplementedException();
 		}
 
+		/// <summary>
+		/// Callers are the methods holding a reference to this one, each with its call sites;
+		/// callees, overrides and overridden methods are those the library's member node finds, each
+		/// with its definition. A failing search is reported to the callback.
+		/// </summary>
 		public void StartSearch(string categoryName, CallHierarchySearchScope searchScope, ICallHierarchySearchCallback callback)
 		{
-			throw new NotImplementedException();
+			try
+			{
+				UcLibrary library = Library;
+				if (library != null)
+				{
+					var node = new UcLibraryMemberNode(_languageService, _method);
+					switch (categoryName)
+					{
+					case "Callers":
+						foreach (var caller in library.FindCallers(_method))
+							callback.AddResult(NewNameItem(caller.Key, caller.Select(a => new ItemDetails(a.FileName, a.Line, a.Column)).ToList()));
+						break;
+					case "Callees":
+						AddMethods(callback, node.CallsFrom);
+						break;
+					case "Overrides":
+						AddMethods(callback, node.Overrides);
+						break;
+					}
+				}
+				callback.SearchSucceeded();
+			}
+			catch (Exception ex)
+			{
+				callback.SearchFailed(ex.Message);
+			}
 		}
 
 		public void SuspendSearch(string categoryName)
 		{
-			throw new NotImplementedException();
+		}
+
+		private void AddMethods(ICallHierarchySearchCallback callback, IEnumerable<AntlrLibraryNode> nodes)
+		{
+			foreach (UcLibraryMemberNode node in nodes.OfType<CallBrowserNode>().Select(n => n.Node).OfType<UcLibraryMemberNode>())
+			{
+				var method = node.CachedElement as Cache.UcCachedMethod;
+				if (method != null)
+					callback.AddResult(NewNameItem(method, new[] { Definition(method) }));
+			}
+		}
+
+		private NameItem NewNameItem(Cache.UcCachedMethod method, IEnumerable<ItemDetails> details)
+		{
+			return new NameItem(method.Parent.Name + NameSeparator + method.Name, method.UniqueName.ToLowerInvariant(), _glyph, details);
+		}
+
+		private static ItemDetails Definition(Cache.UcCachedMethod method)
+		{
+			CodeSpan location = method.Location;
+			return new ItemDetails(location.FileName, location.Seek.iStartLine, location.Seek.iStartIndex);
+		}
+
+		/// <summary>The place the code definition window shows for a selected item.</summary>
+		private sealed class CodeDefViewContext : IVsCodeDefViewContext
+		{
+			private readonly string _symbol;
+			private readonly string _file;
+			private readonly uint _line;
+			private readonly uint _column;
+
+			public CodeDefViewContext(string symbol, string file, int line, int column)
+			{
+				_symbol = symbol;
+				_file = file;
+				_line = (uint)line;
+				_column = (uint)column;
+			}
+
+			public int GetCount(out uint pcItems)
+			{
+				pcItems = 1;
+				return 0;
+			}
+
+			public int GetSymbolName(uint iItem, out string pbstrSymbolName)
+			{
+				pbstrSymbolName = _symbol;
+				return 0;
+			}
+
+			public int GetFileName(uint iItem, out string pbstrFilename)
+			{
+				pbstrFilename = _file;
+				return 0;
+			}
+
+			public int GetLine(uint iItem, out uint piLine)
+			{
+				piLine = _line;
+				return 0;
+			}
+
+			public int GetCol(uint iItem, out uint piCol)
+			{
+				piCol = _column;
+				return 0;
+			}
 		}
 	}
 }
