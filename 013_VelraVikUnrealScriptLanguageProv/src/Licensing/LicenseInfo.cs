@@ -689,6 +689,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.Licensing
 				}
 			}
 
+			offset = endOfGsBlock;
 			return false;
 		}
 

@@ -84,7 +84,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.Licensing
 				return false;
 			}
 
-			if (Licenses.Any(i => i.IsFeatureAllowed(gameName, featureId)))
+			// Only activated licences carry the feature rules; the others are passed over.
+			if (Licenses.Any(i => i.IsActivated && i.IsFeatureAllowed(gameName, featureId)))
 				return true;
 
 			NotifyCommercialFeatureDisabled();
@@ -141,13 +142,16 @@ namespace VelraVik.UnrealScriptLanguageProvider.Licensing
 					else
 					{
 						// Duplicates by studio and short key are skipped, so a repeated stored
-						// entry loads only once. The comparison here is ordinal, unlike the
-						// case-insensitive key check in the import below.
+						// entry loads only once, and the stored list is rewritten without it. The
+						// comparison here is ordinal, unlike the case-insensitive key check in the
+						// import below.
 						if (!Licenses.Any(i => string.Equals(i.StudioName, licenseInfo.StudioName) && string.Equals(i.ShortKey, licenseInfo.ShortKey)))
 						{
 							_licenses.Add(licenseInfo);
 							licenseInfo.ActivationChanged += HandleLicenseActivationChanged;
 						}
+						else
+							licensesCorrupted = true;
 					}
 				}
 			}
