@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using DebugBase;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -17,12 +16,10 @@ namespace UnrealScript.Tests
     public class VisualStudioUtilityTests
     {
         /// <summary>
-        /// Stands in for one Visual Studio interface: records each call, answers through a handler
-        /// by method name, and otherwise returns S_OK with empty out values.
+        /// The shared stand-in for a Visual Studio interface, also recording the name of each call.
         /// </summary>
-        class Fake<T> : RealProxy where T : class
+        class Fake<T> : UnrealScript.Tests.Antlr.Fake where T : class
         {
-            public readonly Dictionary<string, Func<object[], object>> Handlers = new Dictionary<string, Func<object[], object>>();
             public readonly List<string> Calls = new List<string>();
 
             public Fake() : base(typeof(T)) { }
@@ -31,23 +28,8 @@ namespace UnrealScript.Tests
 
             public override IMessage Invoke(IMessage msg)
             {
-                var call = (IMethodCallMessage)msg;
-                var args = call.Args;
-                var parameters = call.MethodBase.GetParameters();
-                for (int i = 0; i < args.Length; i++)
-                {
-                    var type = parameters[i].ParameterType;
-                    if (type.IsByRef && args[i] == null && type.GetElementType().IsValueType)
-                        args[i] = Activator.CreateInstance(type.GetElementType());
-                }
-
-                Calls.Add(call.MethodName);
-                Func<object[], object> handler;
-                object result = Handlers.TryGetValue(call.MethodName, out handler) ? handler(args) : null;
-                var returnType = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
-                if (result == null && returnType.IsValueType && returnType != typeof(void))
-                    result = Activator.CreateInstance(returnType);
-                return new ReturnMessage(result, args, args.Length, call.LogicalCallContext, call);
+                Calls.Add(((IMethodCallMessage)msg).MethodName);
+                return base.Invoke(msg);
             }
         }
 
