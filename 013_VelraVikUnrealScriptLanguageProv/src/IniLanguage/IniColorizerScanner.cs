@@ -185,6 +185,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.IniLanguage {
             this.Offset += tokenText.Length;
 
             info.EndIndex = this.Offset - 1; //// -1 because this should be the first character pos (index) of the next token!
+            info.Trigger = triggers;
             // The flags go back through state because _state is reloaded from state on every call.
             state = this._state.State;
 
