@@ -11,7 +11,7 @@ using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Package;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
-using Pimp.VisualStudio.Utility;
+using Pimp.VisualStudio.Utility.Extensions;
 
 namespace Antlr.VisualStudio.Package
 {
@@ -239,17 +239,9 @@ namespace Antlr.VisualStudio.Package
         protected virtual IEnumerable<string> GetProjectFiles(IVsHierarchy hierarchy)
         {
             HashSet<string> extensions = new HashSet<string>(GetExtensions(FileFormats), StringComparer.OrdinalIgnoreCase);
-            Stack<HierarchyItem> items = new Stack<HierarchyItem>();
-            items.Push(new HierarchyItem(hierarchy, VSConstants.VSITEMID_ROOT));
-            while (items.Count > 0)
-            {
-                HierarchyItem item = items.Pop();
-                string path = item.CanonicalName;
-                if (!string.IsNullOrEmpty(path) && extensions.Contains(Path.GetExtension(path) ?? string.Empty))
-                    yield return path;
-                foreach (HierarchyItem child in item.Children)
-                    items.Push(child);
-            }
+            return hierarchy.GetHierarchyItems()
+                .Select(item => item.CanonicalName)
+                .Where(path => !string.IsNullOrEmpty(path) && extensions.Contains(Path.GetExtension(path) ?? string.Empty));
         }
 
         private static IEnumerable<string> GetExtensions(IEnumerable<IFileFormat> formats)

@@ -86,10 +86,21 @@ namespace Antlr.VisualStudio.Package
             get { return _regions; }
             set { _regions = value; }
         }
+        /// <summary>
+        /// Each disabled span gets an invisible marker, so that the span follows the edits made
+        /// before the next parse sets the list again.
+        /// </summary>
         public virtual IList<TextSpan> DisabledCode
         {
             get { return _disabledCode; }
-            set { _disabledCode = value; }
+            set
+            {
+                _disabledCode = value;
+                _disabledCodeMarkers.ForEach(marker => marker.Invalidate());
+                _disabledCodeMarkers.Clear();
+                if (value != null)
+                    _disabledCodeMarkers.AddRange(value.Where(span => span.IsPositive()).Select(span => new TextMarker(GetTextLines(), span, MarkerType.Invisible)));
+            }
         }
         internal List<TextMarker> DisabledCodeMarkers
         {

@@ -175,6 +175,53 @@ namespace UnrealScript.Tests
             Assert.True(new PreprocessorState().GetAsFrozen().IsFrozen);
         }
 
+        [Fact]
+        public void OpeningAProjectPreParsesItsFilesAndHandsItToTheRegisteredLibrary()
+        {
+            var services = new Services();
+            var registered = new List<object>();
+            var objectManager = services.Fakes[typeof(SVsObjectManager)] = new Fake(typeof(IVsObjectManager2));
+            objectManager.Handlers["RegisterSimpleLibrary"] = a => { registered.Add(a[0]); a[1] = 7u; return VSConstants.S_OK; };
+            var advised = new List<object>();
+            services.Fakes[typeof(SVsSolution)] = new Fake(typeof(IVsSolution));
+            services.Fakes[typeof(SVsSolution)].Handlers["AdviseSolutionEvents"] = a => { advised.Add(a[0]); a[1] = 3u; return VSConstants.S_OK; };
+            var service = new TestLanguageService();
+            service.SetSite(services);
+            // Visual Studio initializes the service for each code window it opens.
+            service.Initialize();
+            service.Initialize();
+            Assert.Equal(new object[] { service }, advised);
+            Assert.Equal(new object[] { service.LibraryManager.Library }, registered);
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString());
+            System.IO.Directory.CreateDirectory(dir);
+            var files = new[] { System.IO.Path.Combine(dir, "a.t"), System.IO.Path.Combine(dir, "b.txt") };
+            System.IO.File.WriteAllText(files[0], "type P { q; }");
+            System.IO.File.WriteAllText(files[1], "type X { }");
+            // The project's root holds the two files, as items 1 and 2.
+            var hierarchy = new Fake(typeof(IVsHierarchy));
+            hierarchy.Handlers["GetProperty"] = a =>
+            {
+                uint item = (uint)a[0];
+                int property = (int)a[1];
+                if (property == (int)__VSHPROPID.VSHPROPID_FirstChild)
+                    a[2] = item == VSConstants.VSITEMID_ROOT ? 1u : VSConstants.VSITEMID_NIL;
+                else if (property == (int)__VSHPROPID.VSHPROPID_NextSibling)
+                    a[2] = item == 1u ? 2u : VSConstants.VSITEMID_NIL;
+                return VSConstants.S_OK;
+            };
+            hierarchy.Handlers["GetCanonicalName"] = a => { a[1] = (uint)a[0] <= 2u ? files[(int)(uint)a[0] - 1] : null; return VSConstants.S_OK; };
+
+            service.OnAfterOpenProject(Fake.Of<IVsHierarchy>(hierarchy), 1);
+
+            Assert.Equal(1, service.LibraryManager.Library.RootNode.Children.Count());
+            string[] types = null;
+            for (int i = 0; i < 100 && !TestParser.PreParsed.TryGetValue(files[0], out types); i++)
+                System.Threading.Thread.Sleep(50);
+            Assert.Equal(new[] { "P" }, types);
+            Assert.False(TestParser.PreParsed.ContainsKey(files[1]));
+            System.IO.Directory.Delete(dir, true);
+        }
+
         static IVsSimpleObjectList2 GetList(IVsSimpleLibrary2 library, _LIB_LISTTYPE type, _LIB_LISTFLAGS flags, VSOBSEARCHCRITERIA2 criteria)
         {
             IVsSimpleObjectList2 list;

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Threading;
 using System.Threading.Tasks;
 using Antlr.Runtime;
 using Microsoft.VisualStudio.TextManager.Interop;
@@ -36,9 +37,9 @@ namespace Antlr.VisualStudio.Package.Extensions
         }
 
         /// <summary>
-        /// Makes a failure of the task that is not critical end quietly in the trace, so it never
-        /// reaches the unobserved-exception handler; a critical one is thrown again. Returns the
-        /// task itself, which may still be started.
+        /// Makes a failure of the task that is not critical end quietly in the trace; a critical
+        /// one is thrown again on a thread of its own, where nothing catches it. Returns the task
+        /// itself, which may still be started.
         /// </summary>
         public static Task HandleNonCriticalExceptions(this Task task)
         {
@@ -46,7 +47,11 @@ namespace Antlr.VisualStudio.Package.Extensions
             {
                 Exception e = t.Exception.InnerException ?? t.Exception;
                 if (e.IsCritical())
-                    throw e;
+                {
+                    e.PreserveStackTrace();
+                    ThreadPool.QueueUserWorkItem(state => { throw (Exception)state; }, e);
+                    return;
+                }
                 Trace.WriteLine(e);
             }, TaskContinuationOptions.OnlyOnFaulted | TaskContinuationOptions.ExecuteSynchronously);
             return task;

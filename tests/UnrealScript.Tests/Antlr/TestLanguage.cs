@@ -67,6 +67,18 @@ namespace UnrealScript.Tests.Antlr
 
         public override string[] TokenNames { get { return TestLexer.Names; } }
 
+        /// <summary>
+        /// The type names of each pre-parsed file, by path.
+        /// </summary>
+        public static readonly System.Collections.Concurrent.ConcurrentDictionary<string, string[]> PreParsed = new System.Collections.Concurrent.ConcurrentDictionary<string, string[]>();
+
+        public override bool PreParse(AntlrLanguageService languageService, string path)
+        {
+            Parse(languageService, null);
+            PreParsed[path] = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(Types, type => type.Name));
+            return true;
+        }
+
         public override bool Parse(AntlrLanguageService languageService, ParseRequest request)
         {
             while (input.LA(1) != CharStreamConstants.EndOfFile)
@@ -118,6 +130,10 @@ namespace UnrealScript.Tests.Antlr
         }
 
         public TokenColor TypeColor { get; private set; }
+
+        public override bool SupportsPreParsing { get { return true; } }
+
+        public override bool SupportsSymbolBrowsingTools { get { return true; } }
 
         public override CommentInfo CommentInfo
         {
@@ -182,6 +198,11 @@ namespace UnrealScript.Tests.Antlr
         }
 
         public override IScanner GetScanner(IVsTextLines buffer) { return Scanner; }
+
+        public override global::Antlr.VisualStudio.Package.Library.AntlrLibraryManager CreateLibraryManager()
+        {
+            return new global::Antlr.VisualStudio.Package.Library.AntlrLibraryManager(this, typeof(TestLanguageService).GUID);
+        }
 
         public override Source CreateSource(IVsTextLines buffer) { return new TestSource(this, buffer, GetColorizer(buffer)); }
 
