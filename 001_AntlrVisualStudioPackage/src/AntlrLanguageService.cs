@@ -159,10 +159,7 @@ namespace Antlr.VisualStudio.Package
 
             AntlrSource source = (req.View != null ? GetSource(req.View) : GetSource(req.FileName)) as AntlrSource;
             AntlrErrorHandler errorHandler = new AntlrErrorHandler();
-            bool caseInsensitive = Configuration != null && Configuration.CaseInsensitiveLookahead;
-            ILexer lexer = CreateLexer(new MutableStringStream(req.Text ?? string.Empty, 0, caseInsensitive, req.FileName), errorHandler);
-            ITokenStream tokens = CreateTokenStream(lexer);
-            IParser parser = tokens == null ? null : CreateParser(tokens, errorHandler);
+            IParser parser = CreateParser(req.Text ?? string.Empty, req.FileName, errorHandler);
             if (parser != null)
             {
                 Stopwatch watch = Stopwatch.StartNew();
@@ -225,12 +222,20 @@ namespace Antlr.VisualStudio.Package
         {
             if (!File.Exists(path))
                 return false;
-            AntlrErrorHandler errorHandler = new AntlrErrorHandler();
-            bool caseInsensitive = Configuration != null && Configuration.CaseInsensitiveLookahead;
-            ILexer lexer = CreateLexer(new MutableStringStream(File.ReadAllText(path), 0, caseInsensitive, path), errorHandler);
-            ITokenStream tokens = CreateTokenStream(lexer);
-            IParser parser = tokens == null ? null : CreateParser(tokens, errorHandler);
+            IParser parser = CreateParser(File.ReadAllText(path), path, new AntlrErrorHandler());
             return parser != null && parser.PreParse(this, path);
+        }
+
+        /// <summary>
+        /// The language's lexer, token stream and parser over a text, or null when the language
+        /// gives none of them.
+        /// </summary>
+        private IParser CreateParser(string text, string fileName, IAntlrErrorHandler errorHandler)
+        {
+            bool caseInsensitive = Configuration != null && Configuration.CaseInsensitiveLookahead;
+            ILexer lexer = CreateLexer(new MutableStringStream(text, 0, caseInsensitive, fileName), errorHandler);
+            ITokenStream tokens = CreateTokenStream(lexer);
+            return tokens == null ? null : CreateParser(tokens, errorHandler);
         }
 
         /// <summary>
