@@ -196,8 +196,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CallHierarchy
 
 		/// <summary>
 		/// Callers are the methods holding a reference to this one, each with its call sites;
-		/// callees, overrides and overridden methods are those the library's member node finds, each
-		/// with its definition. A failing search is reported to the callback.
+		/// callees and overrides are those the library's member node finds, each with its
+		/// definition. The cache keeps no implemented interfaces, so that search ends with none. A
+		/// failing search is reported to the callback.
 		/// </summary>
 		public void StartSearch(string categoryName, CallHierarchySearchScope searchScope, ICallHierarchySearchCallback callback)
 		{
