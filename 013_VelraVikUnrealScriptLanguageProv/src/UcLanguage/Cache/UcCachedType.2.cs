@@ -10,6 +10,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
         private Name _name;
         private Name _package;
         private List<UcCachedElementBase> _members = new List<UcCachedElementBase>();
+        private List<NamedObject> _namedObjects = new List<NamedObject>();
         private CachedTypeReference _basetype;
 
         public UcCachedType(string name, string filename)
@@ -79,11 +80,14 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
             }
         }
 
-        public IEnumerable<NamedObject> NamedObjects
+        /// <summary>
+        /// The subobjects that the type's default properties declare.
+        /// </summary>
+        public IList<NamedObject> NamedObjects
         {
             get
             {
-                yield break;
+                return this._namedObjects;
             }
         }
 
