@@ -333,15 +333,17 @@ namespace UcDebuggerPipes {
             _listenThread.Start();
         }
         public void StopListening() {
-            if (_listenThread != null) {
+            // The listener clears the field itself when the game ends, so a local copy is joined.
+            var listenThread = _listenThread;
+            if (listenThread != null) {
                 // Time is stamped before the flag is raised so CheckForShutdown never sees the
                 // flag with a stale time.
                 _shutdownRequestTime = DateTime.Now;
                 Interlocked.Increment(ref _shutdownThread);
                 // When called from the listener itself (via OnDetached and Dispose) joining would
                 // deadlock, so it only clears the reference.
-                if (Thread.CurrentThread != _listenThread) {
-                    _listenThread.Join();
+                if (Thread.CurrentThread != listenThread) {
+                    listenThread.Join();
                 }
                 _listenThread = null;
             }
