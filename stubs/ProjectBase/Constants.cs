@@ -1,9 +1,8 @@
-// Part of the stand-in for Microsoft's MPF project base (see ProjectNode.cs): the small enums, command
-// groups and helpers that the project system names.
+// Part of the stand-in for Microsoft's MPF project base (see ProjectNode.cs): the small enums and the
+// browse objects that the project system names.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
-using Microsoft.VisualStudio.Shell;
 
 namespace Microsoft.VisualStudio.Package
 {
@@ -31,30 +30,10 @@ namespace Microsoft.VisualStudio.Package
         INVISIBLE = 16
     }
 
-    public static class VsMenus
-    {
-        public static readonly Guid guidStandardCommandSet97 = VSConstants.GUID_VSStandardCommandSet97;
-        public static readonly Guid guidStandardCommandSet2K = VSConstants.VSStd2K;
-    }
-
     public static class ProjectFileConstants
     {
         public const string Include = "Include";
         public const string Folder = "Folder";
-    }
-
-    public static class PackageUtilities
-    {
-        /// <summary>
-        /// A rooted path comes back relative to <paramref name="baseUrl"/>; any other path is returned as given.
-        /// </summary>
-        public static string MakeRelativeIfRooted(string path, Url baseUrl)
-        {
-            if (String.IsNullOrEmpty(path) || !Path.IsPathRooted(path))
-                return path;
-
-            return baseUrl.MakeRelative(new Url(path));
-        }
     }
 
     /// <summary>The browse object (Properties window) of a file node.</summary>

@@ -2,6 +2,7 @@
 // hierarchy (the project itself, a folder or a file), linked to its parent, first child and next sibling.
 using System;
 using Microsoft.VisualStudio.OLE.Interop;
+using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using OleConstants = Microsoft.VisualStudio.OLE.Interop.Constants;
 

@@ -378,7 +378,7 @@ namespace Microsoft.VisualStudio.Package
         /// Sets the property in the project's own property group with <paramref name="condition"/> (none for
         /// null), adding the group or the property where missing.
         /// </summary>
-        internal static void SetPropertyInGroup(Project project, string name, string value, string condition)
+        public static void SetPropertyInGroup(Project project, string name, string value, string condition)
         {
             Func<string, string> normalize = text => new string((text ?? String.Empty).Where(c => !Char.IsWhiteSpace(c)).ToArray());
             BuildPropertyGroup target = null;

@@ -11,6 +11,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
 	using System.Runtime.InteropServices;
 	using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger;
 	using Pimp.VisualStudio.Utility;
+	using DebugBase;
 	
 	internal class UcProjectConfig : ProjectConfig
 	{
@@ -111,7 +112,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
 				// -VADEBUG is added only for debug launches and is skipped under NoDebug.
 				if ((launchFlags & DebugLaunchFlags.NoDebug) == 0)
 				{
-					configValue = this.GetConfigurationProperty("DebugSymbols", _PersistStorageType.PST_USER_FILE, false);
+					configValue = this.GetConfigurationProperty("DebugSymbols", _PersistStorageType.PST_PROJECT_FILE, false);
 
 					if (!String.IsNullOrEmpty(configValue) && Boolean.TryParse(configValue, out vaDebug) && vaDebug)
 					{
@@ -256,7 +257,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
 					// stays 0 and S_OK is still returned.
 					if (UnrealScriptLanguageProviderPackage.LicenseManager.TryEnableUserFeature(Path.GetFileNameWithoutExtension(executablePath), 40))
 					{
-						var debugVAEnabled = GetConfigurationProperty("DebugSymbols", _PersistStorageType.PST_USER_FILE, false);
+						var debugVAEnabled = GetConfigurationProperty("DebugSymbols", _PersistStorageType.PST_PROJECT_FILE, false);
 
 						if (!String.IsNullOrEmpty(debugVAEnabled) && Boolean.TryParse(debugVAEnabled, out var vaDebug) && vaDebug)
 						{

@@ -1,12 +1,24 @@
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeDom
 {
     using System.CodeDom.Compiler;
+    using System.Collections.Generic;
 
     /// <summary>
     /// The CodeDom provider for Unrealscript.
     /// </summary>
     public class UcProvider : CodeDomProvider
     {
+        private readonly List<string> _references = new List<string>();
+
+        /// <summary>
+        /// Records an assembly the project references; each path is kept once.
+        /// </summary>
+        public void AddReference(string path)
+        {
+            if (!_references.Contains(path))
+                _references.Add(path);
+        }
+
         public override LanguageOptions LanguageOptions
         {
             get

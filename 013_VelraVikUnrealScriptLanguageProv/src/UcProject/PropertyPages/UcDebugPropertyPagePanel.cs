@@ -320,7 +320,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 
 				// This flag comes from the project's DebugSymbols setting, not from a control on
 				// this page, so changing that setting does not refresh the preview by itself.
-				if (ParentPropertyPage.GetConfigPropertyBoolean("DebugSymbols", _PersistStorageType.PST_USER_FILE)) {
+				if (ParentPropertyPage.GetConfigPropertyBoolean("DebugSymbols", _PersistStorageType.PST_PROJECT_FILE)) {
 					cmdLine += " -vadebug";
 				}
 

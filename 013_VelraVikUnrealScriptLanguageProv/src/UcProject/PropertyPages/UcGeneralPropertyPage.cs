@@ -33,20 +33,21 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 
             PropertyPagePanel.ProjectFolder = ProjectManager.ProjectFolder;
 
-            PropertyPagePanel.UccPath = GetConfigProperty("UccPath", _PersistStorageType.PST_USER_FILE);
-            PropertyPagePanel.BaseContentPath = GetConfigProperty("BaseContentPath", _PersistStorageType.PST_USER_FILE);
-            PropertyPagePanel.GameContentPath = GetConfigProperty("GameContentPath", _PersistStorageType.PST_USER_FILE);
-            PropertyPagePanel.PackageExtensions = GetConfigProperty("PackageExtensions", _PersistStorageType.PST_USER_FILE);
+            PropertyPagePanel.UccPath = GetConfigProperty("UccPath", _PersistStorageType.PST_PROJECT_FILE);
+            PropertyPagePanel.BaseContentPath = GetConfigProperty("BaseContentPath", _PersistStorageType.PST_PROJECT_FILE);
+            PropertyPagePanel.GameContentPath = GetConfigProperty("GameContentPath", _PersistStorageType.PST_PROJECT_FILE);
+            PropertyPagePanel.PackageExtensions = GetConfigProperty("PackageExtensions", _PersistStorageType.PST_PROJECT_FILE);
         }
 
         /// <summary>
-        /// All four values are written back to the user file and the result is always true.
+        /// All four values are written back to the project file, where the package scanner and the build read
+        /// them, and the result is always true.
         /// </summary>
         protected override bool ApplyChanges() {
-            SetProperty("UccPath", _PersistStorageType.PST_USER_FILE, PropertyPagePanel.UccPath);
-            SetProperty("BaseContentPath", _PersistStorageType.PST_USER_FILE, PropertyPagePanel.BaseContentPath);
-            SetProperty("GameContentPath", _PersistStorageType.PST_USER_FILE, PropertyPagePanel.GameContentPath);
-            SetProperty("PackageExtensions", _PersistStorageType.PST_USER_FILE, PropertyPagePanel.PackageExtensions);
+            SetProperty("UccPath", _PersistStorageType.PST_PROJECT_FILE, PropertyPagePanel.UccPath);
+            SetProperty("BaseContentPath", _PersistStorageType.PST_PROJECT_FILE, PropertyPagePanel.BaseContentPath);
+            SetProperty("GameContentPath", _PersistStorageType.PST_PROJECT_FILE, PropertyPagePanel.GameContentPath);
+            SetProperty("PackageExtensions", _PersistStorageType.PST_PROJECT_FILE, PropertyPagePanel.PackageExtensions);
 
             return true;
         }

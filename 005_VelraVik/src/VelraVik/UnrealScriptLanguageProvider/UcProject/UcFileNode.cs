@@ -2,12 +2,11 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.VisualStudio;
-using Microsoft.VisualStudio.Project;
-using Microsoft.VisualStudio.Project.Automation;
+using Microsoft.VisualStudio.Package;
+using Microsoft.VisualStudio.Package.Automation;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using Pimp.VisualStudio.Utility;
-using Pimp.VisualStudio.Utility.Extensions.Hierarchy;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcProject
 {
@@ -55,7 +54,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
         /// </summary>
         private static bool HasWildcard(ProjectElement item)
         {
-            return item != null && item.Item != null && item.Item.UnevaluatedInclude != null && item.Item.UnevaluatedInclude.Contains("*");
+            return item != null && item.Item != null && item.Item.Include != null && item.Item.Include.Contains("*");
         }
 
         /// <summary>
@@ -71,20 +70,20 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
             return base.CanDeleteItem(deleteOperation);
         }
 
-        protected override int QueryStatusOnNode(Guid cmdGroup, UInt32 cmd, IntPtr pCmdText, ref EnvDTE.vsCommandStatus result)
+        protected override int QueryStatusOnNode(Guid cmdGroup, UInt32 cmd, IntPtr pCmdText, ref QueryStatusResult result)
         {
             // copy or cut
             if (cmdGroup == VsMenus.guidStandardCommandSet2K)
             {
                 switch (cmd)
                 {
-                    case (uint)VSConstants.VSStd2KCmdID.COPYLINE: // eg. Edit.Copy
+                    case (uint)VSConstants.VSStd2KCmdID.COPY: // eg. Edit.Copy
                     case (uint)VSConstants.VSStd2KCmdID.CUTLINE: // eg. Edit.Cut
                         // Copy and cut are hidden for wildcard items; all other commands fall
                         // through to the base handling.
                         if (HasWildcard(ItemNode))
                         {
-                            result |= EnvDTE.vsCommandStatus.vsCommandStatusInvisible;
+                            result |= QueryStatusResult.INVISIBLE;
                             return VSConstants.S_OK;
                         }
                         break;
