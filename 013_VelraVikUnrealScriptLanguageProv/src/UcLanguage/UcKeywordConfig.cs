@@ -7,7 +7,7 @@ using System.Xml;
 using Antlr.VisualStudio.Package;
 using ExceptionExtensions = Pimp.VisualStudio.Utility.Extensions.ExceptionExtensions;
 using Microsoft.VisualStudio;
-using Microsoft.VisualStudio.Project;
+using Microsoft.VisualStudio.Package;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using Pimp.VisualStudio.Utility;
