@@ -185,9 +185,13 @@ namespace Antlr.VisualStudio.Package
                         source.Regions = antlrParser.Regions.ToList();
                         source.Braces = new Dictionary<TextSpan[], int>(antlrParser.Braces);
                     }
-                    req.Sink.ProcessHiddenRegions = true;
-                    foreach (NewHiddenRegion region in antlrParser.Regions)
-                        req.Sink.AddHiddenRegion(region);
+                    // Outlining is replaced only by the requests that ask for hidden regions.
+                    if (req.Sink.HiddenRegions)
+                    {
+                        req.Sink.ProcessHiddenRegions = true;
+                        foreach (NewHiddenRegion region in antlrParser.Regions)
+                            req.Sink.AddHiddenRegion(region);
+                    }
                 }
             }
             if (source != null && source.Braces != null)

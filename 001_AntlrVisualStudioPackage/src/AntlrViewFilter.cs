@@ -163,14 +163,21 @@ namespace Antlr.VisualStudio.Package
                 switch ((VSConstants.VSStd97CmdID)nCmdId)
                 {
                 case VSConstants.VSStd97CmdID.GotoRef:
+                    if (!SupportGotoReference)
+                        break;
+                    BeginParseAtCaret(HandleFindReferencesResponse);
+                    return true;
                 case VSConstants.VSStd97CmdID.FindReferences:
+                    if (!SupportFindAllReferences)
+                        break;
                     BeginParseAtCaret(HandleFindReferencesResponse);
                     return true;
                 case VSConstants.VSStd97CmdID.ShowCallers:
-                    BeginParseAtCaret(req => HandleCallBrowserResponse(req, __VSCALLBROWSERMODE.CBM_CALLSTO));
-                    return true;
                 case VSConstants.VSStd97CmdID.ShowCallees:
-                    BeginParseAtCaret(req => HandleCallBrowserResponse(req, __VSCALLBROWSERMODE.CBM_CALLSFROM));
+                    if (!SupportCallBrowser)
+                        break;
+                    __VSCALLBROWSERMODE mode = (VSConstants.VSStd97CmdID)nCmdId == VSConstants.VSStd97CmdID.ShowCallers ? __VSCALLBROWSERMODE.CBM_CALLSTO : __VSCALLBROWSERMODE.CBM_CALLSFROM;
+                    BeginParseAtCaret(req => HandleCallBrowserResponse(req, mode));
                     return true;
                 }
             }
