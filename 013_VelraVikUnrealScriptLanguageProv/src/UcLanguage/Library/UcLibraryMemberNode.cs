@@ -293,8 +293,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
                         bool inparens = false;
                         TokenInfoWalker walker = new TokenInfoWalker(source, span.iStartLine, span.iStartIndex);
                         // Walks tokens from the definition start until the walker passes the end
-                        // line or becomes invalid; the first clause alone decides when it stops.
-                        while (walker.Line <= span.iEndLine || (walker.Line == span.iEndLine && walker.CurrentSpan.iStartIndex <= span.iEndLine))
+                        // of the definition or becomes invalid.
+                        while (walker.Line < span.iEndLine || (walker.Line == span.iEndLine && walker.CurrentSpan.iStartIndex <= span.iEndIndex))
                         {
                             if (!walker.IsValid)
                                 break;
