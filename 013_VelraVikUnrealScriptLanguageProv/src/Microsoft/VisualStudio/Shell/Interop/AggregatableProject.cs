@@ -21,7 +21,7 @@ namespace Microsoft.VisualStudio.Shell.Interop
                                   out IntPtr ppvClassObject);
 
         [PreserveSig]
-        int GetTypeLibOfClsid(Guid clsid, out ITypeLib pptLib);
+        int GetTypeLibOfClsid(Guid clsid, out System.Runtime.InteropServices.ComTypes.ITypeLib pptLib);
     }
 
     /// <summary>
