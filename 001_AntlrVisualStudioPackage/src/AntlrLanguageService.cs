@@ -335,6 +335,17 @@ namespace Antlr.VisualStudio.Package
                 solution.AdviseSolutionEvents(this, out _solutionEventsCookie);
             if (Configuration != null && Configuration.SupportsSymbolBrowsingTools)
                 _libraryManager = CreateLibraryManager();
+
+            // The service is made when the first code window opens; the projects already open by
+            // then get no OnAfterOpenProject, so they are taken in here.
+            IEnumHierarchies projects;
+            Guid any = Guid.Empty;
+            if (solution == null || ErrorHandler.Failed(solution.GetProjectEnum((uint)__VSENUMPROJFLAGS.EPF_LOADEDINSOLUTION, ref any, out projects)) || projects == null)
+                return;
+            IVsHierarchy[] project = new IVsHierarchy[1];
+            uint fetched;
+            while (projects.Next(1, project, out fetched) == VSConstants.S_OK && fetched == 1)
+                OnAfterOpenProject(project[0], 0);
         }
 
         public override void Dispose()
