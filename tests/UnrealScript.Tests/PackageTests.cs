@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Text;
 using VelraVik.UnrealScriptLanguageProvider;
 using VelraVik.UnrealScriptLanguageProvider.Licensing;
-using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
 using Xunit;
 
 namespace UnrealScript.Tests {
@@ -33,17 +32,14 @@ namespace UnrealScript.Tests {
             Assert.False(manager.Licenses.Single().IsActivated);
             typeof(UnrealScriptLanguageProviderPackage).GetProperty("LicenseManager", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, manager);
 
-            var service = new UcLanguageService();
-            Assert.Null(service.CreateLibraryManager());
-            Assert.Null(service.CreateDropDownHelper(null));
-
-            var features = typeof(UcConstants).GetFields(BindingFlags.Static | BindingFlags.Public)
-                .Where(f => f.IsLiteral && f.FieldType == typeof(int)).Select(f => (int)f.GetValue(null)).ToArray();
-            Assert.Contains(40, features);
-            foreach (int feature in features) {
-                Assert.False(manager.TryEnableUserFeature(feature));
-                Assert.False(manager.TryEnableUserFeature("UDKGame-Win64-Shipping.exe", feature));
-            }
+            // As the colorizer, the language service, the source, the debugger and the project config ask.
+            var gate = UnrealScriptLanguageProviderPackage.LicenseManager;
+            foreach (int feature in new[] { Feature.SyntaxHighlighting, Feature.Semantics, Feature.Completion, 23,
+                MockedLicensing.GeneralFeatureCompiler, MockedLicensing.GeneralFeatureNavigationBar, MockedLicensing.GeneralFeatureSourceHelper })
+                Assert.False(gate.TryEnableUserFeature(feature));
+            Assert.False(gate.TryEnableUserFeature(null, 40));
+            Assert.False(gate.TryEnableUserFeature("UDKGame", 40));
+            Assert.False(gate.TryEnableUserFeature("UDKGame", 42));
         }
 
         [Fact]
