@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using System.Xml;
 using Antlr.Runtime;
 using Antlr.VisualStudio.Package;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
@@ -11,9 +15,13 @@ namespace UnrealScript.Tests
 {
     /// <summary>
     /// The UnrealScript parser as the language service's pre-parse joins it: UcGrammarLexer, the
-    /// language service's token stream (preprocessor and doc comments), UcGrammarParser.PreParse.
+    /// doc-comment token stream, UcGrammarParser.PreParse.
     /// The language service's own PreParse starts behind the licence check, so the test makes the
-    /// same three objects itself.
+    /// same three objects itself. The language service's constructor asks Visual Studio for its
+    /// solution events, and the preprocessor looks for its implicit includes in the solution
+    /// (VSServices, WPF, not here), so the test begins behind both: the service gets the built-in
+    /// keyword sets, as that constructor's first Reload does when no solution is open, and the
+    /// doc-comment stream reads the lexer directly (the test files use no preprocessor directive).
     /// </summary>
     public class UcGrammarParserTests
     {
@@ -22,12 +30,25 @@ namespace UnrealScript.Tests
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "../..", relative));
         }
 
+        static UcLanguageService Language()
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            var keywords = (UcKeywordConfig)FormatterServices.GetUninitializedObject(typeof(UcKeywordConfig));
+            typeof(UcKeywordConfig).GetField("_keywords", flags).SetValue(keywords, new Dictionary<string, HashSet<string>>());
+            var modifiers = new XmlDocument();
+            modifiers.LoadXml(VelraVik.UnrealScriptLanguageProvider.Resources.ScriptModifiers);
+            typeof(UcKeywordConfig).GetMethod("ReloadModifiers", flags).Invoke(keywords, new object[] { modifiers, null });
+            var language = (UcLanguageService)FormatterServices.GetUninitializedObject(typeof(UcLanguageService));
+            typeof(UcLanguageService).GetField("_keywords", flags).SetValue(language, keywords);
+            return language;
+        }
+
         static AntlrErrorHandler PreParse(string path)
         {
-            var language = new UcLanguageService();
+            var language = Language();
             var errors = new AntlrErrorHandler();
             var lexer = new UcGrammarLexer(new MutableStringStream(File.ReadAllText(path), 0, true, path), errors);
-            var parser = new UcGrammarParser(language.CreateTokenStream(lexer), errors);
+            var parser = new UcGrammarParser(new DocCommentTokenStream(lexer), errors);
             Assert.True(parser.PreParse(language, path));
             return errors;
         }
