@@ -376,7 +376,7 @@ namespace Microsoft.VisualStudio.Package
 
         /// <summary>
         /// Sets the property in the project's own property group with <paramref name="condition"/> (none for
-        /// null), adding the group or the property where missing.
+        /// null), adding the group or the property where missing, and has the project evaluated anew.
         /// </summary>
         public static void SetPropertyInGroup(Project project, string name, string value, string condition)
         {
@@ -392,6 +392,7 @@ namespace Microsoft.VisualStudio.Package
                     if (String.Equals(property.Name, name, StringComparison.OrdinalIgnoreCase) && String.IsNullOrEmpty(property.Condition))
                     {
                         property.Value = value;
+                        Reevaluate(project);
                         return;
                     }
                 }
@@ -405,6 +406,16 @@ namespace Microsoft.VisualStudio.Package
                     target.Condition = condition;
             }
             target.AddNewProperty(name, value);
+            Reevaluate(project);
+        }
+
+        /// <summary>
+        /// Has the project evaluated anew. Mono's engine does not do so when a property's value changes, but
+        /// does when a property group comes or goes, so an empty one is added and removed.
+        /// </summary>
+        private static void Reevaluate(Project project)
+        {
+            project.RemovePropertyGroup(project.AddNewPropertyGroup(false));
         }
 
         /// <summary>Asks the host's source control whether the project file may be edited; true when there is none.</summary>
