@@ -100,7 +100,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 			CommonTree within = Child(header, UcGrammarParser.UK_WITHIN);
 			CommonTree modifiers = Child(header, UcGrammarParser.AST_MOD);
 			CommonTree config = Children(modifiers).FirstOrDefault(m => string.Equals(m.Text, "config", StringComparison.OrdinalIgnoreCase));
-			string configName = config == null ? null : config.ChildCount > 0 ? GetTypeText((CommonTree)config.GetChild(0)) : string.Empty;
+			string configName = config == null ? null : GetTypeText((CommonTree)config.GetChild(0));
 
 			var cachedClass = new UcCachedClass(nameNode.Text, GetTypeText(extends), GetTypeText(within),
 				string.Equals(header.Text, "interface", StringComparison.OrdinalIgnoreCase), _path, configName);
@@ -252,7 +252,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 				return;
 			}
 
-			var method = new UcCachedMethod(nameNode.Text, parent, returns.ChildCount > 0 ? GetTypeText((CommonTree)returns.GetChild(0)) : null);
+			var method = new UcCachedMethod(nameNode.Text, parent, GetTypeText((CommonTree)returns.GetChild(0)));
 			method.Flags = GetFlags(Child(tree, UcGrammarParser.AST_MOD));
 			if (kind.Type == UcGrammarParser.UK_EVENT)
 				method.Flags |= MemberFlags.Event;
@@ -408,12 +408,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
 		/// <summary>
 		/// The type as written: a qualified name, a keyword type, class&lt;T&gt;, array&lt;T&gt; or
-		/// delegate&lt;T&gt;, or the name a keyword such as extends or within holds.
+		/// delegate&lt;T&gt;, or the name a keyword such as extends or within holds; empty where
+		/// the tree has none.
 		/// </summary>
 		private static string GetTypeText(CommonTree tree)
 		{
 			if (tree == null)
-				return null;
+				return string.Empty;
 
 			switch (tree.Type)
 			{
@@ -432,7 +433,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
 			default:
 				// An AST_QID node holds the whole dotted name as its text.
-				return tree.Text;
+				return tree.Text ?? string.Empty;
 			}
 		}
 
