@@ -498,7 +498,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 				// spans lines continue on this one.
 				_lexer.BlockCommentLevel = _state.BlockCommentLevel;
 				_lexer.InDocComment = _state.InDocComment;
-				AntlrTokenStream tokenStream = new AntlrTokenStream(_lexer);
+				AntlrTokenStream tokenStream = new AntlrTokenStream(_lexer, true);
 				_tokens = tokenStream.SelectMany(ApplyFilters).ToArray();
 				_currentToken = -1;
 			}

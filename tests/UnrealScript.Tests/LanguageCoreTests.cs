@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using System.Xml;
+using Antlr.Runtime;
+using Antlr.VisualStudio.Package;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.Package;
+using Microsoft.VisualStudio.TextManager.Interop;
+using UnrealScript.Tests.Antlr;
+using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
+using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
+using Xunit;
+
+namespace UnrealScript.Tests
+{
+    /// <summary>
+    /// The UnrealScript language core as the language service joins it: the keyword sets, the
+    /// colorizer's scanner, the preprocessor, smart indent and the package scanner.
+    /// The service's and the keyword config's constructors ask Visual Studio for its solution
+    /// (VSServices, WPF, not here), and the scanner's constructor reads the package's IntelliSense
+    /// options page (a DialogPage, whose constructor needs WPF) and the licence gate, which refuses
+    /// syntax highlighting. So the tests begin behind those points: the keyword sets are loaded from
+    /// the built-in XML as the config's first reload does when no solution is open, the service gets
+    /// its base construction, and the scanner is given what its constructor sets, with highlighting
+    /// on and semantics off.
+    /// </summary>
+    public class LanguageCoreTests
+    {
+        const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        static string RepoPath(string relative, [CallerFilePath] string testFile = null)
+        {
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "../..", relative));
+        }
+
+        static void Set(object target, string property, object value)
+        {
+            target.GetType().GetProperty(property, Private).SetValue(target, value);
+        }
+
+        static UcKeywordConfig Keywords(XmlDocument solutionModifiers = null)
+        {
+            var keywords = (UcKeywordConfig)FormatterServices.GetUninitializedObject(typeof(UcKeywordConfig));
+            typeof(UcKeywordConfig).GetField("_keywords", Private).SetValue(keywords, new Dictionary<string, HashSet<string>>());
+            var modifiers = new XmlDocument();
+            modifiers.LoadXml(VelraVik.UnrealScriptLanguageProvider.Resources.ScriptModifiers);
+            typeof(UcKeywordConfig).GetMethod("ReloadModifiers", Private).Invoke(keywords, new object[] { modifiers, solutionModifiers });
+            return keywords;
+        }
+
+        static UcLanguageService Language()
+        {
+            var language = (UcLanguageService)FormatterServices.GetUninitializedObject(typeof(UcLanguageService));
+            typeof(AntlrLanguageService).GetConstructor(Private | BindingFlags.Public, null, Type.EmptyTypes, null).Invoke(language, null);
+            typeof(UcLanguageService).GetField("_configuration", Private).SetValue(language, new UcConfiguration());
+            typeof(UcLanguageService).GetField("_keywords", Private).SetValue(language, Keywords());
+            language.SetSite(new Services());
+            // Preferences that don't read the registry, which only the package's site reaches.
+            language.Preferences = new LanguagePreferences(language.Site, typeof(UcLanguageService).GUID, language.Name) { InsertTabs = false, IndentSize = 4 };
+            return language;
+        }
+
+        static Colorizer Colorizer(UcLanguageService language, IVsTextLines buffer)
+        {
+            var config = (UcConfiguration)language.Configuration;
+            var scanner = (UcColorizerScanner)FormatterServices.GetUninitializedObject(typeof(UcColorizerScanner));
+            Set(scanner, "Enabled", true);
+            Set(scanner, "Language", language);
+            Set(scanner, "Buffer", buffer);
+            Set(scanner, "DocCommentColor", config.DocCommentColor);
+            Set(scanner, "DocCommandColor", config.DocCommandColor);
+            Set(scanner, "DocCommandErrorColor", config.DocCommandErrorColor);
+            Set(scanner, "PreprocessorColor", config.PreprocessorColor);
+            return new AntlrColorizer(language, buffer, scanner);
+        }
+
+        /// <summary>
+        /// Each token of a line as "text:colour", whitespace left out.
+        /// </summary>
+        static string[] Tokens(Colorizer colorizer, TextBuffer buffer, int line)
+        {
+            var state = Fake.Of<IVsTextColorState>(new Fake(typeof(IVsTextColorState)));
+            return colorizer.GetLineInfo(buffer.Buffer, line, state).Where(t => t.Type != TokenType.WhiteSpace)
+                .Select(t => buffer.Lines[line].Substring(t.StartIndex, t.EndIndex - t.StartIndex + 1) + ":" + t.Color).ToArray();
+        }
+
+        [Fact]
+        public void ScannerColoursKeywordsCommentsStringsNamesAndDocCommentTags()
+        {
+            var language = Language();
+            var config = (UcConfiguration)language.Configuration;
+            var buffer = new TextBuffer("/** Adds. @param Amount how much, @param */\nvar name Tag; // the tag\nfunction Reset() { Tag = 'Foo'; Title = \"Bar\"; }");
+            var colorizer = Colorizer(language, buffer.Buffer);
+            string doc = ":" + config.DocCommentColor, command = ":" + config.DocCommandColor, error = ":" + config.DocCommandErrorColor;
+
+            Assert.Equal(new[] { "/** Adds. " + doc, "@param" + command, " Amount how much, " + doc, "@param" + error, " */" + doc }, Tokens(colorizer, buffer, 0));
+            Assert.Equal(new[] { "var:Keyword", "name:Keyword", "Tag:Identifier", ";:Text", "// the tag:Comment" }, Tokens(colorizer, buffer, 1));
+            Assert.Equal(new[] { "function:Keyword", "Reset:Identifier", "(:Text", "):Text", "{:Text", "Tag:Identifier", "=:Text", "':String", "Foo:String", "':String", ";:Text",
+                "Title:Identifier", "=:Text", "\"Bar\":String", ";:Text", "}:Text" }, Tokens(colorizer, buffer, 2));
+        }
+
+        [Fact]
+        public void KeywordSetsComeFromTheBuiltInListAndTheSolutionsListOnlyAddsToThem()
+        {
+            var keywords = Keywords();
+            Assert.Contains("simulated", keywords.FunctionModifiers);
+            Assert.Contains("Config", keywords.VarModifiers);
+            Assert.Contains("while", keywords.FunctionKeywords);
+            Assert.Contains("defaultproperties", keywords.BaseKeywords);
+            Assert.DoesNotContain("while", keywords.BaseKeywords);
+            Assert.Contains("ifdef", keywords.AllCppKeywords);
+
+            var solution = new XmlDocument();
+            solution.LoadXml("<Keywords><Category Name=\"function\"><Keyword>netmulticast</Keyword></Category></Keywords>");
+            keywords = Keywords(solution);
+            Assert.Contains("netmulticast", keywords.FunctionModifiers);
+            Assert.Contains("simulated", keywords.FunctionModifiers);
+            Assert.Contains("netmulticast", keywords.BaseKeywords);
+        }
+
+        [Fact]
+        public void PreprocessorExpandsDefinesFromTheImplicitIncludeAndKeepsTheTrueBranch()
+        {
+            string path = RepoPath("tests/Preprocessor/Defines.uc");
+            var lexer = new UcGrammarLexer(new MutableStringStream(File.ReadAllText(path), 0, true, path), new AntlrErrorHandler());
+            var tokens = (AntlrTokenStream)Language().CreateTokenStream(lexer);
+
+            string text = string.Join(" ", tokens.Where(t => t.Channel == TokenChannels.Default && t.Type != UcGrammarParser.NEWLINE).Select(t => t.Text));
+            Assert.Equal("class Defines extends Object ; var int Slots [ 16 ] ; var int DebugLevel ;", text);
+        }
+
+        [Fact]
+        public void PackageScannerFindsPublicExportsOfPackagesFromTheEngineVersionOn()
+        {
+            string directory = Path.Combine(Path.GetTempPath(), "PackageScanner" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(directory);
+            try
+            {
+                // The licensee's version stands in the high word; only the engine version (low word) counts.
+                WritePackage(Path.Combine(directory, "Current.u"), (3 << 16) | 584, "CurrentCounter");
+                WritePackage(Path.Combine(directory, "Old.u"), (3 << 16) | 500, "OldCounter");
+                using (var scanner = new PackageScanner(new[] { directory }, new[] { ".u" }))
+                {
+                    scanner.RescanPackages();
+                    Assert.Equal(new[] { "Current.CurrentCounter" }, scanner.GetExportsOfType("class").Select(e => e.FullName));
+                }
+            }
+            finally
+            {
+                Directory.Delete(directory, true);
+            }
+        }
+
+        /// <summary>
+        /// A package with one public export of class Core.Class, laid out as PackageScanner reads it.
+        /// </summary>
+        static void WritePackage(string path, int fileVersion, string exportName)
+        {
+            var names = new[] { "Core", "Class", exportName };
+            var body = new MemoryStream();
+            var writer = new BinaryWriter(body);
+            Action<string> writeString = value => { writer.Write(value.Length + 1); writer.Write(System.Text.Encoding.ASCII.GetBytes(value + "\0")); };
+            // tag, version, header size, the name "Pkg", flags, then three counts with their offsets
+            const int summarySize = 4 * 3 + 8 + 4 + 4 * 6;
+            int nameOffset = summarySize;
+            foreach (string name in names)
+            {
+                writeString(name);
+                writer.Write(0L);
+            }
+            int importOffset = summarySize + (int)body.Length;
+            foreach (int field in new[] { 0, 0, 1, 0, 0, 1, 0 })
+                writer.Write(field);
+            int exportOffset = summarySize + (int)body.Length;
+            foreach (int field in new[] { -1, 0, 0, 2, 0, 0 })
+                writer.Write(field);
+            writer.Write(0x0000000400000000L);
+            foreach (int field in new[] { 0, 0, 0, 0 })
+                writer.Write(field);
+            writer.Write(new byte[16]);
+            writer.Write(0);
+
+            using (var file = new BinaryWriter(File.Create(path)))
+            {
+                file.Write(unchecked((int)0x9E2A83C1));
+                file.Write(fileVersion);
+                file.Write(0);
+                file.Write(4);
+                file.Write(System.Text.Encoding.ASCII.GetBytes("Pkg\0"));
+                file.Write(0);
+                foreach (int field in new[] { names.Length, nameOffset, 1, exportOffset, 1, importOffset })
+                    file.Write(field);
+                file.Write(body.ToArray());
+            }
+        }
+    }
+}
