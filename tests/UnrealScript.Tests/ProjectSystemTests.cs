@@ -16,7 +16,7 @@ using IOleServiceProvider = Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
 namespace UnrealScript.Tests {
     // The project system (013 UcProject, 005 UcFileNode, stubs/ProjectBase) on a copy of example/Example.ucproj.
     // UcProjectFactory.CreateProject sites the node on VSServices.OleServiceProvider, which needs WPF under Mono
-    // (README); each test starts where the factory goes on: a node of the package, sited on the test's (empty)
+    // (README); each test starts where the factory goes on: a project node, sited on the test's (empty)
     // services and loaded from the file, as ProjectFactory.CreateProject does. The licence test shares
     // UpdateSettings.Default with PackageTests, hence the collection.
     [Collection("UpdateSettings")]
@@ -53,7 +53,9 @@ namespace UnrealScript.Tests {
         }
 
         UcProjectNode Open() {
-            var project = new UcProjectNode(new UnrealScriptLanguageProviderPackage());
+            // The node keeps nothing of its package; none is made here, since a package instance would become
+            // UnrealScriptLanguageProviderPackage.Instance for the other test classes.
+            var project = new UcProjectNode(null);
             project.SetSite(new NoServices());
             Guid iid = VSConstants.IID_IUnknown;
             int canceled;
