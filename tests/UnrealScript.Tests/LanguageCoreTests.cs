@@ -12,6 +12,8 @@ using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Package;
 using Microsoft.VisualStudio.TextManager.Interop;
 using UnrealScript.Tests.Antlr;
+using VelraVik.UnrealScriptLanguageProvider;
+using VelraVik.UnrealScriptLanguageProvider.Licensing;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
 using Xunit;
@@ -102,6 +104,32 @@ namespace UnrealScript.Tests
             Assert.Equal(new[] { "var:Keyword", "name:Keyword", "Tag:Identifier", ";:Text", "// the tag:Comment" }, Tokens(colorizer, buffer, 1));
             Assert.Equal(new[] { "function:Keyword", "Reset:Identifier", "(:Text", "):Text", "{:Text", "Tag:Identifier", "=:Text", "':String", "Foo:String", "':String", ";:Text",
                 "Title:Identifier", "=:Text", "\"Bar\":String", ";:Text", "}:Text" }, Tokens(colorizer, buffer, 2));
+        }
+
+        /// <summary>
+        /// A source without a method-tip window, which only a sited package could create.
+        /// </summary>
+        class TestUcSource : UcSource
+        {
+            public TestUcSource(AntlrLanguageService service, IVsTextLines textLines, Colorizer colorizer) : base(service, textLines, colorizer) { }
+
+            public override MethodData CreateMethodData() { return null; }
+        }
+
+        [Fact]
+        public void SmartIndentNestsTheLineAfterAnOpeningBrace()
+        {
+            // The source asks the licence gate, which refuses every feature without an activated licence.
+            typeof(UnrealScriptLanguageProviderPackage).GetProperty("LicenseManager", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new LicenseManager(true));
+            var language = Language();
+            var buffer = new TextBuffer("function Tick()\n{\n    if (Ready)\n    {\n");
+            buffer.ViewFake.Handlers["GetCaretPos"] = a => { a[0] = 4; a[1] = 0; return VSConstants.S_OK; };
+            buffer.ViewFake.Handlers["FindConnectionPoint"] = buffer.BufferFake.Handlers["FindConnectionPoint"];
+            var source = new TestUcSource(language, buffer.Buffer, Colorizer(language, buffer.Buffer));
+            var manager = new CodeWindowManager(language, Fake.Of<IVsCodeWindow>(new Fake(typeof(IVsCodeWindow))), source);
+            var filter = new UcViewFilter(manager, buffer.View);
+
+            Assert.Equal("        ", new SmartIndent(filter) { StringComparison = StringComparison.OrdinalIgnoreCase }.GetIndent());
         }
 
         [Fact]

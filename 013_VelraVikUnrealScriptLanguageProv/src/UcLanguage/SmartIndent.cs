@@ -71,8 +71,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage {
     public string PreviousLine { [DebuggerStepThrough] get { if (Line > 0) { if (System.Diagnostics.Debugger.IsAttached || _previousLine == null) _previousLine = ViewFilter.Source.GetLine(Line - 1); } return _previousLine; } }
     public string TrimmedCurrentLine { get { if (_trimmedCurrent == null && CurrentLine != null) _trimmedCurrent = CurrentLine.Trim(); return (_trimmedCurrent ?? String.Empty); } }
     public string TrimmedPreviousLine { get { if (_trimmedPrevious == null && PreviousLine != null) _trimmedPrevious = PreviousLine.Trim(); return (_trimmedPrevious ?? String.Empty); } }
-    public TokenInfo[] CurrentLineTokens { [DebuggerStepThrough] get { if (Line >= 0) { if (System.Diagnostics.Debugger.IsAttached || _currentTokens == null) _currentTokens = ViewFilter.Source.GetLineInfo(Line); } return _currentTokens; } }
-    public TokenInfo[] PreviousLineTokens { [DebuggerStepThrough] get { if (Line > 0) { if (System.Diagnostics.Debugger.IsAttached || _previousTokens == null) _previousTokens = ViewFilter.Source.GetLineInfo(Line - 1); } return _previousTokens; } }
+    public TokenInfo[] CurrentLineTokens { [DebuggerStepThrough] get { if (Line >= 0) { if (System.Diagnostics.Debugger.IsAttached || _currentTokens == null) _currentTokens = ViewFilter.Source.GetLineInfo(Line) ?? new TokenInfo[0]; } return _currentTokens; } }
+    public TokenInfo[] PreviousLineTokens { [DebuggerStepThrough] get { if (Line > 0) { if (System.Diagnostics.Debugger.IsAttached || _previousTokens == null) _previousTokens = ViewFilter.Source.GetLineInfo(Line - 1) ?? new TokenInfo[0]; } return _previousTokens; } }
 
     /// <summary>
     /// True only when both the caret line and the line above it contain non-blank text.
