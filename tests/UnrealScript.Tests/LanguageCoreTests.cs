@@ -15,6 +15,7 @@ using UnrealScript.Tests.Antlr;
 using VelraVik.UnrealScriptLanguageProvider;
 using VelraVik.UnrealScriptLanguageProvider.Licensing;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
+using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
 using Xunit;
 
@@ -31,6 +32,7 @@ namespace UnrealScript.Tests
     /// its base construction, and the scanner is given what its constructor sets, with highlighting
     /// on and semantics off.
     /// </summary>
+    [Collection("UpdateSettings")]
     public class LanguageCoreTests
     {
         const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
@@ -130,6 +132,31 @@ namespace UnrealScript.Tests
             var filter = new UcViewFilter(manager, buffer.View);
 
             Assert.Equal("        ", new SmartIndent(filter) { StringComparison = StringComparison.OrdinalIgnoreCase }.GetIndent());
+        }
+
+        [Fact]
+        public void ExpressionNamesTheDeclarationItReachesFromItsClass()
+        {
+            var language = Language();
+            foreach (string name in new[] { "ExampleCore/Classes/ExampleCounter.uc", "ExampleCore/Classes/ExampleMath.uc", "ExampleGame/Classes/ExampleScore.uc" })
+            {
+                string path = RepoPath("example/Src/" + name);
+                var errors = new AntlrErrorHandler();
+                var lexer = new UcGrammarLexer(new MutableStringStream(File.ReadAllText(path), 0, true, path), errors);
+                Assert.True(new UcGrammarParser(new DocCommentTokenStream(lexer), errors).PreParse(language, path));
+            }
+            // A class context: a function's scope also asks the text manager for its locals (VSServices).
+            var context = UcType.FromCache(UcCache.ResolveType("ExampleScore"));
+
+            Func<string, string[]> quickInfo = text =>
+            {
+                // The expression's text parsed as the source parses it before evaluating.
+                var tree = new UcGrammarParser(new AntlrTokenStream(new UcGrammarLexer(new MutableStringStream(text, 0, true)))).standaloneExpression().Tree;
+                return new UcExpression(tree, context, new TextSpan()).Evaluate2(0, 0, ParseReason.QuickInfo).Select(d => d.DataTipText).ToArray();
+            };
+            Assert.Equal(new[] { "int ExampleScore.Bonus" }, quickInfo("Bonus"));
+            Assert.Equal(new[] { "int ExampleCounter.Limit" }, quickInfo("Limit"));
+            Assert.Equal(new[] { "int ExampleMath.Clamp(int Value,int Low,int High)" }, quickInfo("class'ExampleMath'.static.Clamp"));
         }
 
         [Fact]

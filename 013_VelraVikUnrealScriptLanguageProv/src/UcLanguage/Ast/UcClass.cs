@@ -106,10 +106,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
             {
             case ".":
 				var localMembers =
-					from @var in ((IEnumerable<UcCachedMember>)CachedType.Members).OfType<UcCachedVar>()
+					from @var in CachedType.Members.OfType<UcCachedVar>()
 						select (IDeclaration)new UcVar(@var);
 				localMembers = localMembers.Concat(
-					from member in ((IEnumerable<UcCachedMember>)CachedType.Members).OfType<UcCachedMethod>()
+					from member in CachedType.Members.OfType<UcCachedMethod>()
 						where !member.IsStatic
 						select (IDeclaration)new UcFunction(member));
 
@@ -126,15 +126,15 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
 				return localMembers;
 
             case "::":
-                return ((IEnumerable<UcCachedMember>)CachedType.Members).OfType<UcCachedType>().Select(FromCache).Cast<IDeclaration>();
+                return CachedType.Members.OfType<UcCachedType>().Select(FromCache).Cast<IDeclaration>();
 
             case ".static.":
-                return from member in ((IEnumerable<UcCachedMember>)CachedType.Members).OfType<UcCachedMethod>()
+                return from member in CachedType.Members.OfType<UcCachedMethod>()
                     where member.IsStatic
                     select (IDeclaration)new UcFunction(member);
 
             case ".const.":
-                return from member in ((IEnumerable<UcCachedMember>)CachedType.Members).OfType<UcCachedConst>()
+                return from member in CachedType.Members.OfType<UcCachedConst>()
                     select (IDeclaration)new UcConst(member);
 
             default:
@@ -149,10 +149,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
         /// </summary>
         public override IEnumerable<IDeclaration> GetScopedDeclarations(int line, int col)
         {
-            var cachedConstMember = ((IEnumerable<UcCachedMember>)this.CachedType.Members).OfType<UcCachedConst>();
-            var cachedVarMembers = ((IEnumerable<UcCachedMember>)this.CachedType.Members).OfType<UcCachedVar>();
-            var cachedMethodMembers = ((IEnumerable<UcCachedMember>)this.CachedType.Members).OfType<UcCachedMethod>();
-            var cachedStateMembers = ((IEnumerable<UcCachedMember>)this.CachedType.Members).OfType<UcCachedState>();
+            var cachedConstMember = this.CachedType.Members.OfType<UcCachedConst>();
+            var cachedVarMembers = this.CachedType.Members.OfType<UcCachedVar>();
+            var cachedMethodMembers = this.CachedType.Members.OfType<UcCachedMethod>();
+            var cachedStateMembers = this.CachedType.Members.OfType<UcCachedState>();
             var baseType = this.BaseType;
 
             var declarations =
