@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using Antlr.VisualStudio.Package;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
@@ -12,10 +13,12 @@ namespace UnrealScript.Tests
 {
     /// <summary>
     /// UcGrammarWalker filling UcCache, reached as the language service's pre-parse runs it:
-    /// UcGrammarLexer, the language service's token stream, UcGrammarParser.PreParse. The language
-    /// service's own PreParse(path) starts behind the licence check, so the test makes the same
-    /// three objects itself. Completion inside a function asks VSServices, which needs WPF, so
-    /// the "self." list is taken from the self node that completion offers there.
+    /// UcGrammarLexer, the doc-comment token stream, UcGrammarParser.PreParse. The language
+    /// service's own PreParse(path) starts behind the licence check, and its constructor and the
+    /// preprocessor ask VSServices (WPF, not here), so the test begins behind them as
+    /// UcGrammarParserTests does: the service gets the built-in keyword sets and the doc-comment
+    /// stream reads the lexer directly. Completion inside a function asks VSServices too, so the
+    /// "self." list is taken from the self node that completion offers there.
     /// </summary>
     public class SymbolCacheTests
     {
@@ -29,10 +32,11 @@ namespace UnrealScript.Tests
 
         static void PreParse(string path, string text)
         {
-            var language = new UcLanguageService();
+            // The service with the built-in keyword sets, made as UcGrammarParserTests makes it.
+            var language = (UcLanguageService)typeof(UcGrammarParserTests).GetMethod("Language", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             var errors = new AntlrErrorHandler();
             var lexer = new UcGrammarLexer(new MutableStringStream(text, 0, true, path), errors);
-            var parser = new UcGrammarParser(language.CreateTokenStream(lexer), errors);
+            var parser = new UcGrammarParser(new DocCommentTokenStream(lexer), errors);
             Assert.True(parser.PreParse(language, path));
             Assert.Empty(errors.SortedErrorList().Where(e => !e.isWarn).Select(e => e.line + ": " + e.message));
         }
