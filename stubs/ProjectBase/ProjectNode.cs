@@ -179,14 +179,16 @@ namespace Microsoft.VisualStudio.Package
             if (references != null)
                 AddChild(references);
 
+            var files = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             foreach (BuildItem item in BuildProject.EvaluatedItems.Cast<BuildItem>().ToList())
             {
                 bool folder = String.Equals(item.Name, ProjectFileConstants.Folder, StringComparison.OrdinalIgnoreCase);
                 if (!folder && !IsItemTypeFileType(item.Name))
                     continue;
 
+                // A file listed twice (by a wildcard and by name) or a folder that a file's path made gets one node.
                 string path = item.FinalItemSpec.TrimEnd('\\', '/');
-                if (FindNode(GetFullPath(path)) != null || FindNode(GetFullPath(path) + Path.DirectorySeparatorChar) != null)
+                if (folder ? FindNode(GetFullPath(path) + Path.DirectorySeparatorChar) != null : !files.Add(GetFullPath(path)))
                     continue;
 
                 string directory = Path.GetDirectoryName(path.Replace('\\', Path.DirectorySeparatorChar));
