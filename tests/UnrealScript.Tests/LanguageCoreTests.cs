@@ -23,14 +23,16 @@ namespace UnrealScript.Tests
 {
     /// <summary>
     /// The UnrealScript language core as the language service joins it: the keyword sets, the
-    /// colorizer's scanner, the preprocessor, smart indent and the package scanner.
+    /// colorizer's scanner, the preprocessor, smart indent, the quick-info evaluator and the package
+    /// scanner.
     /// The service's and the keyword config's constructors ask Visual Studio for its solution
     /// (VSServices, WPF, not here), and the scanner's constructor reads the package's IntelliSense
     /// options page (a DialogPage, whose constructor needs WPF) and the licence gate, which refuses
     /// syntax highlighting. So the tests begin behind those points: the keyword sets are loaded from
     /// the built-in XML as the config's first reload does when no solution is open, the service gets
     /// its base construction, and the scanner is given what its constructor sets, with highlighting
-    /// on and semantics off.
+    /// on and semantics off. The source's GetExpression is behind the licence check too, so the
+    /// evaluator test parses the expression and makes the UcExpression as it does.
     /// </summary>
     [Collection("UpdateSettings")]
     public class LanguageCoreTests
