@@ -31,12 +31,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 		private string _path;
 
 		public UcGrammarWalker(ITreeNodeStream input)
-			: this(input, new RecognizerSharedState())
-		{
-		}
-
-		public UcGrammarWalker(ITreeNodeStream input, RecognizerSharedState state)
-			: base(input, state)
+			: base(input)
 		{
 		}
 
@@ -49,11 +44,6 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 		/// locals until the file is parsed in an editor.
 		/// </summary>
 		public bool GenerateMethodBodies { get; set; }
-
-		public override string[] TokenNames
-		{
-			get { return UcGrammarParser.tokenNames; }
-		}
 
 		/// <summary>
 		/// Caches the declarations of the file at path. Nothing reads a code model from the
