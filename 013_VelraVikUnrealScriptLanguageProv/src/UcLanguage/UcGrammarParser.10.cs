@@ -341,9 +341,8 @@ public partial class UcGrammarParser : Antlr.VisualStudio.Package.AntlrParser {
 
             	        		    adaptor.AddChild(root_0, root_1);
             	        		    }
-            	        		    // As in the enum case, only the first child of the struct
-            	        		    // definition tree becomes the type node.
-            	        		    adaptor.AddChild(root_0, (structDefinition5 != null ? structDefinition5.Tree : null).Children[0]);
+            	        		    // The struct's name (the child after its AST_MOD) becomes the type node.
+            	        		    adaptor.AddChild(root_0, (structDefinition5 != null ? structDefinition5.Tree : null).Children[1]);
             	        		    {
             	        		    Antlr.Runtime.Tree.CommonTree root_1 = (Antlr.Runtime.Tree.CommonTree)adaptor.Nil();
             	        		    root_1 = (Antlr.Runtime.Tree.CommonTree)adaptor.BecomeRoot(stream_n.NextNode(), root_1);
