@@ -15,7 +15,7 @@ namespace VelraVik.UnrealScriptLanguageProvider
     /// </summary>
     internal static class UpdateCheck
     {
-        private const string Caption = "nFringe Updates";
+        private const string Caption = UcConstants.PlkProductName + " Updates";
 
         /// <summary>
         /// Runs the check on a thread pool thread. An automatic check speaks only when a newer
