@@ -17,8 +17,9 @@ namespace UnrealScript.Tests
 {
     /// <summary>
     /// The object browser's library over the symbol cache, asked through IVsSimpleLibrary2 as Visual
-    /// Studio asks it. The cache is filled by pre-parsing the example's classes as the language
-    /// service does. The language service makes its library manager behind the licence check
+    /// Studio asks it. The cache is filled by pre-parsing the example's classes as
+    /// UcGrammarParserTests does (behind the language service's constructor and preprocessor, which
+    /// ask VSServices). The language service makes its library manager behind the licence check
     /// (CreateLibraryManager, refused here), so the test makes the manager itself.
     /// Not run here: Navigate To (every cached item passes the WPF dispatcher in
     /// UcNavigateToItemProvider.IsNavigableLocation), the call hierarchy's items (they carry a WPF
@@ -41,23 +42,23 @@ namespace UnrealScript.Tests
             typeof(UnrealScriptLanguageProviderPackage).GetProperty("LicenseManager", BindingFlags.Static | BindingFlags.NonPublic)
                 .SetValue(null, new LicenseManager(true));
             UcCache.Reset();
-            var language = new UcLanguageService();
+            var language = (UcLanguageService)typeof(UcGrammarParserTests).GetMethod("Language", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             foreach (string path in new[] { RepoPath("example/Src/ExampleCore/Classes/ExampleCounter.uc"), MathFile, ScoreFile })
             {
                 var errors = new AntlrErrorHandler();
                 var lexer = new UcGrammarLexer(new MutableStringStream(File.ReadAllText(path), 0, true, path), errors);
-                Assert.True(new UcGrammarParser(language.CreateTokenStream(lexer), errors).PreParse(language, path));
+                Assert.True(new UcGrammarParser(new DocCommentTokenStream(lexer), errors).PreParse(language, path));
             }
             var library = new UcLibraryManager(language).Library;
             library.AddProject(null);
             return library;
         }
 
-        static IVsSimpleObjectList2 GetList(IVsSimpleLibrary2 library, _LIB_LISTTYPE type, VSOBSEARCHCRITERIA2 criteria)
+        static IVsSimpleObjectList2 Expand(IVsSimpleObjectList2 list, int index, _LIB_LISTTYPE type)
         {
-            IVsSimpleObjectList2 list;
-            Assert.Equal(VSConstants.S_OK, library.GetList2((uint)type, (uint)_LIB_LISTFLAGS.LLF_USESEARCHFILTER, new[] { criteria }, out list));
-            return list;
+            IVsSimpleObjectList2 children;
+            Assert.Equal(VSConstants.S_OK, list.GetList2((uint)index, (uint)type, 0, null, out children));
+            return children;
         }
 
         static int IndexOf(IVsSimpleObjectList2 list, string text)
@@ -86,7 +87,11 @@ namespace UnrealScript.Tests
         {
             var library = CachedLibrary();
 
-            var classes = GetList(library, _LIB_LISTTYPE.LLT_CLASSES, new VSOBSEARCHCRITERIA2 { eSrchType = VSOBSEARCHTYPE.SO_SUBSTRING, szName = "Example" });
+            // The browser opens the library's root, then its project, then a class.
+            IVsSimpleObjectList2 root;
+            Assert.Equal(VSConstants.S_OK, library.GetList2((uint)_LIB_LISTTYPE.LLT_CLASSES, 0, null, out root));
+            Assert.Equal(0, IndexOf(root, "UnrealScript Library"));
+            var classes = Expand(root, 0, _LIB_LISTTYPE.LLT_CLASSES);
             int math = IndexOf(classes, "ExampleMath");
             int score = IndexOf(classes, "ExampleScore");
             Assert.True(math >= 0 && score >= 0);
@@ -96,14 +101,13 @@ namespace UnrealScript.Tests
             Assert.Equal(1, canGo);
 
             // Expanding a class lists its own members and the inherited ones that are not private.
-            IVsSimpleObjectList2 members;
-            Assert.Equal(VSConstants.S_OK, classes.GetList2((uint)score, (uint)_LIB_LISTTYPE.LLT_MEMBERS, 0, new VSOBSEARCHCRITERIA2[0], out members));
+            var members = Expand(classes, score, _LIB_LISTTYPE.LLT_MEMBERS);
             Assert.True(IndexOf(members, "AddBonus") >= 0);
             Assert.True(IndexOf(members, "Increment") >= 0);
             int bonus = IndexOf(members, "Bonus");
             Assert.Equal((ushort)IconImageIndex.FieldPublic, Glyph(members, bonus));
 
-            var clamp = GetList(library, _LIB_LISTTYPE.LLT_MEMBERS, new VSOBSEARCHCRITERIA2 { eSrchType = VSOBSEARCHTYPE.SO_SUBSTRING, szName = "Clamp" });
+            var clamp = Expand(classes, math, _LIB_LISTTYPE.LLT_MEMBERS);
             int index = IndexOf(clamp, "Clamp");
             Assert.Equal((ushort)IconImageIndex.MethodPublic, Glyph(clamp, index));
             clamp.CanGoToSource((uint)index, VSOBJGOTOSRCTYPE.GS_DEFINITION, out canGo);
@@ -116,12 +120,16 @@ namespace UnrealScript.Tests
             var library = CachedLibrary();
 
             // An exact, case-sensitive superset search by the full name is a find-references lookup.
-            var references = GetList(library, _LIB_LISTTYPE.LLT_MEMBERS, new VSOBSEARCHCRITERIA2
+            IVsSimpleObjectList2 references;
+            Assert.Equal(VSConstants.S_OK, library.GetList2((uint)_LIB_LISTTYPE.LLT_MEMBERS, (uint)_LIB_LISTFLAGS.LLF_USESEARCHFILTER, new[]
             {
-                eSrchType = (VSOBSEARCHTYPE)1,
-                grfOptions = 0x0002 | (uint)_VSOBSEARCHOPTIONS.VSOBSO_CASESENSITIVE,
-                szName = "ExampleMath.Clamp"
-            });
+                new VSOBSEARCHCRITERIA2
+                {
+                    eSrchType = (VSOBSEARCHTYPE)1,
+                    grfOptions = 0x0002 | (uint)_VSOBSEARCHOPTIONS.VSOBSO_CASESENSITIVE,
+                    szName = "ExampleMath.Clamp"
+                }
+            }, out references));
 
             uint count;
             references.GetItemCount(out count);
