@@ -99,6 +99,10 @@ namespace UnrealScript.Tests
             int canGo;
             classes.CanGoToSource((uint)math, VSOBJGOTOSRCTYPE.GS_DEFINITION, out canGo);
             Assert.Equal(1, canGo);
+            string file;
+            uint line;
+            Assert.Equal(VSConstants.S_OK, classes.GetSourceContextWithOwnership((uint)math, out file, out line));
+            Assert.Equal("ExampleMath.uc", Path.GetFileName(file));
 
             // Expanding a class lists its own members and the inherited ones that are not private.
             var members = Expand(classes, score, _LIB_LISTTYPE.LLT_MEMBERS);

@@ -531,7 +531,10 @@ namespace Antlr.VisualStudio.Package.Library
         int IVsSimpleObjectList2.GetSourceContextWithOwnership(uint index, out string pbstrFilename, out uint pulLineNum)
         {
             AntlrLibraryNode child = GetChild((int)index);
-            CodeSpan span = child == null ? CodeSpan.Empty : child.GoToSource(VSOBJGOTOSRCTYPE.GS_ANY);
+            // Type and member nodes give their place only as the definition.
+            CodeSpan span = child == null ? CodeSpan.Empty : child.GoToSource(VSOBJGOTOSRCTYPE.GS_DEFINITION);
+            if (span.IsEmpty && child != null)
+                span = child.GoToSource(VSOBJGOTOSRCTYPE.GS_ANY);
             pbstrFilename = span.IsEmpty ? null : span.FileName;
             pulLineNum = span.IsEmpty ? 0 : (uint)span.Seek.iStartLine;
             return pbstrFilename == null ? VSConstants.E_FAIL : VSConstants.S_OK;
