@@ -69,6 +69,13 @@ namespace Antlr.VisualStudio.Package
 
         public override void DisplayRecognitionError(string[] tokenNames, RecognitionException e)
         {
+            // The expression tree builder throws without the input: the error is at the next token.
+            if (e.Token == null)
+            {
+                e.Token = input.LT(1);
+                e.Line = e.Token.Line;
+                e.CharPositionInLine = e.Token.CharPositionInLine;
+            }
             if (ErrorHandler == null)
             {
                 base.DisplayRecognitionError(tokenNames, e);

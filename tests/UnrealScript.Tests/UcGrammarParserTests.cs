@@ -74,6 +74,18 @@ namespace UnrealScript.Tests
         }
 
         [Fact]
+        public void HalfTypedCodeReportsAnErrorAtEachBrokenLineAndParsesOn()
+        {
+            string path = RepoPath("tests/Parser/Broken/HalfTyped.uc");
+            var lines = File.ReadAllLines(path);
+            var brokenLines = Enumerable.Range(1, lines.Length).Where(line => lines[line - 1].EndsWith("// BROKEN"));
+
+            var errorLines = PreParse(path).SortedErrorList().Where(e => !e.isWarn).Select(e => e.line);
+
+            Assert.Subset(new HashSet<int>(errorLines), new HashSet<int>(brokenLines));
+        }
+
+        [Fact]
         public void ExampleClassesParseClean()
         {
             foreach (string path in Directory.GetFiles(RepoPath("example/Src"), "*.uc", SearchOption.AllDirectories).Where(p => !p.Contains("ExampleBroken")))

@@ -251,9 +251,8 @@ public partial class UcGrammarParser : Antlr.VisualStudio.Package.AntlrParser {
             	        		    adaptor.AddChild(root_0, root_1);
             	        		    }
             	        		    // Only the first child of the enum definition tree becomes the
-            	        		    // type node here. This assumes enumDefinition always returns a
-            	        		    // tree with at least one child.
-            	        		    adaptor.AddChild(root_0, (enumDefinition3 != null ? enumDefinition3.Tree : null).Children[0]);
+            	        		    // type node here; a broken enum's error node has none.
+            	        		    adaptor.AddChild(root_0, (enumDefinition3 != null ? enumDefinition3.Tree : null).GetChild(0));
             	        		    {
             	        		    Antlr.Runtime.Tree.CommonTree root_1 = (Antlr.Runtime.Tree.CommonTree)adaptor.Nil();
             	        		    root_1 = (Antlr.Runtime.Tree.CommonTree)adaptor.BecomeRoot(stream_n.NextNode(), root_1);
@@ -342,7 +341,7 @@ public partial class UcGrammarParser : Antlr.VisualStudio.Package.AntlrParser {
             	        		    adaptor.AddChild(root_0, root_1);
             	        		    }
             	        		    // The struct's name (the child after its AST_MOD) becomes the type node.
-            	        		    adaptor.AddChild(root_0, (structDefinition5 != null ? structDefinition5.Tree : null).Children[1]);
+            	        		    adaptor.AddChild(root_0, (structDefinition5 != null ? structDefinition5.Tree : null).GetChild(1));
             	        		    {
             	        		    Antlr.Runtime.Tree.CommonTree root_1 = (Antlr.Runtime.Tree.CommonTree)adaptor.Nil();
             	        		    root_1 = (Antlr.Runtime.Tree.CommonTree)adaptor.BecomeRoot(stream_n.NextNode(), root_1);

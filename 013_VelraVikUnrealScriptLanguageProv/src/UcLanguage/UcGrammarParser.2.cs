@@ -54,7 +54,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             if (modifiers.Count > 0 && !modifiers.OfType<CommonTree>().Any(IsReturnTypeMarker))
             {
                 CommonTree last = modifiers[modifiers.Count - 1];
-                if (!IsFunctionModifier(last.Token))
+                if (last != null && !IsFunctionModifier(last.Token))
                 {
                     returnType = last;
                     modifiers.RemoveAt(modifiers.Count - 1);

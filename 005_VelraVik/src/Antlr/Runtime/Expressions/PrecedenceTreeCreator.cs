@@ -175,7 +175,7 @@ namespace Antlr.Runtime.Expressions
 				{
 					// A closing token exactly two places on means the middle is already one
 					// element and needs no collapse.
-					if (newElements[i+2].Type != nextStopToken)
+					if (i + 2 >= newElements.Count || newElements[i+2].Type != nextStopToken)
 					{
 						collapseTarget = i;
 						break;
@@ -213,9 +213,10 @@ namespace Antlr.Runtime.Expressions
 				return;
 			}
 
-			// A stop token was expected but never found in the rest of the list.
+			// A stop token was expected but never found in the rest of the list: a syntax error
+			// that the parser reports.
 			if (stopTokenType != 0)
-				throw new ArgumentException("Ternary expression missing the closing operator.");
+				throw new MismatchedTokenException(stopTokenType, null);
 		}
 
 		private ITree BuildExpressionTree(ITreeAdaptor adaptor, List<BaseTree> expressionElements, int startIndex, int stopIndex)
