@@ -293,8 +293,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 		}
 
 		/// <summary>
-		/// Lists the subobjects (Begin Object Class=... Name=...) of the default properties,
-		/// nested ones included.
+		/// Lists the subobjects that name their class (Begin Object Class=... Name=...) of the
+		/// default properties, nested ones included, by their names in lower case as the source
+		/// looks them up.
 		/// </summary>
 		private void WalkDefaultProperties(CommonTree tree, UcCachedType type)
 		{
@@ -305,9 +306,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
 				CommonTree name = Child(item, UcGrammarParser.AST_NAME);
 				CommonTree objectClass = Child(item, UcGrammarParser.AST_TYPE);
-				type.NamedObjects.Add(new NamedObject(
-					name != null && name.ChildCount > 0 ? name.GetChild(0).Text : null,
-					objectClass != null && objectClass.ChildCount > 0 ? objectClass.GetChild(0).Text : null));
+				if (objectClass != null && objectClass.ChildCount > 0)
+					type.NamedObjects.Add(new NamedObject(
+						name != null && name.ChildCount > 0 ? name.GetChild(0).Text.ToLowerInvariant() : null,
+						objectClass.GetChild(0).Text));
 				WalkDefaultProperties(item, type);
 			}
 		}

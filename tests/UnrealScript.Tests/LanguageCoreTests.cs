@@ -137,6 +137,32 @@ namespace UnrealScript.Tests
         }
 
         [Fact]
+        public void ABeginObjectWithoutItsClassTakesTheClassItsNameWasDeclaredWith()
+        {
+            var language = Language();
+            string directory = Path.Combine(Path.GetTempPath(), "LanguageCore");
+            string text = "class NamedHolder extends Object;\ndefaultproperties\n{\n\tBegin Object Class=NamedPart Name=Part0\n\tEnd Object\n\tBegin Object Name=Part0\n\t\t\n\tEnd Object\n\tBegin Object Name=Other\n\t\t\n\tEnd Object\n}";
+            foreach (var file in new[] { Tuple.Create("NamedPart.uc", "class NamedPart extends Object;\nvar int Size;"), Tuple.Create("NamedHolder.uc", text) })
+            {
+                string path = Path.Combine(directory, file.Item1);
+                var lexer = new UcGrammarLexer(new MutableStringStream(file.Item2, 0, true, path), new AntlrErrorHandler());
+                Assert.True(new UcGrammarParser(new DocCommentTokenStream(lexer), new AntlrErrorHandler()).PreParse(language, path));
+            }
+            typeof(UnrealScriptLanguageProviderPackage).GetProperty("LicenseManager", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new LicenseManager(true));
+            var buffer = new TextBuffer(text);
+            buffer.BufferFake.Handlers["GetCurFile"] = a => { a[0] = Path.Combine(directory, "NamedHolder.uc"); return VSConstants.S_OK; };
+            // The scanner's state at the start of each line inside the defaultproperties block.
+            int inDefaultProperties = new UcColorizerScanner.ScannerState { InDefaultProperties = true }.State;
+            buffer.BufferFake.Handlers["GetColorStateAtStartOfLine"] = a => { a[1] = (int)a[0] > 2 ? inDefaultProperties : 0; return VSConstants.S_OK; };
+            var source = new TestUcSource(language, buffer.Buffer, Colorizer(language, buffer.Buffer));
+
+            var context = Assert.IsType<UcDefaultProperties>(source.GetContext2(6, 2));
+            Assert.Equal("NamedPart", context.Parent.Name);
+            // A name declared without its class (in a base class) leaves no context here.
+            Assert.Null(source.GetContext2(9, 2));
+        }
+
+        [Fact]
         public void ExpressionNamesTheDeclarationItReachesFromItsClass()
         {
             var language = Language();

@@ -481,7 +481,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                         var containingNamedObject = file.NamedObjects.FirstOrDefault(named => named.Name == name);
                         if (containingNamedObject != null)
                         {
-                            file = UcCache.ResolveType(containingNamedObject.Name.ToLowerInvariant());
+                            file = UcCache.ResolveType(containingNamedObject.Type.ToLowerInvariant());
                             if (file != null)
                             {
                                 return new UcDefaultProperties(file, false);
