@@ -2,7 +2,8 @@
 // pipes that 010 UcDebuggerPipes.VsEndPoint talks to). It is not a game: it loads the classes in
 // `-classes <dir>`, "runs" their code lines one after another, stops on breakpoints and steps,
 // and answers the debugger's commands from that state and from a byte array it keeps as memory.
-//   mono StandInGame.exe -classes <dir> [-pid <id>]     (the pid defaults to its own)
+//   mono StandInGame.exe -classes <dir> [-pid <id>]     (the pid defaults to its own; exit code 0 when the
+//   debugger ended the session, 1 when its pipe broke)
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -28,6 +29,15 @@ namespace StandInGame {
         bool _running = true;
         bool _ended;
 
+        // Whether the game announces on connect that it supports debugging (message 25), as every run from
+        // the command line does. Only a test sets it to false, by its own call, to begin behind the licence check.
+        public bool AnnouncesDebugging { get; set; } = true;
+
+        // Whether the game sends its log lines (message 12), as every run from the command line does. Only a test
+        // sets it to false, by its own call: the debugger reads its options page through the package on a log
+        // line, which needs WPF and fails under Mono.
+        public bool SendsLogLines { get; set; } = true;
+
         class Watch {
             public int Id, Parent;
             public byte Type;
@@ -47,8 +57,10 @@ namespace StandInGame {
                 Console.Error.WriteLine("usage: StandInGame.exe -classes <dir> [-pid <id>]");
                 return 2;
             }
-            new Game(new Script(classes)).Run(pid);
-            return 0;
+            var game = new Game(new Script(classes));
+            game.Run(pid);
+            // 0 when the debugger ended the session (stopdebugging, terminate), 1 when its pipe broke.
+            return game._ended ? 0 : 1;
         }
 
         public Game(Script script) {
@@ -58,8 +70,9 @@ namespace StandInGame {
 
         public void Run(int pid) {
             Console.WriteLine("game {0}: {1} classes, {2} code lines", pid, _script.Classes.Count, _code.Count);
-            // The game serves the event pipe and connects to the debugger's command pipe.
-            _events = new NamedPipeServerStream("WtDebuggerUc2Vs" + pid, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            // The game serves the event pipe and connects to the debugger's command pipe. The event pipe is
+            // synchronous and closed before the game quits: Mono's shutdown can hang on an asynchronous or open one.
+            _events = new NamedPipeServerStream("WtDebuggerUc2Vs" + pid, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.None);
             var eventsConnected = _events.BeginWaitForConnection(null, null);
             using (var commands = new NamedPipeClientStream(".", "WtDebuggerVs2Uc" + pid, PipeDirection.InOut)) {
                 while (!commands.IsConnected) {
@@ -87,13 +100,20 @@ namespace StandInGame {
                 catch (IOException) {
                 }
             }
+            // A late event waits for a writer that never comes.
+            lock (_lock) {
+                _eventWriter = null;
+                _events.Dispose();
+            }
             Console.WriteLine("game {0}: ended", pid);
         }
 
         void Started() {
-            Send(25, 0, 0, Process.GetCurrentProcess().ProcessName, null);
+            if (AnnouncesDebugging)
+                Send(25, 0, 0, Process.GetCurrentProcess().ProcessName, null);
             Send(23, 0, 0, string.Join(";", _script.Classes.Select(c => c.Package).Distinct()), null);
-            Send(12, 0, 0, string.Format("Log: {0} classes loaded", _script.Classes.Count), null);
+            if (SendsLogLines)
+                Send(12, 0, 0, string.Format("Log: {0} classes loaded", _script.Classes.Count), null);
         }
 
         void Tick() {

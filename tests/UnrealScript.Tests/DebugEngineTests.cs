@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Debugger.Interop;
+using StandInGame;
 using VelraVik.UnrealScriptLanguageProvider;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger;
 using Xunit;
@@ -86,23 +87,28 @@ namespace UnrealScript.Tests {
             public Callback Callback = new Callback();
         }
 
-        // F5 as Visual Studio does it: the port launches the game, the port's process list shows it, and the engine
-        // attaches to the process's program.
-        static Session Launch() {
-            var session = new Session();
+        static IDebugPort2 DefaultPort() {
             IEnumDebugPorts2 ports;
             Assert.Equal(VSConstants.S_OK, ((IDebugPortSupplier2)new UcDebugPortSupplier()).EnumPorts(out ports));
             var port = new IDebugPort2[1];
             uint fetched = 0;
             ports.Next(1, port, ref fetched);
-            session.Port = port[0];
+            return port[0];
+        }
 
+        // F5 as Visual Studio does it: the port launches the game, and the session attaches to it.
+        static Session Launch() {
+            var session = new Session { Port = DefaultPort() };
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StandInGame.exe");
             IDebugProcess2 launched;
             Assert.Equal(VSConstants.S_OK, ((IDebugPortEx2)session.Port).LaunchSuspended(exe, "-classes \"" + Path.Combine(Root(), "example", "Src") + "\"",
                 Path.GetDirectoryName(exe), null, 0, 0, 0, out launched));
             session.Process = (UcDebugProcess)launched;
+            return Attach(session, session.Process.Process.Id);
+        }
 
+        // The port's process list shows the game once its pipe is up, and the engine attaches to the process's program.
+        static Session Attach(Session session, int pid) {
             IDebugProcess2 listed = null;
             for (var i = 0; i < 100 && listed == null; i++) {
                 System.Threading.Thread.Sleep(100);
@@ -114,14 +120,16 @@ namespace UnrealScript.Tests {
                 listed = all.Take((int)count).FirstOrDefault(p => {
                     var id = new AD_PROCESS_ID[1];
                     p.GetPhysicalProcessId(id);
-                    return id[0].dwProcessId == session.Process.Process.Id;
+                    return id[0].dwProcessId == pid;
                 });
             }
             Assert.NotNull(listed);
+            session.Process = session.Process ?? (UcDebugProcess)listed;
 
             IEnumDebugPrograms2 programs;
             listed.EnumPrograms(out programs);
             var program = new IDebugProgram2[1];
+            uint fetched = 0;
             programs.Next(1, program, ref fetched);
             session.Program = program[0];
             session.Engine = new UcDebugEngine();
@@ -139,11 +147,16 @@ namespace UnrealScript.Tests {
         [Fact]
         public void ADebuggingSessionAgainstTheStandInGame() {
             RefuseEveryLicence();
-            // The game's log lines read the debugging options page through the package instance.
-            new UnrealScriptLanguageProviderPackage();
             Session session = null;
+            // The stand-in game runs here, in the test, and doesn't announce that it supports debugging, so the
+            // session begins behind the licence check (feature 40); nor does it log, since the engine reads its
+            // options page through the package on a log line, which needs WPF. Its pipes carry the id of a child
+            // process that only waits: that is the game process the port lists and that terminate ends.
+            var body = System.Diagnostics.Process.Start("sleep", "120");
+            var game = new Game(new Script(Path.Combine(Root(), "example", "Src"))) { AnnouncesDebugging = false, SendsLogLines = false };
+            new System.Threading.Thread(() => game.Run(body.Id)) { IsBackground = true }.Start();
             try {
-                session = Launch();
+                session = Attach(new Session { Port = DefaultPort() }, body.Id);
                 var program = session.Program;
                 var file = Path.Combine(Root(), "example", "Src", "ExampleCore", "Classes", "ExampleCounter.uc");
 
@@ -226,7 +239,9 @@ namespace UnrealScript.Tests {
                 session.Callback.WaitFor<IDebugProgramDestroyEvent2>();
             }
             finally {
-                EndGame(session);
+                // Terminate has ended it; killing a process that has just gone throws under Mono.
+                if (!body.WaitForExit(5000))
+                    body.Kill();
             }
         }
 
@@ -237,9 +252,10 @@ namespace UnrealScript.Tests {
             try {
                 session = Launch();
                 // The game announces that it supports debugging; feature 40 is refused, so the engine stops debugging
-                // and the game ends the session.
+                // and the game ends the session (exit code 0; its log line, which needs WPF here, would only break the pipe).
                 session.Callback.WaitFor<IDebugProgramDestroyEvent2>();
                 Assert.True(session.Process.Process.WaitForExit(5000));
+                Assert.Equal(0, session.Process.Process.ExitCode);
             }
             finally {
                 EndGame(session);

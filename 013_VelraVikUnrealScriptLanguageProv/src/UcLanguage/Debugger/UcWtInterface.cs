@@ -476,6 +476,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                 // reporting the pipe as still connected... that's a race condition IMO
                 return false;
             }
+            catch (ObjectDisposedException)
+            {
+                // The game's answer (GameEnded) can dispose the pipe while the command is still being sent.
+                return false;
+            }
         }
 
         public int ReadMemory(long address, byte[] data)
@@ -611,11 +616,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             // OnAttached replays the queue.
             if (this.IsAttached)
             {
-                // A failed send while attached throws rather than queuing, so the caller sees the
-                // breakpoint was not set.
-                if (!this.SendCommand(commandText))
-                    throw new System.IO.IOException("Could not add breakpoint.");
-
+                // Pending before the command goes out: the game's confirmation can arrive before
+                // SendCommand returns.
                 var bp = new PendingBreakpoint
                 {
                     _line = line,
@@ -623,6 +625,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     _boundBreakpoint = boundBreakpoint,
                 };
                 this._pendingBreakpoints[bp.GetHashCode()] = bp;
+
+                // A failed send while attached throws rather than queuing, so the caller sees the
+                // breakpoint was not set.
+                if (!this.SendCommand(commandText))
+                    throw new System.IO.IOException("Could not add breakpoint.");
 
                 return true;
             }
