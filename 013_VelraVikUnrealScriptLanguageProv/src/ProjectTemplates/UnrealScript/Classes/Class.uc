@@ -1,0 +1,1 @@
+class $safeprojectname$ extends Object;
