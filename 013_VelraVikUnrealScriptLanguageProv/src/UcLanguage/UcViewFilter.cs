@@ -144,6 +144,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 {
                     switch (info.Current.Token)
                     {
+                    // The lexer has one identifier token; there is no second kind to test.
                     case UcColorableLexer.IDENTIFIER:
                         return info.CurrentSpan;
                     }
@@ -717,6 +718,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
                     break;
 
+                // This lexer has no token of its own for break, vector, rotator or a static const
+                // array, so those do not start a block line here.
                 case UcColorableLexer.UK_IF:
                 case UcColorableLexer.UK_FOR:
                 case UcColorableLexer.UK_ELSE:
