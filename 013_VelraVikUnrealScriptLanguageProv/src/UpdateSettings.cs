@@ -87,14 +87,12 @@ namespace VelraVik.UnrealScriptLanguageProvider {
         
         /// <summary>
         /// The licence service's public key (a base64 DSA CSP blob) that activation data must be
-        /// signed with. It is not in the source tree and stays empty, so no activation data
-        /// verifies and no licence activates.
+        /// signed with. It is not in the source tree and stays empty, not read from any
+        /// configuration, so no activation data verifies and no licence activates.
         /// </summary>
-        [ApplicationScopedSetting()]
-        [DefaultSettingValue("")]
         public string PublicLicenseKey {
             get {
-                return ((string)(this["PublicLicenseKey"]));
+                return string.Empty;
             }
         }
         
