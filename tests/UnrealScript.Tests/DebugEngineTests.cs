@@ -6,7 +6,9 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.VisualStudio;
+using DebugBase.Extensions;
 using Microsoft.VisualStudio.Debugger.Interop;
+using Microsoft.VisualStudio.Shell;
 using StandInGame;
 using VelraVik.UnrealScriptLanguageProvider;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger;
@@ -20,7 +22,7 @@ namespace UnrealScript.Tests {
         // The host's event callback: keeps every event with the thread it came with.
         class Callback : IDebugEventCallback2 {
             public readonly BlockingCollection<Tuple<IDebugEvent2, IDebugThread2>> Events = new BlockingCollection<Tuple<IDebugEvent2, IDebugThread2>>();
-            readonly List<string> _seen = new List<string>();
+            public readonly List<string> Seen = new List<string>();
             public int Event(IDebugEngine2 engine, IDebugProcess2 process, IDebugProgram2 program, IDebugThread2 thread, IDebugEvent2 debugEvent, ref Guid riidEvent, uint attributes) {
                 Events.Add(Tuple.Create(debugEvent, thread));
                 return VSConstants.S_OK;
@@ -28,11 +30,11 @@ namespace UnrealScript.Tests {
             public Tuple<IDebugEvent2, IDebugThread2> WaitFor<T>() {
                 Tuple<IDebugEvent2, IDebugThread2> item;
                 while (Events.TryTake(out item, 10000)) {
-                    _seen.Add(item.Item1.GetType().Name);
+                    Seen.Add(item.Item1.GetType().Name);
                     if (item.Item1 is T)
                         return item;
                 }
-                throw new TimeoutException(typeof(T).Name + " not seen; seen: " + string.Join(", ", _seen));
+                throw new TimeoutException(typeof(T).Name + " not seen; seen: " + string.Join(", ", Seen));
             }
         }
 
@@ -171,6 +173,15 @@ namespace UnrealScript.Tests {
                 Assert.Equal(VSConstants.S_OK, program.Continue(null));
                 var thread = session.Callback.WaitFor<IDebugBreakpointEvent2>().Item2;
 
+                // Modules: one per package of the game's script list, each announced once; a package that the
+                // next list lacks is unloaded and leaves the program's module list.
+                string[] modules = program.GetModules().Select(m => m.GetLocation()).ToArray();
+                Assert.Contains("ExampleCore", modules);
+                Assert.Equal(modules.Length, session.Callback.Seen.Count(name => name == "DebugModuleLoadEvent"));
+                typeof(UcWtInterface).GetMethod("OnScriptList", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(session.Process.DebuggerInterface, new object[] { modules.Where(m => m != "ExampleCore").ToArray() });
+                Assert.Equal(modules.Where(m => m != "ExampleCore"), program.GetModules().Select(m => m.GetLocation()));
+
                 // The call stack: the current function, with its file and line.
                 IEnumDebugFrameInfo2 frames;
                 Assert.Equal(VSConstants.S_OK, thread.EnumFrameInfo(enum_FRAMEINFO_FLAGS.FIF_FUNCNAME | enum_FRAMEINFO_FLAGS.FIF_FRAME, 10, out frames));
@@ -265,6 +276,50 @@ namespace UnrealScript.Tests {
             var program = new UcDebugProcess(System.Diagnostics.Process.GetCurrentProcess(), typeof(UcDebugEngine).GUID, null).Program;
             Assert.Equal(VSConstants.E_NOTIMPL, program.GetMemoryBytes(out bytes));
             Assert.Null(bytes);
+        }
+
+        // The registry as the SDK's registration tool (Windows only) hands it to the package's attributes.
+        class Registry : RegistrationAttribute.RegistrationContext {
+            public readonly Dictionary<string, object> Values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            class RegistryKey : RegistrationAttribute.Key {
+                readonly Registry _registry;
+                readonly string _name;
+                public RegistryKey(Registry registry, string name) { _registry = registry; _name = name; }
+                public override void Close() { }
+                public override RegistrationAttribute.Key CreateSubkey(string name) { return new RegistryKey(_registry, _name + "\\" + name); }
+                public override void SetValue(string name, object value) { _registry.Values[_name + "\\" + name] = value; }
+            }
+            public override RegistrationAttribute.Key CreateKey(string name) { return new RegistryKey(this, name); }
+            public override void RemoveKey(string name) { }
+            public override void RemoveValue(string key, string name) { }
+            public override void RemoveKeyIfEmpty(string name) { }
+            public override string EscapePath(string path) { return path; }
+            public override string ComponentPath { get { return null; } }
+            public override Type ComponentType { get { return typeof(UnrealScriptLanguageProviderPackage); } }
+            public override string InprocServerPath { get { return null; } }
+            public override string CodeBase { get { return null; } }
+            public override string RootFolder { get { return null; } }
+            public override RegistrationMethod RegistrationMethod { get { return RegistrationMethod.Default; } }
+            public override TextWriter Log { get { return TextWriter.Null; } }
+        }
+
+        [Fact]
+        public void ThePackageRegistersTheEngineWithItsPortSupplierAndProgramProvider() {
+            var registry = new Registry();
+            var package = typeof(UnrealScriptLanguageProviderPackage);
+            foreach (RegistrationAttribute attribute in package.GetCustomAttributes(typeof(ProvideDebugEngineAttribute), false)
+                         .Concat(package.GetCustomAttributes(typeof(ProvideDebugPortSupplierAttribute), false)))
+                attribute.Register(registry);
+            string engine = @"AD7Metrics\Engine\" + typeof(UcDebugEngine).GUID.ToString("B") + @"\";
+            string supplier = typeof(UcDebugPortSupplier).GUID.ToString("B");
+            Assert.Equal(typeof(UcDebugEngine).GUID.ToString("B"), registry.Values[engine + "CLSID"]);
+            Assert.Equal("UnrealScript", registry.Values[engine + "Name"]);
+            Assert.Equal(1, registry.Values[engine + "Attach"]);
+            Assert.Equal(1, registry.Values[engine + "Disassembly"]);
+            Assert.Equal(typeof(UcDebugProgramProvider).GUID, new Guid((string)registry.Values[engine + "ProgramProvider"]));
+            Assert.Contains(typeof(UcDebugPortSupplier).GUID, registry.Values.Where(v => v.Key.StartsWith(engine + @"PortSupplier\")).Select(v => new Guid((string)v.Value)));
+            Assert.Equal(supplier, registry.Values[@"AD7Metrics\PortSupplier\" + supplier + @"\CLSID"]);
+            Assert.Equal("UnrealScriptPortSupplier", registry.Values[@"AD7Metrics\PortSupplier\" + supplier + @"\Name"]);
         }
 
         [Fact]
