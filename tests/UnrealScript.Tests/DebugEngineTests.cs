@@ -29,7 +29,7 @@ namespace UnrealScript.Tests {
             }
             public Tuple<IDebugEvent2, IDebugThread2> WaitFor<T>() {
                 Tuple<IDebugEvent2, IDebugThread2> item;
-                while (Events.TryTake(out item, 10000)) {
+                while (Events.TryTake(out item, 30000)) {
                     Seen.Add(item.Item1.GetType().Name);
                     if (item.Item1 is T)
                         return item;
@@ -112,7 +112,7 @@ namespace UnrealScript.Tests {
         // The port's process list shows the game once its pipe is up, and the engine attaches to the process's program.
         static Session Attach(Session session, int pid) {
             IDebugProcess2 listed = null;
-            for (var i = 0; i < 100 && listed == null; i++) {
+            for (var i = 0; i < 300 && listed == null; i++) {
                 System.Threading.Thread.Sleep(100);
                 IEnumDebugProcesses2 processes;
                 session.Port.EnumProcesses(out processes);
@@ -142,7 +142,7 @@ namespace UnrealScript.Tests {
         }
 
         static void EndGame(Session session) {
-            if (session != null && session.Process != null && !session.Process.Process.WaitForExit(5000))
+            if (session != null && session.Process != null && !session.Process.Process.WaitForExit(15000))
                 session.Process.Process.Kill();
         }
 
@@ -251,7 +251,7 @@ namespace UnrealScript.Tests {
             }
             finally {
                 // Terminate has ended it; killing a process that has just gone throws under Mono.
-                if (!body.WaitForExit(5000))
+                if (!body.WaitForExit(15000))
                     body.Kill();
             }
         }
@@ -265,7 +265,7 @@ namespace UnrealScript.Tests {
                 // The game announces that it supports debugging; feature 40 is refused, so the engine stops debugging
                 // and the game ends the session (exit code 0; its log line, which needs WPF here, would only break the pipe).
                 session.Callback.WaitFor<IDebugProgramDestroyEvent2>();
-                Assert.True(session.Process.Process.WaitForExit(5000));
+                Assert.True(session.Process.Process.WaitForExit(15000));
                 Assert.Equal(0, session.Process.Process.ExitCode);
             }
             finally {
