@@ -1,7 +1,6 @@
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Antlr.VisualStudio.Package;
 using Microsoft.VisualStudio.Package;
@@ -9,6 +8,7 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using UnrealScript.Tests.Antlr;
 using VelraVik.UnrealScriptLanguageProvider.IniLanguage;
 using Xunit;
+using static UnrealScript.Tests.TestPaths;
 
 namespace UnrealScript.Tests
 {
@@ -21,11 +21,6 @@ namespace UnrealScript.Tests
     public class IniLanguageTests
     {
         static readonly string Text = File.ReadAllText(RepoPath("tests/Ini/Game.ini"));
-
-        static string RepoPath(string relative, [CallerFilePath] string testFile = null)
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "../..", relative));
-        }
 
         /// <summary>
         /// A source without a method-tip window, which only a sited package could create.

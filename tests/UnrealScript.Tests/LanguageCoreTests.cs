@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Xml;
 using Antlr.Runtime;
@@ -18,6 +17,7 @@ using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
 using Xunit;
+using static UnrealScript.Tests.TestPaths;
 
 namespace UnrealScript.Tests
 {
@@ -38,11 +38,6 @@ namespace UnrealScript.Tests
     public class LanguageCoreTests
     {
         const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
-
-        static string RepoPath(string relative, [CallerFilePath] string testFile = null)
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "../..", relative));
-        }
 
         static void Set(object target, string property, object value)
         {

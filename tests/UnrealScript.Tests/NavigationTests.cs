@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using Antlr.VisualStudio.Package;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -12,6 +11,7 @@ using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library;
 using Xunit;
+using static UnrealScript.Tests.TestPaths;
 
 namespace UnrealScript.Tests
 {
@@ -28,11 +28,6 @@ namespace UnrealScript.Tests
     /// </summary>
     public class NavigationTests
     {
-        static string RepoPath(string relative, [CallerFilePath] string testFile = null)
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "../..", relative));
-        }
-
         static readonly string MathFile = RepoPath("example/Src/ExampleCore/Classes/ExampleMath.uc");
         static readonly string ScoreFile = RepoPath("example/Src/ExampleGame/Classes/ExampleScore.uc");
 

@@ -2,12 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using Antlr.VisualStudio.Package;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
 using Xunit;
+using static UnrealScript.Tests.TestPaths;
 
 namespace UnrealScript.Tests
 {
@@ -22,11 +22,6 @@ namespace UnrealScript.Tests
     /// </summary>
     public class SymbolCacheTests
     {
-        static string RepoPath(string relative, [CallerFilePath] string testFile = null)
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "../..", relative));
-        }
-
         static readonly string BasePath = RepoPath("tests/Cache/CacheTest/Classes/CacheBase.uc");
         static readonly string DerivedPath = RepoPath("tests/Cache/CacheTest/Classes/CacheDerived.uc");
 

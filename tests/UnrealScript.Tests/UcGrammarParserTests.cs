@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Xml;
 using Antlr.Runtime;
 using Antlr.VisualStudio.Package;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
 using Xunit;
+using static UnrealScript.Tests.TestPaths;
 
 namespace UnrealScript.Tests
 {
@@ -25,11 +25,6 @@ namespace UnrealScript.Tests
     /// </summary>
     public class UcGrammarParserTests
     {
-        static string RepoPath(string relative, [CallerFilePath] string testFile = null)
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(testFile), "../..", relative));
-        }
-
         static UcLanguageService Language()
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
