@@ -164,9 +164,7 @@ namespace UnrealScript.Tests
             foreach (string name in new[] { "ExampleCore/Classes/ExampleCounter.uc", "ExampleCore/Classes/ExampleMath.uc", "ExampleGame/Classes/ExampleScore.uc" })
             {
                 string path = RepoPath("example/Src/" + name);
-                var errors = new AntlrErrorHandler();
-                var lexer = new UcGrammarLexer(new MutableStringStream(File.ReadAllText(path), 0, true, path), errors);
-                Assert.True(new UcGrammarParser(new DocCommentTokenStream(lexer), errors).PreParse(language, path));
+                UcGrammarParserTests.PreParse(language, path, File.ReadAllText(path));
             }
             // A class context: a function's scope also asks the text manager for its locals (VSServices).
             var context = UcType.FromCache(UcCache.ResolveType("ExampleScore"));

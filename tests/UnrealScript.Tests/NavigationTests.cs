@@ -37,13 +37,9 @@ namespace UnrealScript.Tests
             typeof(UnrealScriptLanguageProviderPackage).GetProperty("LicenseManager", BindingFlags.Static | BindingFlags.NonPublic)
                 .SetValue(null, new LicenseManager(true));
             UcCache.Reset();
-            var language = (UcLanguageService)typeof(UcGrammarParserTests).GetMethod("Language", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            var language = UcGrammarParserTests.Language();
             foreach (string path in new[] { RepoPath("example/Src/ExampleCore/Classes/ExampleCounter.uc"), MathFile, ScoreFile })
-            {
-                var errors = new AntlrErrorHandler();
-                var lexer = new UcGrammarLexer(new MutableStringStream(File.ReadAllText(path), 0, true, path), errors);
-                Assert.True(new UcGrammarParser(new DocCommentTokenStream(lexer), errors).PreParse(language, path));
-            }
+                UcGrammarParserTests.PreParse(language, path, File.ReadAllText(path));
             var library = new UcLibraryManager(language).Library;
             library.AddProject(null);
             return library;

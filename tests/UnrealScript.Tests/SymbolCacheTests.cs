@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using Antlr.VisualStudio.Package;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache;
@@ -28,11 +26,7 @@ namespace UnrealScript.Tests
         static void PreParse(string path, string text)
         {
             // The service with the built-in keyword sets, made as UcGrammarParserTests makes it.
-            var language = (UcLanguageService)typeof(UcGrammarParserTests).GetMethod("Language", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-            var errors = new AntlrErrorHandler();
-            var lexer = new UcGrammarLexer(new MutableStringStream(text, 0, true, path), errors);
-            var parser = new UcGrammarParser(new DocCommentTokenStream(lexer), errors);
-            Assert.True(parser.PreParse(language, path));
+            var errors = UcGrammarParserTests.PreParse(UcGrammarParserTests.Language(), path, text);
             Assert.Empty(errors.SortedErrorList().Where(e => !e.isWarn).Select(e => e.line + ": " + e.message));
         }
 

@@ -25,7 +25,7 @@ namespace UnrealScript.Tests
     /// </summary>
     public class UcGrammarParserTests
     {
-        static UcLanguageService Language()
+        internal static UcLanguageService Language()
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
             var keywords = (UcKeywordConfig)FormatterServices.GetUninitializedObject(typeof(UcKeywordConfig));
@@ -40,9 +40,17 @@ namespace UnrealScript.Tests
 
         static AntlrErrorHandler PreParse(string path)
         {
-            var language = Language();
+            return PreParse(Language(), path, File.ReadAllText(path));
+        }
+
+        /// <summary>
+        /// Pre-parses the text as the file at path, through the lexer, doc-comment stream and parser
+        /// joined as the language service's pre-parse joins them; the errors both reported.
+        /// </summary>
+        internal static AntlrErrorHandler PreParse(UcLanguageService language, string path, string text)
+        {
             var errors = new AntlrErrorHandler();
-            var lexer = new UcGrammarLexer(new MutableStringStream(File.ReadAllText(path), 0, true, path), errors);
+            var lexer = new UcGrammarLexer(new MutableStringStream(text, 0, true, path), errors);
             var parser = new UcGrammarParser(new DocCommentTokenStream(lexer), errors);
             Assert.True(parser.PreParse(language, path));
             return errors;
