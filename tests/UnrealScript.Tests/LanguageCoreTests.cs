@@ -44,7 +44,7 @@ namespace UnrealScript.Tests
             target.GetType().GetProperty(property, Private).SetValue(target, value);
         }
 
-        static UcKeywordConfig Keywords(XmlDocument solutionModifiers = null)
+        internal static UcKeywordConfig Keywords(XmlDocument solutionModifiers = null)
         {
             var keywords = (UcKeywordConfig)FormatterServices.GetUninitializedObject(typeof(UcKeywordConfig));
             typeof(UcKeywordConfig).GetField("_keywords", Private).SetValue(keywords, new Dictionary<string, HashSet<string>>());

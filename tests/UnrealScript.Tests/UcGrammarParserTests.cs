@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
-using System.Xml;
 using Antlr.Runtime;
 using Antlr.VisualStudio.Package;
 using VelraVik.UnrealScriptLanguageProvider.UcLanguage;
@@ -28,11 +27,7 @@ namespace UnrealScript.Tests
         internal static UcLanguageService Language()
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            var keywords = (UcKeywordConfig)FormatterServices.GetUninitializedObject(typeof(UcKeywordConfig));
-            typeof(UcKeywordConfig).GetField("_keywords", flags).SetValue(keywords, new Dictionary<string, HashSet<string>>());
-            var modifiers = new XmlDocument();
-            modifiers.LoadXml(VelraVik.UnrealScriptLanguageProvider.Resources.ScriptModifiers);
-            typeof(UcKeywordConfig).GetMethod("ReloadModifiers", flags).Invoke(keywords, new object[] { modifiers, null });
+            var keywords = LanguageCoreTests.Keywords();
             var language = (UcLanguageService)FormatterServices.GetUninitializedObject(typeof(UcLanguageService));
             typeof(UcLanguageService).GetField("_keywords", flags).SetValue(language, keywords);
             return language;
