@@ -400,8 +400,9 @@ namespace VelraVik.UnrealScriptLanguageProvider
                 LicenseManager = new LicenseManager(designMode || setupMode);
 
                 // The 500 ms gap since the last check keeps repeated triggers from starting
-                // overlapping update checks. Design and setup runs never start one.
-                if (!designMode && !setupMode && DateTime.Now - _lastUpdateCheck >= TimeSpan.FromMilliseconds(500))
+                // overlapping update checks. Design and setup runs never start one, nor does
+                // a user who turned "Check for Updates" off.
+                if (!designMode && !setupMode && UcOptionsPageGeneral.CheckForUpdates && DateTime.Now - _lastUpdateCheck >= TimeSpan.FromMilliseconds(500))
                 {
                     _lastUpdateCheck = DateTime.Now;
                     UpdateCheck.StartUpdateCheck(true, UcOptionsPageGeneral.IncludeBetaReleases, UcOptionsPageGeneral.IncludeNightlies);

@@ -181,7 +181,7 @@ namespace StandInGame {
                     var length = reader.ReadInt32();
                     var count = address < 0 || address >= _script.Memory.Length ? 0 : (int)Math.Min(length, _script.Memory.Length - address);
                     _replyWriter.Write(count);
-                    _replyWriter.Write(_script.Memory, (int)Math.Max(address, 0), count);
+                    _replyWriter.Write(_script.Memory, count == 0 ? 0 : (int)address, count);
                 }
                 else if (key == WriteMemoryKey) {
                     var address = reader.ReadInt64();

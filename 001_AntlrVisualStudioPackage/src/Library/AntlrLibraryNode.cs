@@ -102,9 +102,23 @@ namespace Antlr.VisualStudio.Package.Library
             get { return DisplayText; }
         }
 
+        /// <summary>
+        /// The physical-container root node, then one node for each dotted prefix of the unique
+        /// name: "A.B" gives "A" and "A.B".
+        /// </summary>
         public virtual IVsNavInfo NavInfo
         {
-            get { return null; }
+            get
+            {
+                string separator = Language.LibraryManager.Library.SeparatorString;
+                string[] parts = UniqueName.Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
+                List<IVsNavInfoNode> nodes = new List<IVsNavInfoNode>();
+                nodes.Add(new SimpleNavInfoNode(string.Empty, LibraryListType.PhysicalContainers));
+                for (int i = 0; i < parts.Length; i++)
+                    nodes.Add(new SimpleNavInfoNode(string.Join(separator, parts.Take(i + 1).ToArray()), LibraryListType.None));
+
+                return new LibraryNavInfo(Language.LibraryManager.Library, ListType ?? LibraryListType.None, nodes, nodes);
+            }
         }
 
         public virtual IEnumerable<AntlrLibraryNode> BaseTypes

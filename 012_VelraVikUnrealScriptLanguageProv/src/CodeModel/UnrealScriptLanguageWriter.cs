@@ -165,7 +165,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
         internal void WriteDocumentationAndAttributes(object value)
         {
             IDocumentationProvider documented = value as IDocumentationProvider;
-            if (documented != null && !string.IsNullOrEmpty(documented.Documentation) && Option(ShowDocumentation))
+            if (documented != null && Option(ShowDocumentation) && !string.IsNullOrEmpty(documented.Documentation))
             {
                 Formatter.WriteComment("/** " + documented.Documentation + " */");
                 Formatter.WriteLine();

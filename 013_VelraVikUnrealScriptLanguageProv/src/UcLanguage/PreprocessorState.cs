@@ -577,6 +577,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         /// </remarks>
         private void HandleInclude()
         {
+            IToken directive = _position.Peek().CurrentToken;
             IToken token = NextNonWhitespaceToken();
             if (token == null || token.Type != UcGrammarParser.LPAREN)
                 return;
@@ -585,6 +586,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             // The span is passed on to IncludeFile for token remapping and for the missing-file
             // warning.
             TextSpan span = new TextSpan();
+            span.iStartLine = span.iEndLine = directive.Line - 1;
+            span.iStartIndex = directive.CharPositionInLine;
 
             // read to the next right paren
             for (; ; )
@@ -594,7 +597,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     return;
 
                 if (token.Type == UcGrammarParser.RPAREN)
+                {
+                    span.iEndIndex = token.CharPositionInLine + 1;
                     break;
+                }
 
                 // Token texts are joined as they come, so a path split by the lexer into
                 // identifiers, dots and slashes is rebuilt. Surrounding whitespace is trimmed

@@ -46,7 +46,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
 
                 // Modifiers are emitted in a fixed order, and only those the cached method
                 // carries, so the override keeps the parent's signature qualifiers.
-                if (method.MemberAccess == IconImageIndex.ProtectedMethod)
+                if (method.MemberAccess == IconImageIndex.LiteralProtected)
                 {
                     builder.Append("protected ");
                 }

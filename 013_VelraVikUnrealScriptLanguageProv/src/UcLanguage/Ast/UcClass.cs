@@ -119,7 +119,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
 				var baseMembers = baseType == null || HasCyclicInheritance() ? EmptyDeclarations : baseType.GetDeclarations(op);
 
 				// public and protected only
-				baseMembers = baseMembers.Where(member => !(member is UcMember) || ((UcMember)member).Access != IconImageIndex.PrivateField);
+				baseMembers = baseMembers.Where(member => !(member is UcMember) || ((UcMember)member).Access != IconImageIndex.LiteralPrivate);
 
 				localMembers = localMembers.Concat(baseMembers);
 
@@ -181,7 +181,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
                     baseMembers = baseMembers.Concat(withinType.GetScopedDeclarations(line, col));
             }
 
-            baseMembers = baseMembers.Where(member => !(member is UcMember) || ((UcMember)member).Access != IconImageIndex.PrivateField);
+            baseMembers = baseMembers.Where(member => !(member is UcMember) || ((UcMember)member).Access != IconImageIndex.LiteralPrivate);
 
             declarations = declarations.Concat(baseMembers);
             // Globals are added once, at the class with no base, so they do not repeat at each

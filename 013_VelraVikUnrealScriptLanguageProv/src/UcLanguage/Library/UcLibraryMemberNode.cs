@@ -478,9 +478,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
             case TreeTextOptions.Description:
                 goto case TreeTextOptions.DisplayText;
 
+            case TreeTextOptions.Prefix:
             case TreeTextOptions.InformationTypeName:
-                // The type name shown is the enclosing class name; element kinds not listed here
-                // get an empty string.
+                // The prefix and the type name shown are the enclosing class name; element kinds
+                // not listed here get an empty string.
                 if (CachedElement is UcCachedMethod)
                     return (CachedElement as UcCachedMethod).Parent.Name;
                 else if (CachedElement is UcCachedVar)
@@ -492,6 +493,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
 
                 return string.Empty;
 
+            case TreeTextOptions.Prefix2:
             case TreeTextOptions.EditText:
                 return string.Empty;
 

@@ -684,7 +684,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.QuickSearch
             public CachedMember(UcCachedType type, UcCachedElementBase member, UcNavigateToItemProvider provider)
                 : base(provider)
             {
-                _typeName = type.Name;
+                // A state's type name is "Owner.State", as CachedType stores it.
+                _typeName = type is UcCachedState ? ((UcCachedState)type).Global.Name + '.' + type.Name : type.Name;
                 _memberName = member.Name;
             }
 
