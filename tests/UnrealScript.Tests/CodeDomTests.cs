@@ -293,6 +293,9 @@ namespace UnrealScript.Tests {
 
             Assert.Equal("Object", type.BaseType.Name);
             Assert.Null(((ITypeDeclaration)type.BaseType).BaseType);
+
+            // With documentation off, the writer doesn't ask the reflected type for it, which it can't give.
+            Assert.Equal("class Sample;\n", Render(w => w.WriteTypeDeclaration(type), new Options()));
         }
 
         [Fact]

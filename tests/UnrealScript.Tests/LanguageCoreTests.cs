@@ -9,7 +9,9 @@ using Antlr.Runtime;
 using Antlr.VisualStudio.Package;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Package;
+using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
+using Pimp.VisualStudio.Utility;
 using UnrealScript.Tests.Antlr;
 using VelraVik.UnrealScriptLanguageProvider;
 using VelraVik.UnrealScriptLanguageProvider.Licensing;
@@ -208,6 +210,25 @@ namespace UnrealScript.Tests
 
             string text = string.Join(" ", tokens.Where(t => t.Channel == TokenChannels.Default && t.Type != UcGrammarParser.NEWLINE).Select(t => t.Text));
             Assert.Equal("class Defines extends Object ; var int Slots [ 16 ] ; var int DebugLevel ;", text);
+
+            // A missing `include file is looked for in the open solution (here none, as the shell
+            // answers through VSServices' cache), then warned of over its whole directive.
+            var services = (Dictionary<Type, WeakReference>)typeof(VSServices).GetField("_globalServiceCache", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            object solution = new Fake(typeof(IVsSolution)).GetTransparentProxy();
+            services[typeof(SVsSolution)] = new WeakReference(solution);
+            var errors = new AntlrErrorHandler();
+            try
+            {
+                lexer = new UcGrammarLexer(new MutableStringStream("class Defines;\n\t`include(NoSuchFile.uci)\n", 0, true, path), errors);
+                Assert.NotEmpty(((AntlrTokenStream)Language().CreateTokenStream(lexer)).ToList());
+            }
+            finally
+            {
+                services.Remove(typeof(SVsSolution));
+                GC.KeepAlive(solution);
+            }
+            var warning = Assert.Single(errors.SortedErrorList());
+            Assert.Equal(new object[] { true, 2, 1, "`include(NoSuchFile.uci)".Length }, new object[] { warning.isWarn, warning.line, warning.column, warning.length });
         }
 
         [Fact]

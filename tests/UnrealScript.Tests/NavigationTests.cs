@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Antlr.VisualStudio.Package;
+using Antlr.VisualStudio.Package.Library;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
 using VelraVik.UnrealScriptLanguageProvider;
@@ -20,7 +21,8 @@ namespace UnrealScript.Tests
     /// Studio asks it. The cache is filled by pre-parsing the example's classes as
     /// UcGrammarParserTests does (behind the language service's constructor and preprocessor, which
     /// ask VSServices). The language service makes its library manager behind the licence check
-    /// (CreateLibraryManager, refused here), so the test makes the manager itself.
+    /// (CreateLibraryManager, refused here), so the test makes the manager itself and gives it to
+    /// the service.
     /// Not run here: Navigate To (every cached item passes the WPF dispatcher in
     /// UcNavigateToItemProvider.IsNavigableLocation), the call hierarchy's items (they carry a WPF
     /// ImageSource), and whatever resolves references (UcSource.GetExpression, behind the licence
@@ -40,7 +42,9 @@ namespace UnrealScript.Tests
             var language = UcGrammarParserTests.Language();
             foreach (string path in new[] { RepoPath("example/Src/ExampleCore/Classes/ExampleCounter.uc"), MathFile, ScoreFile })
                 UcGrammarParserTests.PreParse(language, path, File.ReadAllText(path));
-            var library = new UcLibraryManager(language).Library;
+            var manager = new UcLibraryManager(language);
+            typeof(AntlrLanguageService).GetField("_libraryManager", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(language, manager);
+            var library = manager.Library;
             library.AddProject(null);
             return library;
         }
@@ -107,6 +111,39 @@ namespace UnrealScript.Tests
             Assert.Equal((ushort)IconImageIndex.MethodPublic, Glyph(clamp, index));
             clamp.CanGoToSource((uint)index, VSOBJGOTOSRCTYPE.GS_DEFINITION, out canGo);
             Assert.Equal(1, canGo);
+
+            // A search lists the matching members flat, each after its class.
+            IVsSimpleObjectList2 found;
+            Assert.Equal(VSConstants.S_OK, library.GetList2((uint)_LIB_LISTTYPE.LLT_MEMBERS, (uint)_LIB_LISTFLAGS.LLF_USESEARCHFILTER,
+                new[] { new VSOBSEARCHCRITERIA2 { eSrchType = (VSOBSEARCHTYPE)2, szName = "Clamp" } }, out found));
+            Assert.Equal(0, IndexOf(found, "ExampleMath.Clamp"));
+        }
+
+        [Fact]
+        public void AFunctionsNavInfoOpensItsCallBrowserList()
+        {
+            var library = CachedLibrary();
+
+            // The scope finds the function's node by its unique name and answers its nav info.
+            var navInfo = ((AntlrLibrary)library).GetNodeByName("ExampleMath.Clamp").NavInfo;
+            Assert.NotNull(navInfo);
+
+            // The call browser hands it back in the criteria of a members list.
+            IVsSimpleObjectList2 calls;
+            Assert.Equal(VSConstants.S_OK, library.GetList2((uint)_LIB_LISTTYPE.LLT_MEMBERS, (uint)_LIB_LISTFLAGS.LLF_USESEARCHFILTER, new[]
+            {
+                new VSOBSEARCHCRITERIA2
+                {
+                    eSrchType = (VSOBSEARCHTYPE)1,
+                    grfOptions = (uint)_VSOBSEARCHOPTIONS2.VSOBSO_CALLSTO,
+                    szName = "ExampleMath.Clamp",
+                    pIVsNavInfo = navInfo
+                }
+            }, out calls));
+            uint count;
+            calls.GetItemCount(out count);
+            Assert.Equal(1u, count);
+            Assert.Equal(0, IndexOf(calls, "Clamp"));
         }
 
         [Fact]

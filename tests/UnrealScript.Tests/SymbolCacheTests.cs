@@ -100,12 +100,16 @@ namespace UnrealScript.Tests
             PreParseBoth();
             var derived = UcCache.ResolveType("CacheDerived");
 
-            var self = UcScopeKeywordNode.CreateSelfNode(Member<UcCachedMethod>(derived, "Reset"));
+            var reset = Member<UcCachedMethod>(derived, "Reset");
+            var self = UcScopeKeywordNode.CreateSelfNode(reset);
             var names = self.GetDeclarations(".").Select(d => d.DisplayText).ToList();
 
             Assert.Contains("Mode", names);
             Assert.Contains("Speed", names);
             Assert.Contains(names, name => name.StartsWith("AddEntry"));
+            // The base's private variable is not inherited, neither after "self." nor in scope.
+            Assert.DoesNotContain("SecretCode", names);
+            Assert.DoesNotContain("SecretCode", UcType.FromCache(derived).GetScopedDeclarations(0, 0).Select(d => d.DisplayText));
         }
 
         [Fact]

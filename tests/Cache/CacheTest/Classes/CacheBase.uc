@@ -19,6 +19,7 @@ struct CacheEntry
 /** How fast it goes. */
 var float Speed;
 var array<CacheEntry> Entries;
+var private int SecretCode;
 
 /** Adds an entry. */
 function int AddEntry(string Label, optional int Count)
