@@ -100,8 +100,7 @@ namespace UnrealScript.Tests
             PreParseBoth();
             var derived = UcCache.ResolveType("CacheDerived");
 
-            var reset = Member<UcCachedMethod>(derived, "Reset");
-            var self = UcScopeKeywordNode.CreateSelfNode(reset);
+            var self = UcScopeKeywordNode.CreateSelfNode(Member<UcCachedMethod>(derived, "Reset"));
             var names = self.GetDeclarations(".").Select(d => d.DisplayText).ToList();
 
             Assert.Contains("Mode", names);
