@@ -296,6 +296,8 @@ namespace UnrealScript.Tests {
 
             // With documentation off, the writer doesn't ask the reflected type for it, which it can't give.
             Assert.Equal("class Sample;\n", Render(w => w.WriteTypeDeclaration(type), new Options()));
+            // With method bodies off, its methods are written as declarations without asking for a body.
+            Assert.Contains("\nfunction Run();\n", Render(w => w.WriteTypeDeclaration(type), new Options(UnrealScriptLanguageWriter.ShowTypeDeclarationBody)));
         }
 
         [Fact]

@@ -105,7 +105,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
             }
             Formatter.Write(")");
 
-            if (member.Body == null || !Writer.Option(UnrealScriptLanguageWriter.ShowMethodDeclarationBody))
+            if (!Writer.Option(UnrealScriptLanguageWriter.ShowMethodDeclarationBody) || member.Body == null)
             {
                 Formatter.Write(";");
                 Formatter.WriteLine();
