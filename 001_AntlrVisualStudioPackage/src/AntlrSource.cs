@@ -347,6 +347,8 @@ namespace Antlr.VisualStudio.Package
                 dropDownTypes.AddRange(types.ToList());
                 _types_updated = false;
             }
+            if (Members == null)
+                return false;
             // The innermost enclosing member wins: spans are ordered by start position packed as
             // (line << 16) + column, so the latest start that still contains the caret is picked.
             // Columns of 65536 or more would spill into the line part of the key.
