@@ -42,9 +42,9 @@ namespace DebugBase
                 {
                     result = new DebugBreakpointResolutionData
                     {
-                        Expression = Marshal.PtrToStringBSTR(location.unionmember1),
-                        Function = Marshal.PtrToStringBSTR(location.unionmember2),
-                        Image = Marshal.PtrToStringBSTR(location.unionmember3),
+                        Expression = location.unionmember1 != IntPtr.Zero ? Marshal.PtrToStringBSTR(location.unionmember1) : null,
+                        Function = location.unionmember2 != IntPtr.Zero ? Marshal.PtrToStringBSTR(location.unionmember2) : null,
+                        Image = location.unionmember3 != IntPtr.Zero ? Marshal.PtrToStringBSTR(location.unionmember3) : null,
                         Flags = (DebugBreakpointResolutionDataFlags)location.unionmember4
                     };
                 }
