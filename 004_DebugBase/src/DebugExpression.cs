@@ -99,14 +99,19 @@ namespace DebugBase {
         }
 
         /// <summary>
-        /// Runs on the background thread. An exception from Evaluate or from the callback ends the
-        /// thread with no completion notification.
+        /// Runs on the background thread. An exception from Evaluate is reported as a completion
+        /// with a null result; an exception from the callback ends the thread.
         /// </summary>
         private void EvaluateMain(object arg) {
             IDebugProperty2 result = null;
             EvalParams ev = (EvalParams)arg;
             try {
                 result = this.Evaluate(true, ev.flags, ev.timeoutMilliseconds);
+            }
+            catch {
+                result = null;
+            }
+            try {
                 // The completion goes to the chosen manager's callback. That is the engine's
                 // callback whenever the engine has a sink, not pExprCallback.
                 ev.eventSink.Callback.OnExpressionEvaluationComplete(Engine, this.StackFrame, this, result);

@@ -140,9 +140,12 @@ namespace UnrealScript.Tests {
 
         class Expression : DebugExpression {
             public readonly IDebugProperty2 Result = Opaque.Of<IDebugProperty2>();
+            public bool TimesOut;
             public Expression(IDebugStackFrame2 frame, IDebugEngine2 engine) : base(frame, engine, "Health", 10) {
             }
             protected override IDebugProperty2 Evaluate(bool isAsync, enum_EVALFLAGS90 flags, int timeoutMilliseconds) {
+                if (TimesOut)
+                    throw new TimeoutException();
                 return isAsync ? Result : null;
             }
         }
@@ -385,6 +388,13 @@ namespace UnrealScript.Tests {
             complete.GetExpression(out evaluated);
             Assert.Same(expression.Result, result);
             Assert.Same(expression, evaluated);
+
+            // An evaluation that fails still completes, with no result.
+            expression.TimesOut = true;
+            Assert.Equal(VSConstants.S_OK, ((IDebugExpression2)expression).EvaluateAsync(0, null));
+            complete = (IDebugExpressionEvaluationCompleteEvent2)recorder.Next().Event;
+            Assert.NotEqual(VSConstants.S_OK, complete.GetResult(out result));
+            Assert.Null(result);
 
             // With no engine sink, the caller's callback is needed.
             Assert.Equal(VSConstants.E_INVALIDARG, ((IDebugExpression2)new Expression(null, null)).EvaluateAsync(0, null));
