@@ -31,7 +31,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.Dia
                                 [MarshalAs(UnmanagedType.Bool)] 
                                 bool fExecutable, 
                                 uint cbData, 
-                                [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex=1)] 
+                                [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex=1)] 
                                 byte[] pbData);
         /// <summary>
         /// NotifyOpenDBG
