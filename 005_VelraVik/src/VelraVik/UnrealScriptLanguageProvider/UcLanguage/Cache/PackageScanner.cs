@@ -43,9 +43,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
 			// The first scan starts before the timer exists and runs in the background, so queries
 			// made right after construction can return partial results.
 			BeginRescanPackages();
-			// 300000 ms is five minutes between rescans; the timer is not started here.
+			// 300000 ms is five minutes between rescans; the timer is started here.
 			_refreshTimer = new Timer(300000);
 			_refreshTimer.Elapsed += HandleReparseTimerElapsed;
+			_refreshTimer.Start();
 		}
 		#endregion
 
