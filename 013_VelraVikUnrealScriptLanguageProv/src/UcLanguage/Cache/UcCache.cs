@@ -304,7 +304,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
             // are until ApplyDeferredUpdates runs.
             if (DeferUpdates)
             {
-                _deferredUpdates.Add(this);
+                lock (_deferredUpdates)
+                    _deferredUpdates.Add(this);
                 return;
             }
             // Entries from the file's last parse are cleared first, so elements that are no longer

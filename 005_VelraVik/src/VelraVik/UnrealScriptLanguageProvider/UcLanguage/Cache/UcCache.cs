@@ -285,7 +285,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
 			{
 				// Queued caches are applied later by ApplyDeferredUpdates under the
 				// _deferredUpdates lock.
-				_deferredUpdates.Add(this);
+				lock (_deferredUpdates)
+					_deferredUpdates.Add(this);
 				return;
 			}
 			RemoveFile(Filename);
