@@ -211,6 +211,13 @@ namespace UnrealScript.Tests
             string text = string.Join(" ", tokens.Where(t => t.Channel == TokenChannels.Default && t.Type != UcGrammarParser.NEWLINE).Select(t => t.Text));
             Assert.Equal("class Defines extends Object ; var int Slots [ 16 ] ; var int DebugLevel ;", text);
 
+            // Once a branch of a chain is taken, later `elseif and `else branches stay hidden, and
+            // a true block inside a hidden one stays hidden too.
+            lexer = new UcGrammarLexer(new MutableStringStream("class Chains;\n`if(1)\nvar int A;\n`elseif(1)\nvar int B;\n`else\nvar int C;\n`endif\n`if()\n`if(1)\nvar int D;\n`endif\n`endif\n", 0, true, path), new AntlrErrorHandler());
+            tokens = (AntlrTokenStream)Language().CreateTokenStream(lexer);
+            text = string.Join(" ", tokens.Where(t => t.Channel == TokenChannels.Default && t.Type != UcGrammarParser.NEWLINE).Select(t => t.Text));
+            Assert.Equal("class Chains ; var int A ;", text);
+
             // A missing `include file is looked for in the open solution (here none, as the shell
             // answers through VSServices' cache), then warned of over its whole directive.
             var services = (Dictionary<Type, WeakReference>)typeof(VSServices).GetField("_globalServiceCache", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);

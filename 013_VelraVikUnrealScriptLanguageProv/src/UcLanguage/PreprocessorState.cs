@@ -403,7 +403,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     {
                         // This pushes one level that `elseif, `else and `endif will later pop or
                         // replace.
-                        _conditionalCode.Push(result);
+                        PushConditional(result);
                         return;
                     }
 
@@ -491,7 +491,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 case UcGrammarParser.RPAREN:
                     if (parenthesisDepth == 0)
                     {
-                        _conditionalCode.Push(result);
+                        PushConditional(result);
                         return;
                     }
 
@@ -518,6 +518,20 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         }
 
         /// <summary>
+        /// A block is live only inside a live enclosing block. The depths of the levels whose
+        /// chain has taken a branch are kept, so later `elseif and `else branches stay hidden.
+        /// </summary>
+        private void PushConditional(bool active)
+        {
+            active = active && (_conditionalCode.Count == 0 || _conditionalCode.Peek());
+            _conditionalCode.Push(active);
+            if (active)
+                _takenBranches.Add(_conditionalCode.Count);
+            else
+                _takenBranches.Remove(_conditionalCode.Count);
+        }
+
+        /// <summary>
         /// Handle an <c>`elseif</c> preprocessor directive.
         /// </summary>
         /// <remarks>
@@ -529,9 +543,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             if (_conditionalCode.Count <= 0)
                 return;
 
-            // A true branch that is already taken forces every later `elseif to false. The level
+            // A branch that is already taken forces every later `elseif to false. The level
             // stays on the stack for `endif to pop.
-            if (_conditionalCode.Pop())
+            bool taken = _takenBranches.Contains(_conditionalCode.Count);
+            if (_conditionalCode.Pop() || taken)
             {
                 // one of the previous if/elseif directives triggered
                 _conditionalCode.Push(false);
@@ -551,7 +566,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         private void HandleElse()
         {
             if (_conditionalCode.Count > 0)
-                _conditionalCode.Push(!_conditionalCode.Pop());
+            {
+                bool taken = _takenBranches.Contains(_conditionalCode.Count);
+                bool value = _conditionalCode.Pop();
+                _conditionalCode.Push(!value && !taken && (_conditionalCode.Count == 0 || _conditionalCode.Peek()));
+            }
         }
 
         /// <summary>
@@ -746,6 +765,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         /// are hidden.
         /// </summary>
         private readonly Stack<bool> _conditionalCode;
+        private readonly HashSet<int> _takenBranches;
         /// <summary>
         /// This holds one entry for the lexer source plus one per queued token stream. The base
         /// entry is never popped, because pops only happen together with a queue pop.
@@ -761,6 +781,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             _symbols = new Dictionary<string, List<PreprocessorSymbol>>(StringComparer.OrdinalIgnoreCase);
             _tokenQueue = new Stack<Queue<IToken>>();
             _conditionalCode = new Stack<bool>();
+            _takenBranches = new HashSet<int>();
             _position = new Stack<SourcePosition>();
             _position.Push(new SourcePosition(source.SourceName, null));
         }

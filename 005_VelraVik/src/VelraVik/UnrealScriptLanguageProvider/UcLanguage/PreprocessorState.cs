@@ -124,6 +124,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         private Dictionary<string, List<PreprocessorSymbol>> _symbols;
         private Stack<Queue<IToken>> _tokenQueue;
         private Stack<bool> _conditionalCode;
+        private HashSet<int> _takenBranches;
         private Stack<SourcePosition> _position;
 
         /// <summary>
@@ -147,6 +148,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             this._symbols = new Dictionary<string, List<PreprocessorSymbol>>(StringComparer.OrdinalIgnoreCase);
             this._tokenQueue = new Stack<Queue<IToken>>();
             this._conditionalCode = new Stack<bool>();
+            this._takenBranches = new HashSet<int>();
             this._position = new Stack<SourcePosition>();
             // The bottom entry stands for the main source; NextToken replaces it with the current
             // token on each read, and it is never popped.
@@ -772,7 +774,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 }
             }
 
-            this._conditionalCode.Push(ret);
+            this.PushConditional(ret);
         }
 
         private void HandleIfdef()
@@ -833,19 +835,30 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 }
             }
 
-            this._conditionalCode.Push(ret);
+            this.PushConditional(ret);
+        }
+
+        private void PushConditional(bool active)
+        {
+            active = active && (this._conditionalCode.Count == 0 || this._conditionalCode.Peek());
+            this._conditionalCode.Push(active);
+            if (active)
+                this._takenBranches.Add(this._conditionalCode.Count);
+            else
+                this._takenBranches.Remove(this._conditionalCode.Count);
         }
 
         /// <summary>
-        /// Keeps one entry per block: if the earlier branch was false this condition is evaluated,
-        /// otherwise the rest of the chain is inactive. The condition's result replaces the popped
+        /// Keeps one entry per block: if no earlier branch of the chain was taken this condition is
+        /// evaluated, otherwise the rest of the chain is inactive. The condition's result replaces the popped
         /// entry; if the condition is abandoned, that block's entry is lost.
         /// </summary>
         private void HandleElseIf()
         {
             if (this._conditionalCode.Count > 0)
             {
-                if (!this._conditionalCode.Pop())
+                bool taken = this._takenBranches.Contains(this._conditionalCode.Count);
+                if (!this._conditionalCode.Pop() && !taken)
                 {
                     this.HandleIf(false);
                 }
@@ -857,14 +870,16 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         }
 
         /// <summary>
-        /// Flips the top entry, so a chain whose elseif was taken ends up active again under else.
+        /// Replaces the top entry, so the else block is active only when no earlier branch of the
+        /// chain was taken and the enclosing block is active.
         /// </summary>
         private void HandleElse()
         {
             if (this._conditionalCode.Count > 0)
             {
+                bool taken = this._takenBranches.Contains(this._conditionalCode.Count);
                 bool value = this._conditionalCode.Pop();
-                this._conditionalCode.Push(!value);
+                this._conditionalCode.Push(!value && !taken && (this._conditionalCode.Count == 0 || this._conditionalCode.Peek()));
             }
         }
 
