@@ -36,7 +36,7 @@ namespace Pimp.CodeDom
             {
                 // One dynamic module per model module, named after it; duplicate module names fail
                 // in the builder.
-                ModuleBuilder mb = builder.DefineDynamicModule(module.Name);
+                ModuleBuilder mb = builder.DefineDynamicModule(module.Name, module.Name);
 
                 foreach (IUnmanagedResource unmanagedResource in module.UnmanagedResources)
                 {
