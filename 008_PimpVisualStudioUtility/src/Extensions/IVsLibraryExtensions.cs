@@ -16,6 +16,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
 
       // A pointer-sized slot receives the address of the string written by the library.
       IntPtr pSep = Marshal.AllocHGlobal(IntPtr.Size);
+      Marshal.WriteIntPtr(pSep, IntPtr.Zero);
       try
       {
         ErrorHandler.ThrowOnFailure(library.GetSeparatorString(pSep));
