@@ -808,10 +808,13 @@ namespace Pimp.VisualStudio.Utility
 						return (TServiceInterface) oleServiceProvider;
 					if (oleServiceProvider != null)
 					{
-						// The wrapped provider is stored so later lookups reuse it; this
-						// assignment is not guarded by the cache lock.
-						GlobalProvider = new ServiceProvider(oleServiceProvider);
-						serviceObject = GlobalProvider.GetService(typeof (TServiceClass)) as TServiceInterface;
+						// The wrapped provider is stored so later lookups reuse it, only when the host
+						// has no package-level provider of its own; this assignment is not guarded by
+						// the cache lock.
+						ServiceProvider fallbackProvider = new ServiceProvider(oleServiceProvider);
+						if (Package.GetGlobalService(typeof (IServiceProvider)) == null)
+							GlobalProvider = fallbackProvider;
+						serviceObject = fallbackProvider.GetService(typeof (TServiceClass)) as TServiceInterface;
 					}
 				}
 				return serviceObject;

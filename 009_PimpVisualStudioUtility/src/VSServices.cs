@@ -674,9 +674,14 @@ namespace Pimp.VisualStudio.Utility
                     if (!(otherServiceProvider is null))
                     {
                         // Wraps the OLE provider so it can answer System.IServiceProvider
-                        // requests. Kept for all later lookups, as noted on GlobalProvider.
-                        GlobalProvider = new ServiceProvider(otherServiceProvider);
-                        returnService = GlobalProvider.GetService(classType) as TServiceInterface;
+                        // requests. Kept for all later lookups, as noted on GlobalProvider, only
+                        // when the host has no package-level provider of its own.
+                        System.IServiceProvider fallbackProvider = new ServiceProvider(otherServiceProvider);
+                        if (Package.GetGlobalService(typeof(Microsoft.VisualStudio.OLE.Interop.IServiceProvider)) is null)
+                        {
+                            GlobalProvider = fallbackProvider;
+                        }
+                        returnService = fallbackProvider.GetService(classType) as TServiceInterface;
                     }
                 }
 
