@@ -92,19 +92,26 @@ namespace UcDebuggerPipes {
 
             // The callback can fire after Dispose has nulled the pipe, so it bails out rather than
             // touching a closed stream.
+            var pipe = _pipeToUc;
             if (result == null
-                || _pipeToUc == null)
+                || pipe == null)
                 return;
 
             if (result.IsCompleted) {
-                _pipeToUc.EndWaitForConnection(result);
-                if (_pipeToUc.IsConnected) {
+                try {
+                    pipe.EndWaitForConnection(result);
+                } catch (ObjectDisposedException) {
+                    return;
+                } catch (IOException) {
+                    return;
+                }
+                if (pipe.IsConnected) {
 
                     // Clearing the pending result marks that the wait is over; it is not reused.
                     _connection = null;
 
-                    _writerToUc = new BinaryWriter(_pipeToUc);
-                    _readerToUc = new BinaryReader(_pipeToUc);
+                    _writerToUc = new BinaryWriter(pipe);
+                    _readerToUc = new BinaryReader(pipe);
 
                     OnAttached();
                 }
