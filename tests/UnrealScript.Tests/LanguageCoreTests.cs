@@ -131,6 +131,10 @@ namespace UnrealScript.Tests
             var filter = new UcViewFilter(manager, buffer.View);
 
             Assert.Equal("        ", new SmartIndent(filter) { StringComparison = StringComparison.OrdinalIgnoreCase }.GetIndent());
+
+            // A line inside a block comment that starts with "//" can still close the comment.
+            var commented = new TextBuffer("/*\n// old */ {\n\n");
+            Assert.Equal(1, new BraceLevelTracker(commented.Buffer, '{', '}').GetBraceLevelAtStartOfLine(2));
         }
 
         [Fact]

@@ -291,7 +291,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             if (initialState == null)
                 throw new ArgumentNullException("initialState");
 
-            if (line.Length == 0 || line.StartsWith("//"))
+            if (line.Length == 0 || (initialState.CommentLevel == 0 && line.StartsWith("//")))
                 return new BraceLevelData(initialState);
 
             int multilineCommentOpen = line.IndexOf("/*");
