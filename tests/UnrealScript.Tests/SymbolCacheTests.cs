@@ -112,6 +112,27 @@ namespace UnrealScript.Tests
         }
 
         [Fact]
+        public void ClassesThatExtendEachOtherLookUpTheirMembers()
+        {
+            string first = RepoPath("tests/Cache/CacheTest/Classes/LoopFirst.uc"), second = RepoPath("tests/Cache/CacheTest/Classes/LoopSecond.uc");
+            try
+            {
+                PreParse(first, "class LoopFirst extends LoopSecond;\nvar int Own;\n");
+                PreParse(second, "class LoopSecond extends LoopFirst;\n");
+
+                var loop = UcCache.ResolveType("LoopFirst");
+                Assert.Same(UcCache.ResolveType("LoopSecond"), loop.BaseType);
+                Assert.NotNull(loop.FindMember("Own", StringComparison.OrdinalIgnoreCase, true));
+                Assert.Null(loop.FindMember("Missing", StringComparison.OrdinalIgnoreCase, true));
+            }
+            finally
+            {
+                UcCache.RemoveFile(first);
+                UcCache.RemoveFile(second);
+            }
+        }
+
+        [Fact]
         public void ReparsingAChangedFileReplacesItsEntries()
         {
             PreParseBoth();

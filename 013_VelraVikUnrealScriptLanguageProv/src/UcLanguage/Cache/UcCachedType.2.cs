@@ -101,14 +101,15 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
 
         /// <summary>
         /// Walks the whole base chain: the direct base's members first, then its bases' members,
-        /// nearest first.
+        /// nearest first. A type whose base chain leads back to itself inherits nothing, so the
+        /// walk ends.
         /// </summary>
         public virtual IEnumerable<UcCachedElementBase> InheritedMembers
         {
             get
             {
                 UcCachedType baseType = this.BaseType;
-                if (baseType == null)
+                if (baseType == null || this.IsDerivedFrom(this))
                     return Enumerable.Empty<UcCachedElementBase>();
 
                 return baseType.Members.Concat(baseType.InheritedMembers);
