@@ -175,7 +175,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     LaunchOperation = DebugLaunchOperation.CreateProcess,
                     DebugEngines = new Guid[] { typeof(UcDebugEngine).GUID },
                     PortSupplier = typeof(UcDebugPortSupplier).GUID,
-                    LaunchFlags = DebugLaunchFlags.NoDebug
+                    LaunchFlags = DebugLaunchFlags.None
                 };
 
                 VSServices.ShellDebugger.LaunchDebugTargets(new DebugTargetInfo[] { target });
