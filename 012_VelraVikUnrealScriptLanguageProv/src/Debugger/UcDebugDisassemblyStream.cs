@@ -76,8 +76,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                 }
             }
 
-            // The list is assigned before decoding starts. If an operand read throws part way
-            // through, the partly filled list stays behind and the early return above will not
+            // The list is assigned before decoding starts, and the early return above will not
             // retry.
             _data = new List<DisassemblyData?>();
             int i = 0;
@@ -89,14 +88,16 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 
             // Every iteration adds exactly one row and advances i by at least one byte, so the
             // loop always terminates. BitConverter reads throw ArgumentException when fewer bytes
-            // remain than the operand needs. A truncated trailing instruction therefore ends the
-            // whole decode with an exception instead of a partial row.
+            // remain than the operand needs, so a truncated trailing instruction ends the listing
+            // before its row.
             while (i < _rawData.Length)
             {
                 // Each byte value maps to an ExprToken member. A value with no member still
                 // converts, and ToString then prints its number.
                 ExprToken token = (ExprToken)_rawData[i];
 
+                try
+                {
                 switch (token)
                 {
                     case ExprToken.LocalVariable:
@@ -1126,6 +1127,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                             i++;
                             break;
                         }
+                }
+                }
+                catch (ArgumentException)
+                {
+                    // An operand runs past the end of the bytes read, so the listing stops before
+                    // that token.
+                    break;
                 }
             }
 

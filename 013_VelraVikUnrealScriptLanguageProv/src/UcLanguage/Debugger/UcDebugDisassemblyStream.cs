@@ -80,6 +80,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                 // Each token starts with a single opcode byte, which is cast straight to
                 // ExprToken. Byte values with no enum member still land in the default case.
                 var token = (ExprToken)_rawData[index];
+                try
+                {
                 switch (token)
                 {
                     case ExprToken.LocalVariable:
@@ -993,6 +995,17 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                         });
                         ++index;
                         break;
+                }
+                }
+                catch (ArgumentException)
+                {
+                    // An operand runs past the end of the bytes read, so the listing stops before
+                    // that token.
+                    break;
+                }
+                catch (IndexOutOfRangeException)
+                {
+                    break;
                 }
             }
 
