@@ -349,7 +349,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     }
                     else
                     {
-                        if (trimmed[0] == '@' || trimmed[0] == '/')
+                        if (trimmed[0] == '@' || trimmed[0] == '\\')
                         {
                             IDeclaration handledDeclarationKind =
                                 (trimmed[0] == '@' ? DoxygenDeclarations.AtDeclarations : DoxygenDeclarations.SlashDeclarations)
