@@ -117,6 +117,13 @@ namespace UnrealScript.Tests
             Assert.Equal(VSConstants.S_OK, library.GetList2((uint)_LIB_LISTTYPE.LLT_MEMBERS, (uint)_LIB_LISTFLAGS.LLF_USESEARCHFILTER,
                 new[] { new VSOBSEARCHCRITERIA2 { eSrchType = (VSOBSEARCHTYPE)2, szName = "Clamp" } }, out found));
             Assert.Equal(0, IndexOf(found, "ExampleMath.Clamp"));
+
+            // A class node whose type left the cache, as when the solution closes, has no members
+            // and no source.
+            var node = ((AntlrLibrary)library).GetNodeByName("ExampleMath");
+            UcCache.Reset();
+            Assert.Empty(node.Members);
+            Assert.False(node.CanGoToSource(VSOBJGOTOSRCTYPE.GS_DEFINITION));
         }
 
         [Fact]

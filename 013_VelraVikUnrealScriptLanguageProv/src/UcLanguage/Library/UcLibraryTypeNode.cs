@@ -236,6 +236,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
             get
             {
                 var cachedType = UcCache.GetType(CachedTypeId);
+                if (cachedType == null)
+                    return Enumerable.Empty<AntlrLibraryNode>();
 
                 IEnumerable<AntlrLibraryNode> typeMembers = from member in cachedType.Members.OfType<UcCachedMember>()
                                                             select new UcLibraryMemberNode(Language, member);
@@ -299,7 +301,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
             {
             case VSOBJGOTOSRCTYPE.GS_DEFINITION:
                 // Jumping to a definition is offered only when the type has a source file name.
-                return (!string.IsNullOrEmpty(UcCache.GetType(CachedTypeId).Filename));
+                UcCachedType definitionType = UcCache.GetType(CachedTypeId);
+                return (definitionType != null && !string.IsNullOrEmpty(definitionType.Filename));
 
             case VSOBJGOTOSRCTYPE.GS_DECLARATION:
             case VSOBJGOTOSRCTYPE.GS_REFERENCE:
