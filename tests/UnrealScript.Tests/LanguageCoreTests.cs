@@ -97,7 +97,7 @@ namespace UnrealScript.Tests
         {
             var language = Language();
             var config = (UcConfiguration)language.Configuration;
-            var buffer = new TextBuffer("/** Adds. @param Amount how much, @param */\nvar name Tag; // the tag\nfunction Reset() { Tag = 'Foo'; Title = \"Bar\"; }");
+            var buffer = new TextBuffer("/** Adds. @param Amount how much, @param */\nvar name Tag; // the tag\nfunction Reset() { Tag = 'Foo'; Title = \"Bar\"; }\nTag = 'O\\'Neil'; Go;");
             var colorizer = Colorizer(language, buffer.Buffer);
             string doc = ":" + config.DocCommentColor, command = ":" + config.DocCommandColor, error = ":" + config.DocCommandErrorColor;
 
@@ -105,6 +105,9 @@ namespace UnrealScript.Tests
             Assert.Equal(new[] { "var:Keyword", "name:Keyword", "Tag:Identifier", ";:Text", "// the tag:Comment" }, Tokens(colorizer, buffer, 1));
             Assert.Equal(new[] { "function:Keyword", "Reset:Identifier", "(:Text", "):Text", "{:Text", "Tag:Identifier", "=:Text", "':String", "Foo:String", "':String", ";:Text",
                 "Title:Identifier", "=:Text", "\"Bar\":String", ";:Text", "}:Text" }, Tokens(colorizer, buffer, 2));
+            // An escaped quote in a name is coloured with its backslash, and the tokens after it keep
+            // their places.
+            Assert.Equal(new[] { "Tag:Identifier", "=:Text", "':String", "O:String", "\\':String", "Neil:String", "':String", ";:Text", "Go:Identifier", ";:Text" }, Tokens(colorizer, buffer, 3));
         }
 
         /// <summary>

@@ -615,8 +615,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 					if (_state.InName)
 					{
 						// Consumes the escaped token together with the backslash, so an escaped
-						// quote does not end the name. The escaped token's text is appended; its
-						// length is not added to the offset.
+						// quote does not end the name. The escaped token's text is appended and
+						// its length is added to the offset.
 						_currentToken++;
 						if (_currentToken < _tokens.Length)
 							text += _tokens[_currentToken].Text.ToLowerInvariant();
@@ -847,7 +847,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
 			info.StartIndex = Offset;
 			if (token != null)
-				Offset += ((CommonToken)token).StopIndex - ((CommonToken)token).StartIndex + 1;
+				Offset += ((CommonToken)_tokens[Math.Min(_currentToken, _tokens.Length - 1)]).StopIndex - ((CommonToken)token).StartIndex + 1;
 			else
 				Offset += text.Length;
 			info.EndIndex = Offset - 1;
