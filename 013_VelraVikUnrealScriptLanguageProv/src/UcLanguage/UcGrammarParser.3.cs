@@ -63,16 +63,17 @@ public partial class UcGrammarParser : AntlrParser
                 }
                 catch (Exception e)
                 {
-                    // Only critical exceptions are echoed with their stack trace. Every exception,
-                    // critical or not, is still rethrown to the caller.
+                    // Critical exceptions are rethrown to the caller. Other exceptions are echoed
+                    // with their stack trace and the file is reported as not parsed.
                     if (e.IsCritical())
                     {
-                        languageService.OutputErrorLine(path, 0, 0, e.Message + Environment.NewLine + e.StackTrace);
+                        // A bare throw keeps the original stack trace. Cancellation does not reach
+                        // this point because the catch above handles it first.
+                        throw;
                     }
 
-                    // A bare throw keeps the original stack trace. Cancellation does not reach
-                    // this point because the catch above handles it first.
-                    throw;
+                    languageService.OutputErrorLine(path, 0, 0, e.Message + Environment.NewLine + e.StackTrace);
+                    return false;
                 }
                 finally
                 {
