@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Antlr.Runtime;
@@ -24,6 +25,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         private readonly IAntlrErrorHandler _errorHandler;
         private int _tokenIndex;
         private IToken _peekToken;
+        private readonly Stack<IToken> _pendingTokens = new Stack<IToken>();
 
         public UcPreprocessor(ITokenSource source)
             : this(source, null)
@@ -66,7 +68,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             if (_peekToken != null)
             {
                 token = _peekToken;
-                _peekToken = null;
+                _peekToken = _pendingTokens.Count > 0 ? _pendingTokens.Pop() : null;
             }
             else
             {
@@ -116,6 +118,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 }
                 else
                 {
+                    if (_peekToken != null)
+                        _pendingTokens.Push(_peekToken);
                     _peekToken = next;
                 }
             }
