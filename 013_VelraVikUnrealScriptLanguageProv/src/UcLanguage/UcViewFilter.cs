@@ -581,7 +581,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 {
                     // keep going until we find an interesting token,
                     // then move it forward until the token isn't on an ignored line
-                } while (walker.MoveNext() && walker.Line < foundLine && (ignoreLines == null || !ignoreLines.Contains(walker.Line)));
+                } while (walker.MoveNext() && ignoreLines != null && ignoreLines.Contains(walker.Line));
 
                 if (walker.IsValid && walker.Line < Line)
                 {
