@@ -26,10 +26,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage {
           int version = reader.ReadInt32();
           int licenseeVersion = reader.ReadInt32();
           int headersize = reader.ReadInt32();
+          if (networkByteOrder)
+            headersize = IPAddress.NetworkToHostOrder(headersize);
           // The header-size field gives how many bytes to skip before the package flags.
           reader.BaseStream.Seek(headersize, SeekOrigin.Current);
           PackageFlags flags = (PackageFlags)reader.ReadInt32();
-          // Only the flags are converted to host order, because they are the only field used.
+          // Only the header size and flags are converted to host order, because they are the only
+          // fields used.
           if (networkByteOrder)
             flags = (PackageFlags)IPAddress.NetworkToHostOrder((int)flags);
 
