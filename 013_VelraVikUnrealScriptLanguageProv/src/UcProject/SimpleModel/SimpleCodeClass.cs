@@ -152,12 +152,12 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.SimpleModel
                         return new SimpleCodeElementCollection(this.DTE, this);
 
                     // This keeps every global type whose id equals the base type's id, so the
-                    // result is normally zero or one element. It reads BaseType.UniqueId without a
-                    // null check, so a type with no base type will throw here.
+                    // result is normally zero or one element. A type with no base type yields an
+                    // empty result.
                     UcLanguage.Cache.UcCachedType[] derived =
                         UcLanguage.Cache.UcCache
                         .GlobalTypes
-                        .Where(i => i.UniqueId == cachedElement.BaseType.UniqueId)
+                        .Where(i => cachedElement.BaseType != null && i.UniqueId == cachedElement.BaseType.UniqueId)
                         .ToArray();
                     SimpleCodeElementCollection result = new SimpleCodeElementCollection(this.DTE, this);
                     foreach (UcLanguage.Cache.UcCachedType derivedElement in derived)
@@ -202,12 +202,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.SimpleModel
                         return new SimpleCodeElementCollection(this.DTE, this);
 
                     // Matches types whose BaseType id equals this type's id, so only direct
-                    // subclasses are listed. Any global type whose BaseType is null makes the
-                    // whole query throw.
+                    // subclasses are listed. Global types whose BaseType is null are skipped.
                     UcLanguage.Cache.UcCachedType[] derived =
                         UcLanguage.Cache.UcCache
                         .GlobalTypes
-                        .Where(i => i.BaseType.UniqueId == cachedElement.UniqueId)
+                        .Where(i => i.BaseType != null && i.BaseType.UniqueId == cachedElement.UniqueId)
                         .ToArray();
                     SimpleCodeElementCollection result = new SimpleCodeElementCollection(this.DTE, this);
                     foreach (UcLanguage.Cache.UcCachedType derivedElement in derived)
