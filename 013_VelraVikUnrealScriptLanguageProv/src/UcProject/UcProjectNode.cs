@@ -252,8 +252,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
             get
             {
                 // This getter does not create a user project when the .user file is missing, so it
-                // returns null until one is created or loaded. IsDirty, RenameProjectFile and Save
-                // all rely on that null meaning there is no user file to handle.
+                // returns null until one is created or loaded. IsDirty and Save rely on that null
+                // meaning there is no user file to handle.
                 if (this._userBuildProject == null && File.Exists(UserFileName))
                 {
                     // Load the user build file
@@ -718,10 +718,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
             // Perform the base behavior and return if the user file is not there
             base.RenameProjectFile(newFile);
 
-            // If the user project has never been loaded, this getter loads it when the old .user
-            // file exists, and the path is then computed from the new FileName. The move itself
-            // reads from the old path saved above.
-            if (this.UserBuildProject != null)
+            // The old .user file is moved only when it exists on disk; a user project that exists
+            // only in memory is written to the new path on Save. The move itself reads from the
+            // old path saved above.
+            if (File.Exists(userFileName))
             {
                 // Rename the user build file
                 File.Move(userFileName, UserFileName);
