@@ -1,5 +1,5 @@
 // Stand-in for the Microsoft.VisualStudio.Extensions.BlockTagger types (BlockType, IBlockTag, CodeBlock),
-// which no package serves. Own code, written from what 007_PimpUnrealScriptBlockTagger calls; compiled into
+// which no package serves. Own code, written from what Pimp.UnrealScript.BlockTagger calls; compiled into
 // Pimp.UnrealScript.BlockTagger. BraceParser.cs beside it holds the parser base.
 
 #region --- Using Directives ---

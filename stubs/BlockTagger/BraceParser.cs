@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.VisualStudio.Extensions.BlockTagger.BraceParser, which no package serves. Own code,
-// written from what 007_PimpUnrealScriptBlockTagger calls: it scans a snapshot's braces outside strings,
+// written from what Pimp.UnrealScript.BlockTagger calls: it scans a snapshot's braces outside strings,
 // names and comments, builds the CodeBlock tree and lets the subclass type each block from its statement.
 
 #region --- Using Directives ---

@@ -31,8 +31,8 @@ namespace UnrealScript.Tests {
             CopyTree(Path.Combine(repo, "example", "Src"), Path.Combine(_root, "example", "Src"));
             _projectFile = Path.Combine(_root, "example", "Example.ucproj");
             File.Copy(Path.Combine(repo, "example", "Example.ucproj"), _projectFile);
-            Directory.CreateDirectory(Path.Combine(_root, "011_UnrealScriptBuildTasks"));
-            File.Copy(Path.Combine(repo, "011_UnrealScriptBuildTasks", "UnrealScript.targets"), Path.Combine(_root, "011_UnrealScriptBuildTasks", "UnrealScript.targets"));
+            Directory.CreateDirectory(Path.Combine(_root, "UnrealScript.Build.Tasks"));
+            File.Copy(Path.Combine(repo, "UnrealScript.Build.Tasks", "UnrealScript.targets"), Path.Combine(_root, "UnrealScript.Build.Tasks", "UnrealScript.targets"));
         }
 
         public void Dispose() {
