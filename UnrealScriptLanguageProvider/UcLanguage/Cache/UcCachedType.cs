@@ -1,131 +1,197 @@
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
 {
+    using System;
     using System.Collections.Generic;
+    using System.Linq;
+    using System.Text.RegularExpressions;
 
-    /// <summary>
-    /// Stores only the id of a cached type, so a reference resolves to whatever the cache holds for
-    /// that id at the time of the call.
-    /// </summary>
-    internal struct CachedTypeReference
+    abstract class UcCachedType : UcCachedElementBase
     {
-        private int _id;
+        private Name _name;
+        private Name _package;
+        private List<UcCachedElementBase> _members = new List<UcCachedElementBase>();
+        private List<NamedObject> _namedObjects = new List<NamedObject>();
+        private CachedTypeReference _basetype;
 
-        public CachedTypeReference(int id)
+        public UcCachedType(string name, string filename)
+            : this(name, null, filename)
         {
-            _id = id;
-        }
-
-        public CachedTypeReference(UcCachedType type)
-            : this(type.UniqueId)
-        {
-        }
-
-        public UcCachedType Resolve()
-        {
-            // An id of zero means no type and resolves to null without consulting the cache.
-            if (_id != 0)
-                return UcCache.GetType(_id);
-
-            return null;
-        }
-    }
-
-    /// <summary>
-    /// Represents the name of an identifier compactly and in a way that two instances of the same identifier are
-    /// guaranteed to produce the same object, even if they were independently created using the <see cref="Name"/>
-    /// constructor.
-    /// </summary>
-    public struct Name
-    {
-        private int _id;
-
-        private static Dictionary<int, string> _names = new Dictionary<int, string>();
-
-        /// <summary>
-        /// Initializes a new <see cref="Name"/> to the specified name, which is assumed to
-        /// have already been added to <see cref="Name"/> at some point.
-        /// </summary>
-        /// <param name="id">The result of a previous call to <see cref="GetHashCode()"/> on some string.</param>
-        public Name(int id)
-        {
-            _id = id;
         }
 
         /// <summary>
-        /// Initializes a new <see cref="Name"/> to the specified string.
+        /// A base type not yet in the cache is held as an unresolved type, so the order in which
+        /// files are parsed does not decide whether the base can be referenced.
         /// </summary>
-        /// <param name="name">The name to add to the cache.</param>
-        public Name(string name)
+        public UcCachedType(string name, string basetype, string filename)
+            : base(name, filename)
         {
-            // The id is the string's hash code, so two different strings with the same hash share
-            // an id and the later one replaces the earlier text.
-            _id = Add(name);
+            this._name = new Name(name);
+            this._package = GetPackageFromFilename(filename);
+            if (!string.IsNullOrEmpty(basetype))
+            {
+                UcCachedType baseType = UcCache.ResolveType(basetype);
+                if (baseType == null)
+                    baseType = UcCache.GetUnresolvedType(basetype);
+
+                this._basetype = new CachedTypeReference(baseType);
+            }
+            else
+            {
+                this._basetype = default(CachedTypeReference);
+            }
         }
 
-        /// <summary>
-        /// Gets an empty name.
-        /// </summary>
-        public static Name Empty
+        public override string Name
         {
             get
             {
-                // Zero is reserved to mean empty, so a string whose hash is zero cannot be told
-                // apart from an empty name.
-                return new Name(0);
+                return this._name.ToString();
             }
         }
 
-        /// <summary>
-        /// Gets a value indicating whether this instance is an empty name.
-        /// </summary>
-        public bool IsEmpty
+        public string Package
         {
             get
             {
-                return this._id == 0;
+                return this._package.ToString();
+            }
+        }
+
+        public bool SupportsVars { get; set; }
+
+        public bool SupportsEnumMembers { get; set; }
+
+        /// <summary>
+        /// Re-resolved through the stored reference on each access; null when no base was given.
+        /// </summary>
+        public UcCachedType BaseType
+        {
+            get
+            {
+                return this._basetype.Resolve();
+            }
+        }
+
+        public virtual bool IsResolved
+        {
+            get
+            {
+                return true;
             }
         }
 
         /// <summary>
-        /// Converts the <see cref="Name"/> to a human-readable string representation.
+        /// The subobjects that the type's default properties declare.
         /// </summary>
-        /// <returns>The string representation of the <see cref="Name"/>; <see langword="null" /> if this instance is invalid.</returns>
-        public override string ToString()
+        public IList<NamedObject> NamedObjects
         {
-            // Returns null when the id was never added, including for an empty name.
-            return GetText(_id);
-        }
-
-        private static void Reset()
-        {
-            // Replacing the dictionary means a thread already locking the old instance is not
-            // excluded from one using the new instance.
-            _names = new Dictionary<int, string>();
-        }
-
-        private static int Add(string name)
-        {
-            int hashcode = name.GetHashCode();
-            // Names can be added from background threads, so every access to the shared table
-            // takes this lock.
-            lock (_names)
+            get
             {
-                _names[hashcode] = name;
+                return this._namedObjects;
+            }
+        }
+
+        public IList<UcCachedElementBase> Members
+        {
+            get
+            {
+                return this._members;
+            }
+        }
+
+        /// <summary>
+        /// Walks the whole base chain: the direct base's members first, then its bases' members,
+        /// nearest first. A type whose base chain leads back to itself inherits nothing, so the
+        /// walk ends.
+        /// </summary>
+        public virtual IEnumerable<UcCachedElementBase> InheritedMembers
+        {
+            get
+            {
+                UcCachedType baseType = this.BaseType;
+                if (baseType == null || this.IsDerivedFrom(this))
+                    return Enumerable.Empty<UcCachedElementBase>();
+
+                return baseType.Members.Concat(baseType.InheritedMembers);
+            }
+        }
+
+        public override ICachedElement FindMember(string memberName, StringComparison comparisonType, bool includeInherited)
+        {
+            // Own members come first, so a member redeclared here hides the inherited one of the
+            // same name.
+            IEnumerable<UcCachedElementBase> collection = (!includeInherited) ? this.Members : this.Members.Concat(this.InheritedMembers);
+            return collection.Where(p => p.Name.Equals(memberName, comparisonType)).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Compares names with ordinal, case-sensitive equality. The walk stops after 20 steps, so
+        /// a cyclic base chain returns false instead of looping forever.
+        /// </summary>
+        public virtual bool IsDerivedFrom(string type)
+        {
+            UcCachedType t = this.BaseType;
+            if (t == null)
+                return false;
+
+            for (int i = 0; i < 20; i++)
+            {
+                if (t.Name == type)
+                    return true;
+
+                t = t.BaseType;
+                if (t == null)
+                    return false;
             }
 
-            return hashcode;
+            return false;
         }
 
-        private static string GetText(int id)
+        public virtual bool IsDerivedFrom(UcCachedType type)
         {
-            lock (_names)
-            {
-                string value;
-                if (_names.TryGetValue(id, out value))
-                    return value;
+            UcCachedType t = this.BaseType;
+            if (t == null)
+                return false;
 
-                return null;
+            for (int i = 0; i < 20; i++)
+            {
+                if (t == type)
+                    return true;
+
+                t = t.BaseType;
+                if (t == null)
+                    return false;
             }
+
+            return false;
+        }
+
+        private static Name GetPackageFromFilename(string filename)
+        {
+            if (string.IsNullOrEmpty(filename))
+                return Cache.Name.Empty;
+
+            filename = System.IO.Path.GetFullPath(filename);
+            string dirname = System.IO.Path.GetDirectoryName(filename);
+            if (!System.IO.Path.GetFileName(dirname).Equals("classes", StringComparison.OrdinalIgnoreCase))
+                return Cache.Name.Empty;
+
+            string packageDir = System.IO.Path.GetDirectoryName(dirname);
+            string packageName = System.IO.Path.GetFileName(packageDir);
+            if (!IsValidPackage(packageName))
+                return Cache.Name.Empty;
+
+            return new Name(packageName);
+        }
+
+        private static bool IsValidPackage(string package)
+        {
+            if (string.IsNullOrEmpty(package))
+                return false;
+
+            // An identifier-like name: a letter or underscore, then letters, digits or
+            // underscores.
+            return Regex.IsMatch(package, "^[a-zA-Z_][a-zA-Z0-9_]*$");
         }
     }
 }
