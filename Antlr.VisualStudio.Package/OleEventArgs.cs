@@ -1,4 +1,5 @@
 using System;
+using Microsoft.VisualStudio;
 
 namespace Antlr.VisualStudio.Package
 {
@@ -7,7 +8,7 @@ namespace Antlr.VisualStudio.Package
         public OleEventArgs()
         {
             // Zero is the OLE success code, so a new instance reports success unless set.
-            OleResult = 0;
+            OleResult = VSConstants.S_OK;
         }
         public OleEventArgs(int oleResult)
         { OleResult = oleResult; }

@@ -157,7 +157,7 @@ namespace Pimp.VisualStudio.Utility
                 // Not cached itself; each read asks the cached text manager again. Returns null
                 // when the text manager is absent, lacks IVsTextManager2, or the call reports a
                 // failure HRESULT.
-                if (TextManager is IVsTextManager2 temp && ErrorHandler.Succeeded(temp.GetExpansionManager(out mgr)))
+                if (TextManager is IVsTextManager2 textManager2 && ErrorHandler.Succeeded(textManager2.GetExpansionManager(out mgr)))
                 {
                     return mgr;
                 }
@@ -722,9 +722,9 @@ namespace Pimp.VisualStudio.Utility
             Microsoft.VisualStudio.OLE.Interop.IServiceProvider serviceProvider)
             where TServiceInterface : class
         {
-            // A new wrapper is built on every call, and nothing is cached. The explicit cast
-            // selects the System.IServiceProvider overload, which keeps the COMException handling.
-            return GetService<TServiceClass, TServiceInterface>((System.IServiceProvider)new ServiceProvider(serviceProvider));
+            // A new wrapper is built on every call, and nothing is cached. The wrapper goes to the
+            // System.IServiceProvider overload, which keeps the COMException handling.
+            return GetService<TServiceClass, TServiceInterface>(new ServiceProvider(serviceProvider));
         }
 
         public static TService GetService<TService>(Microsoft.VisualStudio.OLE.Interop.IServiceProvider serviceProvider)

@@ -11,7 +11,7 @@ namespace Pimp.VisualStudio.Utility {
         /// <summary>
         /// GUID of the Visual Studio SolutionExplorer tool window.
         /// </summary>
-        public static readonly Guid SolutionExplorerGuid = new Guid("{3AE79031-E1BC-11D0-8F78-00A0C9110057}");
+        public static readonly Guid SolutionExplorerGuid = new Guid(ToolWindowGuids80.SolutionExplorer);
 
         /// <summary>
         /// Gets the Visual Studio Solution Explorer window.

@@ -143,7 +143,7 @@ namespace UcDebuggerPipes {
 
                         // The reply must start with the Watches command value (24); anything else
                         // means the stream is out of step and cannot be parsed further.
-                        if (_readerToUc.ReadByte() != 24) {
+                        if (_readerToUc.ReadByte() != (int)DebuggerCommands.Watches) {
                             throw new IOException("Unexpected data received from UnrealEngine.");
                         }
 
@@ -251,21 +251,21 @@ namespace UcDebuggerPipes {
                     var line = (int)dword1;
                     var position = (int)dword2;
                     var label = string1;
-                    var result1 = 0;
-                    var result2 = 0L;
+                    var codeSize = 0;
+                    var codeAddress = 0L;
                     // Optional "size,hexaddress" pair, e.g. "120,1F40" gives 120 and 8000. If
                     // either part fails to parse both fall back to 0; a list of other length
                     // leaves both at 0.
                     if (!string.IsNullOrEmpty(string2)) {
                         var parameters = string2.Split(new char[] { ',' });
                         if (parameters.Length == 2
-                            && (!int.TryParse(parameters[0], out result1)
-                            || !long.TryParse(parameters[1], System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out result2))) {
-                            result1 = 0;
-                            result2 = 0;
+                            && (!int.TryParse(parameters[0], out codeSize)
+                            || !long.TryParse(parameters[1], System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out codeAddress))) {
+                            codeSize = 0;
+                            codeAddress = 0;
                         }
                     }
-                    OnCallStackAdd(line, position, label, result1, result2);
+                    OnCallStackAdd(line, position, label, codeSize, codeAddress);
                     break;
                 case DebuggerCommands.LockList:
                     throw new NotSupportedException();
@@ -502,8 +502,7 @@ namespace UcDebuggerPipes {
             return null;
         }
         internal IEnumerable<WatchData> GetWatchChildren(Int32 id) {
-            var children = _watches.Values.Where(watch=>watch._parent == id);
-            return children;
+            return _watches.Values.Where(watch=>watch._parent == id);
         }
         internal Int32 AddWatch(WatchType type, Int32 parentIndex, string objectName, string data) {
             // Ids grow for the life of the list and are reset only when it becomes empty.

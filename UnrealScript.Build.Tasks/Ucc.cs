@@ -588,11 +588,10 @@ namespace UnrealScript.Build.Tasks
         /// </summary>
         private void AddWarningsForUnspecifiedSourceFiles()
         {
-            IEqualityComparer<string> comparer = StringComparer.OrdinalIgnoreCase;
             // These are files that UCC will compile because they sit in a package's Classes folder
             // but are not listed in SourceCodeFiles. The comparison is on full paths, ignoring
             // case.
-            foreach (string actualPath in GetActualSourceFiles().Except(SourceCodeFiles.Select(path => Path.GetFullPath(path)), comparer))
+            foreach (string actualPath in GetActualSourceFiles().Except(SourceCodeFiles.Select(path => Path.GetFullPath(path)), StringComparer.OrdinalIgnoreCase))
             {
                 Log.LogWarning(String.Format("The script file '{0}' is implicitly included in the build but is not part of the project.", actualPath));
             }

@@ -7,7 +7,7 @@ namespace Pimp.VisualStudio.Utility
   /// <summary>Contains references to certain Visual Studio tool windows.</summary>
   public static class VSWindows
   {
-    public static readonly Guid SolutionExplorerGuid = new Guid("{3AE79031-E1BC-11D0-8F78-00A0C9110057}");
+    public static readonly Guid SolutionExplorerGuid = new Guid(ToolWindowGuids80.SolutionExplorer);
 
     /// <summary>The Solution Explorer Window</summary>
     public static IVsUIHierarchyWindow SolutionExplorer
@@ -16,10 +16,10 @@ namespace Pimp.VisualStudio.Utility
       {
         // The DTE object is cast to the OLE service provider so the managed ServiceProvider
         // wrapper can query shell services through it.
-        var registry = new ServiceProvider((Microsoft.VisualStudio.OLE.Interop.IServiceProvider)VSServices.DTE2);
+        var serviceProvider = new ServiceProvider((Microsoft.VisualStudio.OLE.Interop.IServiceProvider)VSServices.DTE2);
         // Returns null when no hierarchy window with this GUID can be obtained, so callers must
         // check the result.
-        return VsShellUtilities.GetUIHierarchyWindow(registry, SolutionExplorerGuid);
+        return VsShellUtilities.GetUIHierarchyWindow(serviceProvider, SolutionExplorerGuid);
       }
     }
   }

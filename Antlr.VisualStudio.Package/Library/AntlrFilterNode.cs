@@ -15,12 +15,11 @@ namespace Antlr.VisualStudio.Package.Library
     {
         #region Constants
         /// <summary>
-        /// The search types are cast from raw values so the switch in MeetsSearchCriteria can use
-        /// them as constant case labels.
+        /// Aliases of the VSOBSEARCHTYPE members matched in MeetsSearchCriteria.
         /// </summary>
-        private const VSOBSEARCHTYPE ExactSearch = (VSOBSEARCHTYPE)1;
-        private const VSOBSEARCHTYPE SubstringSearch = (VSOBSEARCHTYPE)2;
-        private const VSOBSEARCHTYPE PrefixSearch = (VSOBSEARCHTYPE)3;
+        private const VSOBSEARCHTYPE ExactSearch = VSOBSEARCHTYPE.SO_ENTIREWORD;
+        private const VSOBSEARCHTYPE SubstringSearch = VSOBSEARCHTYPE.SO_SUBSTRING;
+        private const VSOBSEARCHTYPE PrefixSearch = VSOBSEARCHTYPE.SO_PRESTRING;
         #endregion
 
         #region Constructors

@@ -22,13 +22,13 @@ namespace Antlr.VisualStudio.Package.Library
         /// </summary>
         public const int FindReferencesResults = 100;
 
-        private const VSOBSEARCHTYPE ExactSearch = (VSOBSEARCHTYPE)1;
+        private const VSOBSEARCHTYPE ExactSearch = VSOBSEARCHTYPE.SO_ENTIREWORD;
         /// <summary>
-        /// Raw search-option bits. A search counts as a call-browser request when either bit in
+        /// Search-option bits. A search counts as a call-browser request when either bit in
         /// CallBrowserSearchOptions is set.
         /// </summary>
-        private const uint SupersetOfSearchOption = 0x0002;
-        private const uint CallBrowserSearchOptions = 0x0400 | 0x0800;
+        private const uint SupersetOfSearchOption = (uint)_VSOBSEARCHOPTIONS.VSOBSO_LOOKINREFS;
+        private const uint CallBrowserSearchOptions = (uint)(_VSOBSEARCHOPTIONS2.VSOBSO_CALLSTO | _VSOBSEARCHOPTIONS2.VSOBSO_CALLSFROM);
         #endregion
 
         #region Fields

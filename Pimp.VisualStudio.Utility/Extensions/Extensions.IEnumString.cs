@@ -19,10 +19,10 @@ namespace Pimp.VisualStudio.Utility.Extensions {
             // One-element buffer reused for each Next call, so items are fetched one at a time.
             string[] str = new string[1];
             while (true) {
-                uint dummy;
-                ErrorHandler.ThrowOnFailure(enumString.Next(1, str, out dummy));
+                uint fetched;
+                ErrorHandler.ThrowOnFailure(enumString.Next(1, str, out fetched));
                 // Zero fetched means the end of the sequence; a failing HRESULT throws instead.
-                if (dummy == 0) {
+                if (fetched == 0) {
                     yield break;
                 }
 

@@ -39,14 +39,14 @@ namespace Pimp.VisualStudio.Utility.Extensions {
 
             ErrorHandler.ThrowOnFailure(colorableItem.GetDefaultColors(foreIndex, backIndex));
 
-            // High-colour items can give exact colours; index 1 is background and 0 is foreground.
+            // High-colour items can give exact colours.
             // If that fails, the indexed default colour is encoded instead.
             if (colorableItem is Microsoft.VisualStudio.TextManager.Interop.IVsHiColorItem) {
                 var hi = (Microsoft.VisualStudio.TextManager.Interop.IVsHiColorItem)colorableItem;
-                if (!ErrorHandler.Succeeded(hi.GetColorData(1, out info.crBackground))) {
+                if (!ErrorHandler.Succeeded(hi.GetColorData((int)Microsoft.VisualStudio.TextManager.Interop.__tagVSCOLORDATA.CD_BACKGROUND, out info.crBackground))) {
                     utilities.EncodeIndexedColor(backIndex[0], out info.crBackground);
                 }
-                if (!ErrorHandler.Succeeded(hi.GetColorData(0, out info.crForeground))) {
+                if (!ErrorHandler.Succeeded(hi.GetColorData((int)Microsoft.VisualStudio.TextManager.Interop.__tagVSCOLORDATA.CD_FOREGROUND, out info.crForeground))) {
                     utilities.EncodeIndexedColor(foreIndex[0], out info.crForeground);
                 }
             }

@@ -15,12 +15,12 @@ namespace Pimp.VisualStudio.Utility.Extensions {
         }
 
         public static VsExpansion[] EnumerateExpansions(this IVsExpansionManager expansionManager, Guid language, string[] snippetTypes, bool shortcutsOnly) {
-            // Disabled snippets and duplicates are always left out.
-            bool includeOff = false;
+            // Snippets with no type and duplicates are always left out.
+            bool includeNullType = false;
             bool includeDuplicates = false;
 
             IVsExpansionEnumeration enumerator;
-            if (ErrorHandler.Succeeded(expansionManager.EnumerateExpansions(language, (shortcutsOnly) ? 1 : 0, snippetTypes, (snippetTypes != null) ? snippetTypes.Length : 0, (includeOff) ? 1 : 0, (includeDuplicates) ? 1 : 0, out enumerator))) {
+            if (ErrorHandler.Succeeded(expansionManager.EnumerateExpansions(language, (shortcutsOnly) ? 1 : 0, snippetTypes, (snippetTypes != null) ? snippetTypes.Length : 0, (includeNullType) ? 1 : 0, (includeDuplicates) ? 1 : 0, out enumerator))) {
                 uint count;
                 ErrorHandler.ThrowOnFailure(enumerator.GetCount(out count));
 

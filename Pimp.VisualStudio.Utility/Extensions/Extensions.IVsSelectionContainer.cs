@@ -12,8 +12,8 @@ namespace Pimp.VisualStudio.Utility.Extensions {
         /// Flag values passed to CountObjects and GetObjects to choose all objects or only the
         /// selected ones.
         /// </summary>
-        private const uint GetObjectsAll = 1;
-        private const uint GetObjectsSelected = 2;
+        private const uint GetObjectsAll = (uint)Constants.GETOBJS_ALL;
+        private const uint GetObjectsSelected = (uint)Constants.GETOBJS_SELECTED;
 
         public static int GetObjectCount(this ISelectionContainer container) {
             uint count;
@@ -67,8 +67,8 @@ namespace Pimp.VisualStudio.Utility.Extensions {
         }
 
         public static void SelectObjects(this ISelectionContainer container, object[] objects, bool activateWindow) {
-            // 1 asks the container to activate its window as well as selecting.
-            uint selectionFlags = (activateWindow) ? 1u : 0u;
+            // SELOBJS_ACTIVATE_WINDOW also asks the container to activate its window.
+            uint selectionFlags = activateWindow ? (uint)Constants.SELOBJS_ACTIVATE_WINDOW : 0u;
 
             // Throws on failure, unlike the getters above; objects must not be null.
             ErrorHandler.ThrowOnFailure(

@@ -14,12 +14,6 @@ namespace Pimp.VisualStudio.Utility.Extensions
     /// </summary>
     public static class IVsProjectExtensions
     {
-        /// <summary>
-        /// Passed as the existing doc data to OpenItem; -1 lets the project look up whether the
-        /// document is already open instead of supplying it.
-        /// </summary>
-        private static readonly IntPtr DOCDATAEXISTING_UNKNOWN = new IntPtr(-1);
-
         public static IVsHierarchy AsHierarchy(this IVsProject project)
         {
             return (IVsHierarchy)project;
@@ -31,19 +25,18 @@ namespace Pimp.VisualStudio.Utility.Extensions
         }
 
         /// <summary>
-        /// Adds one existing file under the given item by opening it; the empty directory and zero
-        /// data pointer go with that operation. A failed HRESULT maps to ADDRESULT_Failure rather
+        /// Adds one existing file under the given item by opening it; an empty item name and no
+        /// dialog owner go with that operation. A failed HRESULT maps to ADDRESULT_Failure rather
         /// than throwing.
         /// </summary>
         public static VSADDRESULT AddItem(this IVsProject project, string fileName, uint location)
         {
-            var itemLocation = location;
-            const VSADDITEMOPERATION item = VSADDITEMOPERATION.VSADDITEMOP_OPENFILE;
-            const string directory = "";
+            const VSADDITEMOPERATION operation = VSADDITEMOPERATION.VSADDITEMOP_OPENFILE;
+            const string itemName = "";
             var fileNames = new[] { fileName };
-            var data = IntPtr.Zero;
+            var dialogOwner = IntPtr.Zero;
             var result = new VSADDRESULT[1];
-            var hr = project.AddItem(itemLocation, item, directory, (uint)fileNames.Length, fileNames, data, result);
+            var hr = project.AddItem(location, operation, itemName, (uint)fileNames.Length, fileNames, dialogOwner, result);
             return ErrorHandler.Succeeded(hr) ? result[0] : VSADDRESULT.ADDRESULT_Failure;
         }
 
@@ -223,18 +216,16 @@ namespace Pimp.VisualStudio.Utility.Extensions
             var priority = new VSDOCUMENTPRIORITY[1];
             int found;
             // Found only when the call succeeds and the flag is nonzero.
-            var result = ErrorHandler.Succeeded(project.IsDocumentInProject(fileName, out found, priority, out itemId)) && found != 0;
-
-            return result;
+            return ErrorHandler.Succeeded(project.IsDocumentInProject(fileName, out found, priority, out itemId)) && found != 0;
         }
 
         public static bool IsDocumentInProject(this IVsProject project, string fileName, out VSDOCUMENTPRIORITY priority, out uint itemId)
         {
-            var stuff = new VSDOCUMENTPRIORITY[1];
+            var priorities = new VSDOCUMENTPRIORITY[1];
             int found;
-            if (ErrorHandler.Succeeded(project.IsDocumentInProject(fileName, out found, stuff, out itemId)))
+            if (ErrorHandler.Succeeded(project.IsDocumentInProject(fileName, out found, priorities, out itemId)))
             {
-                priority = stuff[0];
+                priority = priorities[0];
                 return found != 0;
             }
             // On failure the priority is DP_Unsupported and itemId is whatever the call left.
@@ -245,7 +236,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
         public static IVsWindowFrame OpenItem(this IVsProject project, string fileName)
         {
             // The empty GUID requests the primary logical view.
-            return project.OpenItem(fileName, "{00000000-0000-0000-0000-000000000000}");
+            return project.OpenItem(fileName, LogicalViewID.Primary);
         }
 
         /// <summary>
@@ -259,16 +250,15 @@ namespace Pimp.VisualStudio.Utility.Extensions
 
         public static IVsWindowFrame OpenItem(this IVsProject project, uint itemId)
         {
-            return project.OpenItem(itemId, "{00000000-0000-0000-0000-000000000000}");
+            return project.OpenItem(itemId, LogicalViewID.Primary);
         }
 
         public static IVsWindowFrame OpenItem(this IVsProject project, uint itemId, string logicalViewId)
         {
             // Throws FormatException if logicalViewId is not a GUID string.
             var rguidLogicalView = new Guid(logicalViewId);
-            var data = DOCDATAEXISTING_UNKNOWN;
             IVsWindowFrame frame;
-            var hr = project.OpenItem(itemId, ref rguidLogicalView, data, out frame);
+            var hr = project.OpenItem(itemId, ref rguidLogicalView, VSConstants.DOCDATAEXISTING_UNKNOWN, out frame);
             return ErrorHandler.Succeeded(hr) ? frame : null;
         }
     }

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
 
-using SProperties = Microsoft.VisualStudio.Shell.Interop.__VSPROPID;
-
 namespace Pimp.VisualStudio.Utility.Extensions
 {
     /// <summary>
@@ -38,35 +36,35 @@ namespace Pimp.VisualStudio.Utility.Extensions
                 var buffer = new IVsHierarchy[1];
                 uint fetched;
 
-                int hasNext;
+                int hr;
                 do
                 {
                     // Next returns S_FALSE (1) once the enumeration is exhausted; that batch may
                     // still hold items, so they are yielded before the loop ends.
-                    hasNext = enumHierarchies.Next((uint)buffer.Length, buffer, out fetched);
+                    hr = enumHierarchies.Next((uint)buffer.Length, buffer, out fetched);
                     // Only real failures throw here; S_FALSE counts as success.
-                    ErrorHandler.ThrowOnFailure(hasNext);
+                    ErrorHandler.ThrowOnFailure(hr);
 
                     for (var i = 0; i < fetched; i++)
                     {
                         yield return buffer[i];
                     }
                 }
-                while (hasNext != 1);
+                while (hr != VSConstants.S_FALSE);
             }
         }
 
         public static object SolutionPropertyPages(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_SolutionPropertyPages, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_SolutionPropertyPages, out value);
             return ErrorHandler.Succeeded(hr) ? value : null;
         }
         
         public static int CountOfProjectsBeingLoaded(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_CountOfProjectsBeingLoaded, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_CountOfProjectsBeingLoaded, out value);
             // -1 distinguishes a failed query from a count of zero.
             return ErrorHandler.Succeeded(hr) && value is int ? (int)value : -1;
         }
@@ -74,7 +72,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
         public static bool IsSolutionSaveAsRequired(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_IsSolutionSaveAsRequired, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_IsSolutionSaveAsRequired, out value);
             return ErrorHandler.Succeeded(hr)
                 && value is bool
                 && (bool)value;
@@ -83,7 +81,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
         public static bool IsSolutionOpening(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_IsSolutionOpening, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_IsSolutionOpening, out value);
             return ErrorHandler.Succeeded(hr)
                 && value is bool
                 && (bool)value;
@@ -92,42 +90,42 @@ namespace Pimp.VisualStudio.Utility.Extensions
         public static string SolutionNodeCaption(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_SolutionNodeCaption, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_SolutionNodeCaption, out value);
             return ErrorHandler.Succeeded(hr) ? (value as string) : null;
         }
 
         public static string SolutionFileNameBeingLoaded(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_SolutionFileNameBeingLoaded, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_SolutionFileNameBeingLoaded, out value);
             return ErrorHandler.Succeeded(hr) ? (value as string) : null;
         }
 
         public static object FileDefaultCodePage(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_FileDefaultCodePage, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_FileDefaultCodePage, out value);
             return ErrorHandler.Succeeded(hr) ? value : null;
         }
 
         public static object OpenProjectFilter(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_OpenProjectFilter, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_OpenProjectFilter, out value);
             return ErrorHandler.Succeeded(hr) ? value : null;
         }
 
         public static object RegisteredProjectExtensions(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_RegisteredProjExtns, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_RegisteredProjExtns, out value);
             return ErrorHandler.Succeeded(hr) ? value : null;
         }        
 
         public static int ProjectCount(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_ProjectCount, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_ProjectCount, out value);
             // -1 means the count could not be read, not an empty solution.
             return ErrorHandler.Succeeded(hr) && value is int ? (int)value : - 1;
         }
@@ -135,7 +133,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
         public static bool IsSolutionOpen(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_IsSolutionOpen, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_IsSolutionOpen, out value);
             return ErrorHandler.Succeeded(hr)
                 && value is bool
                 && (bool)value;
@@ -144,7 +142,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
         public static bool IsSolutionDirty(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_IsSolutionDirty, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_IsSolutionDirty, out value);
             return ErrorHandler.Succeeded(hr)
                 && value is bool
                 && (bool)value;
@@ -153,37 +151,36 @@ namespace Pimp.VisualStudio.Utility.Extensions
         public static string SolutionBaseName(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_SolutionBaseName, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_SolutionBaseName, out value);
             return ErrorHandler.Succeeded(hr) ? (value as string) : null;
         }
 
         public static string UserOptionsFileName(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_UserOptionsFileName, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_UserOptionsFileName, out value);
             return ErrorHandler.Succeeded(hr) ? (value as string) : null;            
         }
 
         public static string SolutionFileName(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_SolutionFileName, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_SolutionFileName, out value);
             return ErrorHandler.Succeeded(hr) ? (value as string) : null;            
         }        
 
         public static string SolutionDirectory(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty((int)SProperties.VSPROPID_SolutionDirectory, out value);
+            var hr = solution.GetProperty((int)__VSPROPID.VSPROPID_SolutionDirectory, out value);
             return ErrorHandler.Succeeded(hr) ? (value as string) : null;            
         }
 
         public static bool IsOpenNotificationPending(this IVsSolution solution)
         {
             object value;
-            // Raw property IDs are used here with no named constant; each is read as a bool, and
-            // anything else counts as false.
-            var hr = solution.GetProperty(-8023, out value);
+            // Each of these properties is read as a bool, and anything else counts as false.
+            var hr = solution.GetProperty((int)__VSPROPID2.VSPROPID_IsOpenNotificationPending, out value);
             return ErrorHandler.Succeeded(hr)
                 && value is bool
                 && (bool)value;
@@ -192,7 +189,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
         public static bool IsSolutionOpeningDocs(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty(-8022, out value);
+            var hr = solution.GetProperty((int)__VSPROPID2.VSPROPID_IsSolutionOpeningDocs, out value);
             return ErrorHandler.Succeeded(hr)
                 && value is bool
                 && (bool)value;
@@ -201,7 +198,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
         public static bool IsAProjectClosing(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty(-8021, out value);
+            var hr = solution.GetProperty((int)__VSPROPID2.VSPROPID_IsAProjectClosing, out value);
             return ErrorHandler.Succeeded(hr)
                 && value is bool
                 && (bool)value;
@@ -210,7 +207,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
         public static bool IsSolutionClosing(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty(-8020, out value);
+            var hr = solution.GetProperty((int)__VSPROPID2.VSPROPID_IsSolutionClosing, out value);
             return ErrorHandler.Succeeded(hr)
                 && value is bool
                 && (bool)value;
@@ -219,7 +216,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
         public static bool IsSolutionNodeHidden(this IVsSolution solution)
         {
             object value;
-            var hr = solution.GetProperty(-8017, out value);
+            var hr = solution.GetProperty((int)__VSPROPID2.VSPROPID_IsSolutionNodeHidden, out value);
             return ErrorHandler.Succeeded(hr)
                 && value is bool
                 && (bool)value;

@@ -16,7 +16,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
 
     public static VsExpansion[] EnumerateExpansions(this IVsExpansionManager expansionManager, Guid language, string[] snippetTypes, bool shortcutsOnly)
     {
-      bool fIncludeNULLLangID = false;
+      bool fIncludeNULLType = false;
       bool fIncludeDupKeys = false;
 
       IVsExpansionEnumeration expansionEnumeration;
@@ -27,7 +27,7 @@ namespace Pimp.VisualStudio.Utility.Extensions
         shortcutsOnly ? 1 : 0,
         snippetTypes,
         snippetTypes != null ? snippetTypes.Length : 0,
-        fIncludeNULLLangID ? 1 : 0,
+        fIncludeNULLType ? 1 : 0,
         fIncludeDupKeys ? 1 : 0,
         out expansionEnumeration)))
       {
