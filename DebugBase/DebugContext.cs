@@ -44,8 +44,7 @@ namespace DebugBase
             }
             // No fields are reported as valid, whatever dwFields asks for, so callers must not
             // read the other members.
-            enum_CONTEXT_INFO_FIELDS fields = 0;
-            pinfo[0].dwFields = fields;
+            pinfo[0].dwFields = 0;
             return HRResult.S_OK;
         }
 

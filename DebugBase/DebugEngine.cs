@@ -14,7 +14,7 @@ namespace DebugBase {
         /// <summary>
         /// HRESULT returned by the interface members that this base class leaves unimplemented.
         /// </summary>
-        private const int E_NOTIMPL = unchecked((int)0x80004001);
+        private const int E_NOTIMPL = DebugConstants.E_NOTIMPL;
 
         /// <summary>
         /// Constructor
@@ -52,7 +52,7 @@ namespace DebugBase {
         #endregion
 
         protected virtual void OnCreated() {
-            new DebugEngineCreateEvent(this as IDebugEngine2);
+            new DebugEngineCreateEvent(this);
         }
 
         /// <summary>

@@ -111,9 +111,9 @@ namespace DebugBase
         /// </summary>
         int IDebugModule2.GetInfo(enum_MODULE_INFO_FIELDS dwFields, MODULE_INFO[] pinfo)
         {
-            enum_MODULE_INFO_FIELDS validFields = (enum_MODULE_INFO_FIELDS)dwFields;
+            enum_MODULE_INFO_FIELDS validFields = dwFields;
 
-            enum_MODULE_INFO_FIELDS moduleValidFields = 0;
+            enum_MODULE_INFO_FIELDS moduleValidFields = enum_MODULE_INFO_FIELDS.MIF_NONE;
             // Each field follows the same pattern: it is copied and marked valid only when it was
             // both requested and has a value.
             if ((validFields & enum_MODULE_INFO_FIELDS.MIF_DEBUGMESSAGE) == enum_MODULE_INFO_FIELDS.MIF_DEBUGMESSAGE)

@@ -225,8 +225,7 @@ namespace DebugBase {
                 return VSConstants.E_INVALIDARG;
 
             // When the breakpoint is not virtualized, Flags is set to zero, meaning no flags.
-            enum_PENDING_BP_STATE_FLAGS vstate = Virtualized ? enum_PENDING_BP_STATE_FLAGS.PBPSF_VIRTUALIZED : 0;
-            pState[0].Flags = vstate;
+            pState[0].Flags = Virtualized ? enum_PENDING_BP_STATE_FLAGS.PBPSF_VIRTUALIZED : enum_PENDING_BP_STATE_FLAGS.PBPSF_NONE;
             pState[0].state = State;
 
             return VSConstants.S_OK;

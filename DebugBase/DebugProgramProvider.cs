@@ -77,7 +77,7 @@ namespace DebugBase {
                 // The node field is marked valid even when there are no nodes; the caller then
                 // sees a count of zero and a null pointer.
                 pProcess[0].Fields |= enum_PROVIDER_FIELDS.PFIELD_PROGRAM_NODES;
-                var nodes = this.GetProgramNodes((enum_PROVIDER_FLAGS)Flags, pPort, ProcessId, engineFilter);
+                var nodes = this.GetProgramNodes(Flags, pPort, ProcessId, engineFilter);
                 if (nodes != null && nodes.Length > 0) {
                     pProcess[0].ProgramNodes.dwCount = (uint)nodes.Length;
                     // This unmanaged block of pointers is allocated here and never freed in this
@@ -110,7 +110,7 @@ namespace DebugBase {
         }
 
         int IDebugProgramProvider2.GetProviderProgramNode(enum_PROVIDER_FLAGS Flags, IDebugDefaultPort2 pPort, AD_PROCESS_ID ProcessId, ref System.Guid guidEngine, ulong programId, out IDebugProgramNode2 ppProgramNode) {
-            ppProgramNode = GetProgramNode((enum_PROVIDER_FLAGS)Flags, pPort, ProcessId, guidEngine, programId);
+            ppProgramNode = GetProgramNode(Flags, pPort, ProcessId, guidEngine, programId);
             // A null node from the subclass is reported as E_FAIL.
             return ppProgramNode != null ? VSConstants.S_OK : VSConstants.E_FAIL;
         }

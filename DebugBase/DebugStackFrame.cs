@@ -42,7 +42,7 @@ namespace DebugBase {
         public void To_FRAMEINFO(ref FRAMEINFO frameInfo) {
             // Existing valid-field bits in frameInfo are kept, and this frame's bits are added on
             // top.
-            enum_FRAMEINFO_FLAGS dwValidFields = (enum_FRAMEINFO_FLAGS)frameInfo.m_dwValidFields;
+            enum_FRAMEINFO_FLAGS dwValidFields = frameInfo.m_dwValidFields;
             // The frame reference is always set, whatever fields were requested.
             frameInfo.m_pFrame = this;
             dwValidFields |= enum_FRAMEINFO_FLAGS.FIF_FRAME;
@@ -120,7 +120,7 @@ namespace DebugBase {
 
             // The unsigned radix and timeout are cast to int; values above int.MaxValue become
             // negative.
-            var properties = EnumProperties((enum_DEBUGPROP_INFO_FLAGS)dwFields, (int)nRadix, guidFilter, (int)dwTimeout);
+            var properties = EnumProperties(dwFields, (int)nRadix, guidFilter, (int)dwTimeout);
             // Only a null sequence from an override is treated as failure.
             if (properties == null) {
                 return VSConstants.E_FAIL;

@@ -129,14 +129,14 @@ namespace DebugBase
         int IDebugThread2.EnumFrameInfo(enum_FRAMEINFO_FLAGS dwFieldSpec, uint nRadix, out IEnumDebugFrameInfo2 ppEnum)
         {
             ppEnum = null;
-            var decoder = EnumFrameInfo(dwFieldSpec, nRadix);
+            var frames = EnumFrameInfo(dwFieldSpec, nRadix);
             // An override may return null instead of an empty sequence; that is reported as E_FAIL
             // with ppEnum left null.
-            if (decoder == null) return VSConstants.E_FAIL;
+            if (frames == null) return VSConstants.E_FAIL;
 
             // Frames are converted lazily through Select, so EnumFrameInfo runs only as the
             // returned enumerator is walked, not during this call.
-            ppEnum = new EnumDebugFrameInfo(decoder.Select(frame => { FRAMEINFO frameInfo = new FRAMEINFO(); frame.To_FRAMEINFO(ref frameInfo); return frameInfo; }));
+            ppEnum = new EnumDebugFrameInfo(frames.Select(frame => { FRAMEINFO frameInfo = new FRAMEINFO(); frame.To_FRAMEINFO(ref frameInfo); return frameInfo; }));
             return VSConstants.S_OK;
         }
 

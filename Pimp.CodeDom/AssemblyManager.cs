@@ -71,22 +71,22 @@ namespace Pimp.CodeDom
         {
             // Copies the delegate first so a handler removed on another thread cannot make the
             // invoke see null.
-            EventHandler tmp = AssemblyLoaded;
+            EventHandler handler = AssemblyLoaded;
 
-            if (tmp != null)
+            if (handler != null)
             {
-                tmp(this, e);
+                handler(this, e);
             }
         }
 
         protected virtual void OnAssemblyUnloaded(EventArgs e)
         {
             // Same local copy as OnAssemblyLoaded to avoid a null race on invoke.
-            EventHandler tmp = AssemblyUnloaded;
+            EventHandler handler = AssemblyUnloaded;
 
-            if (tmp != null)
+            if (handler != null)
             {
-                tmp(this, e);
+                handler(this, e);
             }
         }
 

@@ -205,15 +205,15 @@ namespace DebugBase
             }
 
             ppEnum = null;
-            var foo = this.BoundBreakpoints;
+            var boundBreakpoints = this.BoundBreakpoints;
             // Only an override returning null yields E_FAIL. The base iterator always yields an
             // empty, non-null sequence.
-            if (foo == null)
+            if (boundBreakpoints == null)
             {
                 return VSConstants.E_FAIL;
             }
 
-            ppEnum = new EnumDebugBoundBreakpoints(foo);
+            ppEnum = new EnumDebugBoundBreakpoints(boundBreakpoints);
             return VSConstants.S_OK;
         }
 
@@ -227,13 +227,13 @@ namespace DebugBase
             ppEnum = null;
             // The bpErrorType filter is not applied, so every error breakpoint from
             // ErrorBreakpoints is enumerated whatever type is asked for.
-            var foo = this.ErrorBreakpoints;
-            if (foo == null)
+            var errorBreakpoints = this.ErrorBreakpoints;
+            if (errorBreakpoints == null)
             {
                 return VSConstants.E_FAIL;
             }
 
-            ppEnum = new EnumDebugErrorBreakpoints(foo);
+            ppEnum = new EnumDebugErrorBreakpoints(errorBreakpoints);
             return VSConstants.S_OK;
         }
 
@@ -252,10 +252,9 @@ namespace DebugBase
                 return VSConstants.E_INVALIDARG;
             }
 
-            // The cast-free 0 is the empty flags value, used when the breakpoint is not
+            // PBPSF_NONE is the empty flags value, used when the breakpoint is not
             // virtualized.
-            var flags = this.Virtualized ? enum_PENDING_BP_STATE_FLAGS.PBPSF_VIRTUALIZED : 0;
-            pState[0].Flags = flags;
+            pState[0].Flags = this.Virtualized ? enum_PENDING_BP_STATE_FLAGS.PBPSF_VIRTUALIZED : enum_PENDING_BP_STATE_FLAGS.PBPSF_NONE;
             pState[0].state = this.State;
             return VSConstants.S_OK;
         }

@@ -383,10 +383,9 @@ namespace DebugBase {
             lock (_processes) {
                 // The first process whose physical id matches wins. Later duplicates are never
                 // returned.
-                IDebugProcess2 match = _processes.FirstOrDefault<IDebugProcess2>(delegate(IDebugProcess2 process) {
+                ppProcess = _processes.FirstOrDefault<IDebugProcess2>(delegate(IDebugProcess2 process) {
                     return ProcessHasPid(process, ProcessId);
                 });
-                ppProcess = match;
             }
             // A process not found on this port is reported as E_INVALIDARG, with ppProcess left
             // null.

@@ -71,8 +71,7 @@ namespace Pimp.CodeDom.Analysis
       {
         // Takes the most specific registered type the expression can be assigned to. If nothing
         // matches, the default pair gives a null handler, and that null is cached too.
-        var handler = _customExpressionHandlers.Where(p => p.Key.IsAssignableFrom(expressionType)).OrderBy(p => p.Key, new BestHandler((expressionType))).FirstOrDefault();
-        _expressionHandlerMap[expressionType] = mappedHandler = handler.Value;
+        _expressionHandlerMap[expressionType] = mappedHandler = _customExpressionHandlers.Where(p => p.Key.IsAssignableFrom(expressionType)).OrderBy(p => p.Key, new BestHandler(expressionType)).FirstOrDefault().Value;
       }
       if (mappedHandler == null)
         throw new NotSupportedException("No handler is registered for this expression type.");

@@ -44,12 +44,7 @@ namespace Pimp.CodeDom.Helpers
         public IAssembly LoadFile(string location)
         {
             // Loaded reflection-only, so it can be inspected but its code cannot run.
-            DotNetAssembly assembly = new DotNetAssembly(
-                System.Reflection.Assembly.ReflectionOnlyLoadFrom(location),
-                this
-            );
-
-            return Add(assembly);
+            return Add(new DotNetAssembly(System.Reflection.Assembly.ReflectionOnlyLoadFrom(location), this));
         }
 
         /// <summary>

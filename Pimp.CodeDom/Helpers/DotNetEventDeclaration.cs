@@ -52,7 +52,7 @@ namespace Pimp.CodeDom.Helpers
 
         public bool RuntimeSpecialName
         {
-            get { return ((this._event.Attributes & EventAttributes.ReservedMask) == EventAttributes.ReservedMask); }
+            get { return ((this._event.Attributes & EventAttributes.RTSpecialName) == EventAttributes.RTSpecialName); }
             set { throw new NotSupportedException(); }
         }
 

@@ -57,9 +57,8 @@ namespace Pimp.CodeDom.Helpers
 
         public bool NewSlot
         {
-            // VtableLayoutMask is a single bit with the same value as MethodAttributes.NewSlot, so
-            // this test is true exactly when the method claims a new vtable slot.
-            get { return (this._method.Attributes & MethodAttributes.VtableLayoutMask) == MethodAttributes.VtableLayoutMask; }
+            // This test is true exactly when the method claims a new vtable slot.
+            get { return (this._method.Attributes & MethodAttributes.NewSlot) == MethodAttributes.NewSlot; }
             set { throw new NotSupportedException(); }
         }
 

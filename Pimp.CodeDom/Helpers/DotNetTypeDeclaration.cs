@@ -222,9 +222,7 @@ namespace Pimp.CodeDom.Helpers
                     case TypeAttributes.NestedAssembly: return TypeVisibility.NestedAssembly;
                     case TypeAttributes.NestedFamily: return TypeVisibility.NestedFamily;
                     case TypeAttributes.NestedFamANDAssem: return TypeVisibility.NestedFamilyAndAssembly;
-                    // NestedFamORAssem has value 7, which equals VisibilityMask, so this case is
-                    // the family-or-assembly one.
-                    case TypeAttributes.VisibilityMask: return TypeVisibility.NestedFamilyOrAssembly;
+                    case TypeAttributes.NestedFamORAssem: return TypeVisibility.NestedFamilyOrAssembly;
                     case TypeAttributes.NestedPrivate: return TypeVisibility.NestedPrivate;
                     case TypeAttributes.NestedPublic: return TypeVisibility.NestedPublic;
                     case TypeAttributes.NotPublic: return TypeVisibility.Private;
