@@ -196,13 +196,13 @@ namespace VelraVik.UnrealScriptLanguageProvider
                         "Pixel Mine, Inc.", "nFringe", "1.3");
                     // The per-user key is checked first and takes precedence; the machine-wide key
                     // is used only when no per-user key exists.
-                    RegistryKey vsRegistry = Registry.CurrentUser.OpenSubKey(subKey);
-                    if (vsRegistry == null)
-                        vsRegistry = Registry.LocalMachine.OpenSubKey(subKey);
+                    RegistryKey productKey = Registry.CurrentUser.OpenSubKey(subKey);
+                    if (productKey == null)
+                        productKey = Registry.LocalMachine.OpenSubKey(subKey);
 
-                    if (vsRegistry != null)
+                    if (productKey != null)
                     {
-                        string pathToInstallRoot = vsRegistry.GetValue("InstallRoot") as string;
+                        string pathToInstallRoot = productKey.GetValue("InstallRoot") as string;
 
                         // The registry version is trusted only when this assembly was loaded from
                         // under the registered install root, so a copy running from another folder
@@ -210,7 +210,7 @@ namespace VelraVik.UnrealScriptLanguageProvider
                         if (pathToInstallRoot != null && Path.GetFullPath(typeof(UnrealScriptLanguageProviderPackage).Assembly.Location)
                             .StartsWith(pathToInstallRoot, StringComparison.OrdinalIgnoreCase))
                         {
-                            productVersion = new Version(vsRegistry.GetValue("ProductVersion") as string);
+                            productVersion = new Version(productKey.GetValue("ProductVersion") as string);
                         }
                     }
                 }
@@ -220,9 +220,9 @@ namespace VelraVik.UnrealScriptLanguageProvider
                 {
                     StrongName assemblyStrongName = typeof(UpdateCheck).Assembly.Evidence.OfType<StrongName>().FirstOrDefault();
                     var assemblyFileVersion = typeof(UpdateCheck).Assembly.GetCustomAttributes(typeof(AssemblyFileVersionAttribute), true).FirstOrDefault() as AssemblyFileVersionAttribute;
-                    Version version1 = assemblyStrongName != null ? assemblyStrongName.Version : new Version("0.0.0.0");
-                    Version version2 = new Version(assemblyFileVersion != null ? assemblyFileVersion.Version : "0.0.0.0");
-                    productVersion = version1 > version2 ? version1 : version2;
+                    Version strongNameVersion = assemblyStrongName != null ? assemblyStrongName.Version : new Version("0.0.0.0");
+                    Version fileVersion = new Version(assemblyFileVersion != null ? assemblyFileVersion.Version : "0.0.0.0");
+                    productVersion = strongNameVersion > fileVersion ? strongNameVersion : fileVersion;
                 }
 
                 return productVersion;
@@ -237,7 +237,7 @@ namespace VelraVik.UnrealScriptLanguageProvider
         // current values through this each time.
         private T GetDialogPage<T>() where T : DialogPage
         {
-            return (T)(DialogPage)GetDialogPage(typeof(T));
+            return (T)GetDialogPage(typeof(T));
         }
 
         public OptionsPageGeneral UcOptionsPageGeneral
@@ -373,7 +373,7 @@ namespace VelraVik.UnrealScriptLanguageProvider
                 if (menuService != null)
                 {
                     // Create the command for the menu item.
-                    CommandID checkForUpdatesCommandId = new CommandID(GuidList.guidUnrealScriptLanguageProviderCmdSet, 0x2002);
+                    CommandID checkForUpdatesCommandId = new CommandID(GuidList.guidUnrealScriptLanguageProviderCmdSet, CommandIdList.cmdidCheckForUpdates);
                     _checkForUpdatesCommand = new OleMenuCommand(CheckForUpdatesCallback, checkForUpdatesCommandId);
                     menuService.AddCommand(_checkForUpdatesCommand);
 

@@ -32,7 +32,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.IniLanguage {
             // Returns S_OK with start state 1. Bit 0x1 is the scanner's InConfigSection flag, but
             // the scanner clears that flag whenever it starts a new parse.
             start = 1;
-            return 0;
+            return Microsoft.VisualStudio.VSConstants.S_OK;
         }
     }
 }

@@ -25,8 +25,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
 		protected override ProjectNode CreateProject()
 		{
 			var project = new UcProjectNode(Package);
-			var site = VSServices.OleServiceProvider;
-			project.SetSite(site);
+			project.SetSite(VSServices.OleServiceProvider);
 			return project;
 		}
 	}

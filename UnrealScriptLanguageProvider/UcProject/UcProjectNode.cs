@@ -886,7 +886,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
         {
             // Looks at the raw Include text rather than the evaluated items, because evaluated
             // items already have their wildcards expanded.
-            return BuildProject.ItemGroups.Cast<BuildItemGroup>().SelectMany((Func<BuildItemGroup, IEnumerable<BuildItem>>)(group => group.Cast<BuildItem>())).Any((item => item.Include.Contains('*')));
+            return BuildProject.ItemGroups.Cast<BuildItemGroup>().SelectMany(group => group.Cast<BuildItem>()).Any(item => item.Include.Contains('*'));
         }
 
         protected override int QueryStatusOnNode(Guid cmdGroup, uint cmd, IntPtr pCmdText, ref QueryStatusResult result)

@@ -99,14 +99,14 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
 
 		private static int Add(string name)
 		{
-			var r = name.GetHashCode();
+			var hash = name.GetHashCode();
 
 			lock (_names)
 			{
-				_names[r] = name;
+				_names[hash] = name;
 			}
 
-			return r;
+			return hash;
 		}
 
 		/// <summary>

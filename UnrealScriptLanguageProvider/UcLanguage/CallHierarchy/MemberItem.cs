@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Media;
 using Antlr.VisualStudio.Package;
 using Antlr.VisualStudio.Package.Library;
+using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Language.CallHierarchy;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.Text;
@@ -175,7 +176,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CallHierarchy
 			IVsCodeDefView codeDefView = VSServices.CodeDefView;
 			// IsVisible returns 0 (S_OK) when the window is shown, so the branch runs only for a
 			// visible code definition window.
-			if (codeDefView != null && codeDefView.IsVisible() == 0)
+			if (codeDefView != null && codeDefView.IsVisible() == VSConstants.S_OK)
 			{
 				ItemDetails definition = Definition(_method);
 				codeDefView.SetContext(new CodeDefViewContext(_method.Name, definition.File, definition.StartLine, definition.StartColumn));
@@ -274,31 +275,31 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CallHierarchy
 			public int GetCount(out uint pcItems)
 			{
 				pcItems = 1;
-				return 0;
+				return VSConstants.S_OK;
 			}
 
 			public int GetSymbolName(uint iItem, out string pbstrSymbolName)
 			{
 				pbstrSymbolName = _symbol;
-				return 0;
+				return VSConstants.S_OK;
 			}
 
 			public int GetFileName(uint iItem, out string pbstrFilename)
 			{
 				pbstrFilename = _file;
-				return 0;
+				return VSConstants.S_OK;
 			}
 
 			public int GetLine(uint iItem, out uint piLine)
 			{
 				piLine = _line;
-				return 0;
+				return VSConstants.S_OK;
 			}
 
 			public int GetCol(uint iItem, out uint piCol)
 			{
 				piCol = _column;
-				return 0;
+				return VSConstants.S_OK;
 			}
 		}
 	}

@@ -88,19 +88,19 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.CodeModel
         {
             // A field read through a type name, not an instance, needs the class literal syntax,
             // e.g. class'Foo'.static.Bar.
-            var writeTarget = expression.Target as ITypeReferenceExpression;
+            var typeTarget = expression.Target as ITypeReferenceExpression;
 
-            if (writeTarget != null)
+            if (typeTarget != null)
             {
 	            // The "<DefaultObject>" pseudo-field maps to the class default object, written
 	            // class'Foo'.default.
 	            if(expression.Field.Name == "<DefaultObject>")
 	            {
-					Formatter.Write(string.Format("class'{0}'.default", writeTarget.Type.Name));
+					Formatter.Write(string.Format("class'{0}'.default", typeTarget.Type.Name));
 					return;
 	            }
 	            
-				Formatter.Write(string.Format("class'{0}'.static.{1}", writeTarget.Type.Name, expression.Field.Name));
+				Formatter.Write(string.Format("class'{0}'.static.{1}", typeTarget.Type.Name, expression.Field.Name));
                 return;
             }
             

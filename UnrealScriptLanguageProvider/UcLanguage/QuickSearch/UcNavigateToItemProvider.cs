@@ -93,9 +93,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.QuickSearch
 
             // Enumerating the live global type table means any change to it during caching
             // surfaces as InvalidOperationException in CacheTypes, which triggers a full rebuild.
-            var reflection = UcCache.GlobalTypes.GetEnumerator();
+            var typeEnumerator = UcCache.GlobalTypes.GetEnumerator();
 
-            var cachingState = new CachingState(reflection);
+            var cachingState = new CachingState(typeEnumerator);
             _currentCache = cachingState;
             // Caching runs as a separate queued call so a search queued before it can interleave
             // whenever _yieldNow is set.

@@ -15,8 +15,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 		private GroupBox groupBox1;
 		private FileBrowserTextBox txtStartupExe;
 		private Label label1;
-		private TextBox textBox2;
-		private TextBox textBox1;
+		private TextBox txtExtraArguments;
+		private TextBox txtCommandLine;
 		private Label label3;
 		private Label label2;
 		private TextBox textBox8;
@@ -89,10 +89,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 
 		public string ExtraArguments {
 			get {
-				return textBox2.Text;
+				return txtExtraArguments.Text;
 			}
 			set {
-				textBox2.Text = value;
+				txtExtraArguments.Text = value;
 			}
 		}
 
@@ -182,7 +182,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 			set {
 				// -1 from the caller means unset and becomes 1024, matching the designer default;
 				// height does the same with 768, log positions with 0.
-				if (value == -1) {
+				if (value == UcProjectFileConstants.UnspecifiedValue) {
 					value = 1024;
 				}
 				txtWindowWidth.Text = value.ToString();
@@ -198,7 +198,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 				return 0;
 			}
 			set {
-				if (value == -1) {
+				if (value == UcProjectFileConstants.UnspecifiedValue) {
 					value = 768;
 				}
 				txtWindowHeight.Text = value.ToString();
@@ -223,7 +223,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 				return 0;
 			}
 			set {
-				if (value == -1) {
+				if (value == UcProjectFileConstants.UnspecifiedValue) {
 					value = 0;
 				}
 				txtLogLeft.Text = value.ToString();
@@ -239,7 +239,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 				return 0;
 			}
 			set {
-				if (value == -1) {
+				if (value == UcProjectFileConstants.UnspecifiedValue) {
 					value = 0;
 				}
 				txtLogTop.Text = value.ToString();
@@ -370,16 +370,16 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 		}
 
 		private void RefreshCommandLine() {
-			textBox1.Text = CommandLine;
+			txtCommandLine.Text = CommandLine;
 		}
 
 
-		private void fileBrowserTextBox1_TextChanged(object sender, EventArgs e) {
+		private void fileBrowserTextBoxes_TextChanged(object sender, EventArgs e) {
 			ParentPropertyPage.IsDirty = true;
 			RefreshCommandLine();
 		}
 
-		private void textBox2_TextChanged(object sender, EventArgs e) {
+		private void txtExtraArguments_TextChanged(object sender, EventArgs e) {
 			ParentPropertyPage.IsDirty = true;
 			RefreshCommandLine();
 		}
@@ -500,8 +500,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 			this.chkNoStartupMovies = new CheckBox();
 			this.chkUnpublished = new CheckBox();
 			this.chkNoSound = new CheckBox();
-			this.textBox2 = new TextBox();
-			this.textBox1 = new TextBox();
+			this.txtExtraArguments = new TextBox();
+			this.txtCommandLine = new TextBox();
 			this.label3 = new Label();
 			this.label2 = new Label();
 			this.txtLogFile = new FileBrowserTextBox();
@@ -534,8 +534,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 			this.groupBox1.Controls.Add(this.chkNoStartupMovies);
 			this.groupBox1.Controls.Add(this.chkUnpublished);
 			this.groupBox1.Controls.Add(this.chkNoSound);
-			this.groupBox1.Controls.Add(this.textBox2);
-			this.groupBox1.Controls.Add(this.textBox1);
+			this.groupBox1.Controls.Add(this.txtExtraArguments);
+			this.groupBox1.Controls.Add(this.txtCommandLine);
 			this.groupBox1.Controls.Add(this.label3);
 			this.groupBox1.Controls.Add(this.label2);
 			this.groupBox1.Controls.Add(this.txtLogFile);
@@ -764,23 +764,23 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 			this.chkNoSound.UseVisualStyleBackColor = true;
 			this.chkNoSound.CheckedChanged += new EventHandler(this.chkNoSound_CheckedChanged);
 			// 
-			// textBox2
+			// txtExtraArguments
 			// 
-			this.textBox2.Location = new System.Drawing.Point(42, 423);
-			this.textBox2.Multiline = true;
-			this.textBox2.Name = "textBox2";
-			this.textBox2.Size = new System.Drawing.Size(355, 80);
-			this.textBox2.TabIndex = 13;
-			this.textBox2.TextChanged += new EventHandler(this.textBox2_TextChanged);
+			this.txtExtraArguments.Location = new System.Drawing.Point(42, 423);
+			this.txtExtraArguments.Multiline = true;
+			this.txtExtraArguments.Name = "textBox2";
+			this.txtExtraArguments.Size = new System.Drawing.Size(355, 80);
+			this.txtExtraArguments.TabIndex = 13;
+			this.txtExtraArguments.TextChanged += new EventHandler(this.txtExtraArguments_TextChanged);
 			// 
-			// textBox1
+			// txtCommandLine
 			// 
-			this.textBox1.Location = new System.Drawing.Point(42, 296);
-			this.textBox1.Multiline = true;
-			this.textBox1.Name = "textBox1";
-			this.textBox1.ReadOnly = true;
-			this.textBox1.Size = new System.Drawing.Size(355, 98);
-			this.textBox1.TabIndex = 12;
+			this.txtCommandLine.Location = new System.Drawing.Point(42, 296);
+			this.txtCommandLine.Multiline = true;
+			this.txtCommandLine.Name = "textBox1";
+			this.txtCommandLine.ReadOnly = true;
+			this.txtCommandLine.Size = new System.Drawing.Size(355, 98);
+			this.txtCommandLine.TabIndex = 12;
 			// 
 			// label3
 			// 
@@ -811,7 +811,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 			this.txtLogFile.Size = new System.Drawing.Size(317, 22);
 			this.txtLogFile.TabIndex = 3;
 			this.txtLogFile.Text = "C:\\Program Files\\Unreal Tournament 3\\Binaries\\UT3.exe";
-			this.txtLogFile.TextChanged += new EventHandler(this.fileBrowserTextBox1_TextChanged);
+			this.txtLogFile.TextChanged += new EventHandler(this.fileBrowserTextBoxes_TextChanged);
 			// 
 			// txtStartupExe
 			// 
@@ -824,7 +824,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 			this.txtStartupExe.Size = new System.Drawing.Size(317, 22);
 			this.txtStartupExe.TabIndex = 3;
 			this.txtStartupExe.Text = "C:\\Program Files\\Unreal Tournament 3\\Binaries\\UT3.exe";
-			this.txtStartupExe.TextChanged += new EventHandler(this.fileBrowserTextBox1_TextChanged);
+			this.txtStartupExe.TextChanged += new EventHandler(this.fileBrowserTextBoxes_TextChanged);
 			// 
 			// label1
 			// 

@@ -154,17 +154,17 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.SimpleModel
                     // This keeps every global type whose id equals the base type's id, so the
                     // result is normally zero or one element. A type with no base type yields an
                     // empty result.
-                    UcLanguage.Cache.UcCachedType[] derived =
+                    UcLanguage.Cache.UcCachedType[] baseTypes =
                         UcLanguage.Cache.UcCache
                         .GlobalTypes
                         .Where(i => cachedElement.BaseType != null && i.UniqueId == cachedElement.BaseType.UniqueId)
                         .ToArray();
                     SimpleCodeElementCollection result = new SimpleCodeElementCollection(this.DTE, this);
-                    foreach (UcLanguage.Cache.UcCachedType derivedElement in derived)
+                    foreach (UcLanguage.Cache.UcCachedType baseTypeElement in baseTypes)
                     {
                         // The factory returns null for kinds it does not map, and those entries
                         // are skipped rather than added as nulls.
-                        CodeElement newElement = SimpleCodeElementFactory.GetCodeElementForCachedElement(this.DTE, result, derivedElement);
+                        CodeElement newElement = SimpleCodeElementFactory.GetCodeElementForCachedElement(this.DTE, result, baseTypeElement);
                         if (newElement != null)
                             result.Add(newElement);
                     }

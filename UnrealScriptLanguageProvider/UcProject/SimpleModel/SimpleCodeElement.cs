@@ -93,10 +93,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.SimpleModel
                 if (element == null)
                     return null;
 
-                UcCachedElementBase element2 = element as UcCachedElementBase;
-                if (element2 != null)
+                UcCachedElementBase elementBase = element as UcCachedElementBase;
+                if (elementBase != null)
                 {
-                    Antlr.VisualStudio.Package.CodeSpan span = element2.Location;
+                    Antlr.VisualStudio.Package.CodeSpan span = elementBase.Location;
                     // An all-zero TextSpan counts as "no location". The full span is preferred for
                     // the end point, and the seek span is used as a fallback.
                     if (span != null && !Microsoft.VisualStudio.Package.TextSpanHelper.IsSameSpan(span.Span, new Microsoft.VisualStudio.TextManager.Interop.TextSpan()))
@@ -173,10 +173,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.SimpleModel
                 if (element == null)
                     return null;
 
-                UcCachedElementBase element2 = element as UcCachedElementBase;
-                if (element2 != null)
+                UcCachedElementBase elementBase = element as UcCachedElementBase;
+                if (elementBase != null)
                 {
-                    Antlr.VisualStudio.Package.CodeSpan span = element2.Location;
+                    Antlr.VisualStudio.Package.CodeSpan span = elementBase.Location;
                     // The start point uses only the seek span and never the full span, unlike
                     // EndPoint.
                     if (span != null && !Microsoft.VisualStudio.Package.TextSpanHelper.IsSameSpan(span.Seek, new Microsoft.VisualStudio.TextManager.Interop.TextSpan()))

@@ -385,17 +385,17 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
             IEnumerable<IDeclaration> IDeclarationProvider.GetDeclarations(string op)
             {
-                var cachedReturnType = ParameterType;
-                if (cachedReturnType == null)
+                var cachedParameterType = ParameterType;
+                if (cachedParameterType == null)
                     return UcElementBase.EmptyDeclarations;
 
-                var returnType = UcType.FromCache(cachedReturnType);
-                if (returnType == null)
+                var parameterType = UcType.FromCache(cachedParameterType);
+                if (parameterType == null)
                     return UcElementBase.EmptyDeclarations;
 
                 // Members come from the parameter's resolved type; an unknown or unresolvable type
                 // yields an empty list.
-                return returnType.GetDeclarations(op);
+                return parameterType.GetDeclarations(op);
             }
         }
 
@@ -480,7 +480,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                                 // and dims is set to empty, so the result is wrapped as an array
                                 // type with no explicit size. Any other node's whole token range
                                 // is used as the type text.
-                                if (typeNode.Type == 21)
+                                if (typeNode.Type == UcGrammarParser.AST_DYNARRAY)
                                 {
                                     dims = String.Empty;
                                     type = tokens.ToString(((typeNode.Children[1] as CommonTree)).TokenStartIndex, (((typeNode.Children[1] as CommonTree)).TokenStopIndex));
@@ -578,15 +578,15 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
             IEnumerable<IDeclaration> IDeclarationProvider.GetDeclarations(string op)
             {
-                var cachedReturnType = VariableType;
-                if (cachedReturnType == null)
+                var cachedVariableType = VariableType;
+                if (cachedVariableType == null)
                     return UcElementBase.EmptyDeclarations;
 
-                var returnType = UcType.FromCache(cachedReturnType);
-                if (returnType == null)
+                var variableType = UcType.FromCache(cachedVariableType);
+                if (variableType == null)
                     return UcElementBase.EmptyDeclarations;
 
-                return returnType.GetDeclarations(op);
+                return variableType.GetDeclarations(op);
             }
         }
 
@@ -668,7 +668,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                                 // For this node type the type text is taken from its second child
                                 // and dims is set to empty, giving an array type with no explicit
                                 // size.
-                                if (typeNode.Type == 21)
+                                if (typeNode.Type == UcGrammarParser.AST_DYNARRAY)
                                 {
                                     dims = String.Empty;
                                     type = tokens.ToString(((typeNode.Children[1] as CommonTree)).TokenStartIndex, (((typeNode.Children[1] as CommonTree)).TokenStopIndex));
@@ -764,15 +764,15 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
             IEnumerable<IDeclaration> IDeclarationProvider.GetDeclarations(string op)
             {
-                var cachedReturnType = LocalType;
-                if (cachedReturnType == null)
+                var cachedLocalType = LocalType;
+                if (cachedLocalType == null)
                     return UcElementBase.EmptyDeclarations;
 
-                var returnType = UcType.FromCache(cachedReturnType);
-                if (returnType == null)
+                var localType = UcType.FromCache(cachedLocalType);
+                if (localType == null)
                     return UcElementBase.EmptyDeclarations;
 
-                return returnType.GetDeclarations(op);
+                return localType.GetDeclarations(op);
             }
         }
 

@@ -388,9 +388,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                         ScanToToken(UcPreprocessorEol, true);
 
                     // substitute a Newline for the directive token
-                    Queue<IToken> q4 = new Queue<IToken>();
-                    q4.Enqueue(new CommonToken(UcNewline, string.Empty) { Channel = UcPreprocessorTokenChannel });
-                    this._tokenQueue.Push(q4);
+                    Queue<IToken> newlineQueue = new Queue<IToken>();
+                    newlineQueue.Enqueue(new CommonToken(UcNewline, string.Empty) { Channel = UcPreprocessorTokenChannel });
+                    this._tokenQueue.Push(newlineQueue);
                     this._position.Push(new SourcePosition(InternalIncludeFilename, null));
                     return this.NextToken();
 
@@ -942,8 +942,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         {
             if (consumeParens)
             {
-                IToken question = this.NextNonWhitespaceToken();
-                if (question == null || question.Type != UcLeftParen)
+                IToken leftParen = this.NextNonWhitespaceToken();
+                if (leftParen == null || leftParen.Type != UcLeftParen)
                     return;
             }
 

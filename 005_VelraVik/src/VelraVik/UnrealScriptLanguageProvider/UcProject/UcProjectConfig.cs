@@ -43,8 +43,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
 
                 // An empty start program falls back to the project output; otherwise the value is
                 // taken relative to the project folder.
-                string executable = this.GetConfigurationProperty("StartProgram", _PersistStorageType.PST_USER_FILE, true);
-                if (string.IsNullOrEmpty(executable))
+                string configValue = this.GetConfigurationProperty("StartProgram", _PersistStorageType.PST_USER_FILE, true);
+                if (string.IsNullOrEmpty(configValue))
                 {
                     // use the output assemply of this project
                     dbgInfo.Executable = ProjectManager.GetOutputAssembly(this.ConfigName, this.Platform);
@@ -52,40 +52,40 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
                 else
                 {
                     string workingDir = ProjectManager.ProjectFolder;
-                    dbgInfo.Executable = Path.Combine(workingDir, executable);
+                    dbgInfo.Executable = Path.Combine(workingDir, configValue);
                 }
 
                 // Get the Working Directory setting and pass it to the debugger
-                executable = this.GetConfigurationProperty("WorkingDirectory", _PersistStorageType.PST_USER_FILE, false);
+                configValue = this.GetConfigurationProperty("WorkingDirectory", _PersistStorageType.PST_USER_FILE, false);
                 // With no working directory set, the game starts in the executable's own folder.
-                if (string.IsNullOrEmpty(executable))
+                if (string.IsNullOrEmpty(configValue))
                     dbgInfo.CurrentDirectory = Path.GetDirectoryName(dbgInfo.Executable);
                 else
-                    dbgInfo.CurrentDirectory = executable;
+                    dbgInfo.CurrentDirectory = configValue;
 
                 // Startup map
-                executable = this.GetConfigurationProperty("LoadMapAtStartup", _PersistStorageType.PST_USER_FILE, false);
+                configValue = this.GetConfigurationProperty("LoadMapAtStartup", _PersistStorageType.PST_USER_FILE, false);
                 bool result;
                 // Every boolean setting must parse as "true"; empty, missing or unparsable values
                 // count as off.
-                if (!String.IsNullOrEmpty(executable) && Boolean.TryParse(executable, out result) && result)
+                if (!String.IsNullOrEmpty(configValue) && Boolean.TryParse(configValue, out result) && result)
                 {
                     // The map must come first, since the game type is appended to it as "?game="
                     // with no space, e.g. "MyMap?game=MyGame". A game type is ignored when no map
                     // is set.
-                    executable = this.GetConfigurationProperty("StartupMap", _PersistStorageType.PST_USER_FILE, false);
-                    if (!String.IsNullOrEmpty(executable))
+                    configValue = this.GetConfigurationProperty("StartupMap", _PersistStorageType.PST_USER_FILE, false);
+                    if (!String.IsNullOrEmpty(configValue))
                     {
-                        dbgInfo.Arguments += " " + executable;
+                        dbgInfo.Arguments += " " + configValue;
 
                         // Load game type
-                        executable = this.GetConfigurationProperty("LoadGameType", _PersistStorageType.PST_USER_FILE, false);
-                        if (!String.IsNullOrEmpty(executable) && Boolean.TryParse(executable, out result) && result)
+                        configValue = this.GetConfigurationProperty("LoadGameType", _PersistStorageType.PST_USER_FILE, false);
+                        if (!String.IsNullOrEmpty(configValue) && Boolean.TryParse(configValue, out result) && result)
                         {
-                            executable = this.GetConfigurationProperty("UserGameType", _PersistStorageType.PST_USER_FILE, false);
-                            if (!String.IsNullOrEmpty(executable))
+                            configValue = this.GetConfigurationProperty("UserGameType", _PersistStorageType.PST_USER_FILE, false);
+                            if (!String.IsNullOrEmpty(configValue))
                             {
-                                dbgInfo.Arguments += "?game=" + executable;
+                                dbgInfo.Arguments += "?game=" + configValue;
                             }
                         }
                     }
@@ -95,95 +95,95 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
                 if ((launchFlags & DebugLaunchFlags.NoDebug) == 0)
                 {
                     // Enable debugging symbols
-                    executable = this.GetConfigurationProperty("DebugSymbols", _PersistStorageType.PST_USER_FILE, false);
-                    if (!String.IsNullOrEmpty(executable) && Boolean.TryParse(executable, out result) && result)
+                    configValue = this.GetConfigurationProperty("DebugSymbols", _PersistStorageType.PST_USER_FILE, false);
+                    if (!String.IsNullOrEmpty(configValue) && Boolean.TryParse(configValue, out result) && result)
                     {
                         dbgInfo.Arguments += " -VADEBUG";
                     }
                 }
 
                 // Sound
-                executable = this.GetConfigurationProperty("NoSound", _PersistStorageType.PST_USER_FILE, false);
-                if (!String.IsNullOrEmpty(executable) && Boolean.TryParse(executable, out result) && result)
+                configValue = this.GetConfigurationProperty("NoSound", _PersistStorageType.PST_USER_FILE, false);
+                if (!String.IsNullOrEmpty(configValue) && Boolean.TryParse(configValue, out result) && result)
                 {
                     dbgInfo.Arguments += " -nosound";
                 }
 
                 // Startup movies
-                executable = this.GetConfigurationProperty("NoStartupMovies", _PersistStorageType.PST_USER_FILE, false);
-                if (!String.IsNullOrEmpty(executable) && Boolean.TryParse(executable, out result) && result)
+                configValue = this.GetConfigurationProperty("NoStartupMovies", _PersistStorageType.PST_USER_FILE, false);
+                if (!String.IsNullOrEmpty(configValue) && Boolean.TryParse(configValue, out result) && result)
                 {
                     dbgInfo.Arguments += " -nomoviestartup";
                 }
 
                 // Use unpublished
-                executable = this.GetConfigurationProperty("UseUnpublished", _PersistStorageType.PST_USER_FILE, false);
-                if (!String.IsNullOrEmpty(executable) && Boolean.TryParse(executable, out result) && result)
+                configValue = this.GetConfigurationProperty("UseUnpublished", _PersistStorageType.PST_USER_FILE, false);
+                if (!String.IsNullOrEmpty(configValue) && Boolean.TryParse(configValue, out result) && result)
                 {
                     dbgInfo.Arguments += " -useunpublished";
                 }
 
                 // Windowed mode
-                executable = this.GetConfigurationProperty("ForceWindowedMode", _PersistStorageType.PST_USER_FILE, false);
-                if (!String.IsNullOrEmpty(executable) && Boolean.TryParse(executable, out result) && result)
+                configValue = this.GetConfigurationProperty("ForceWindowedMode", _PersistStorageType.PST_USER_FILE, false);
+                if (!String.IsNullOrEmpty(configValue) && Boolean.TryParse(configValue, out result) && result)
                 {
                     dbgInfo.Arguments += " -windowed";
 
                     // Width and height are appended as given, unchecked, and only when windowed
                     // mode is on.
-                    executable = this.GetConfigurationProperty("WindowWidth", _PersistStorageType.PST_USER_FILE, false);
-                    if (!String.IsNullOrEmpty(executable))
+                    configValue = this.GetConfigurationProperty("WindowWidth", _PersistStorageType.PST_USER_FILE, false);
+                    if (!String.IsNullOrEmpty(configValue))
                     {
-                        dbgInfo.Arguments += " -resx=" + executable;
+                        dbgInfo.Arguments += " -resx=" + configValue;
                     }
-                    executable = this.GetConfigurationProperty("WindowHeight", _PersistStorageType.PST_USER_FILE, false);
-                    if (!String.IsNullOrEmpty(executable))
+                    configValue = this.GetConfigurationProperty("WindowHeight", _PersistStorageType.PST_USER_FILE, false);
+                    if (!String.IsNullOrEmpty(configValue))
                     {
-                        dbgInfo.Arguments += " -resy=" + executable;
+                        dbgInfo.Arguments += " -resy=" + configValue;
                     }
                 }
 
                 // Log window
-                executable = this.GetConfigurationProperty("ShowLogWindow", _PersistStorageType.PST_USER_FILE, false);
-                if (!String.IsNullOrEmpty(executable) && Boolean.TryParse(executable, out result) && result)
+                configValue = this.GetConfigurationProperty("ShowLogWindow", _PersistStorageType.PST_USER_FILE, false);
+                if (!String.IsNullOrEmpty(configValue) && Boolean.TryParse(configValue, out result) && result)
                 {
                     dbgInfo.Arguments += " -log";
 
                     // Console position is only passed together with -log.
-                    executable = this.GetConfigurationProperty("LogWindowX", _PersistStorageType.PST_USER_FILE, false);
-                    if (!String.IsNullOrEmpty(executable))
+                    configValue = this.GetConfigurationProperty("LogWindowX", _PersistStorageType.PST_USER_FILE, false);
+                    if (!String.IsNullOrEmpty(configValue))
                     {
-                        dbgInfo.Arguments += " -ConsolePosX=" + executable;
+                        dbgInfo.Arguments += " -ConsolePosX=" + configValue;
                     }
-                    executable = this.GetConfigurationProperty("LogWindowY", _PersistStorageType.PST_USER_FILE, false);
-                    if (!String.IsNullOrEmpty(executable))
+                    configValue = this.GetConfigurationProperty("LogWindowY", _PersistStorageType.PST_USER_FILE, false);
+                    if (!String.IsNullOrEmpty(configValue))
                     {
-                        dbgInfo.Arguments += " -ConsolePosY=" + executable;
+                        dbgInfo.Arguments += " -ConsolePosY=" + configValue;
                     }
                 }
-                executable = this.GetConfigurationProperty("LogToFile", _PersistStorageType.PST_USER_FILE, false);
+                configValue = this.GetConfigurationProperty("LogToFile", _PersistStorageType.PST_USER_FILE, false);
                 // A log file name is needed; LogToFile without one adds nothing.
-                if (!String.IsNullOrEmpty(executable) && Boolean.TryParse(executable, out result) && result)
+                if (!String.IsNullOrEmpty(configValue) && Boolean.TryParse(configValue, out result) && result)
                 {
-                    executable = this.GetConfigurationProperty("LogFile", _PersistStorageType.PST_USER_FILE, false);
-                    if (!String.IsNullOrEmpty(executable))
+                    configValue = this.GetConfigurationProperty("LogFile", _PersistStorageType.PST_USER_FILE, false);
+                    if (!String.IsNullOrEmpty(configValue))
                     {
-                        dbgInfo.Arguments += " -log=" + executable;
+                        dbgInfo.Arguments += " -log=" + configValue;
                     }
                 }
 
                 // Free-form arguments go last so they follow all generated switches.
-                executable = this.GetConfigurationProperty("CmdArgs", _PersistStorageType.PST_USER_FILE, false);
-                if (!String.IsNullOrEmpty(executable))
+                configValue = this.GetConfigurationProperty("CmdArgs", _PersistStorageType.PST_USER_FILE, false);
+                if (!String.IsNullOrEmpty(configValue))
                 {
-                    dbgInfo.Arguments += " " + executable;
+                    dbgInfo.Arguments += " " + configValue;
                 }
 
                 // Remote debug machine
-                executable = this.GetConfigurationProperty("RemoteDebugMachine", _PersistStorageType.PST_USER_FILE, false);
-                if (executable != null && executable.Length > 0)
+                configValue = this.GetConfigurationProperty("RemoteDebugMachine", _PersistStorageType.PST_USER_FILE, false);
+                if (configValue != null && configValue.Length > 0)
                 {
-                    dbgInfo.RemoteMachine = executable;
+                    dbgInfo.RemoteMachine = configValue;
                 }
                 // The engine and port supplier GUIDs come from the types' Guid attributes, so
                 // changing those attributes changes what the debugger loads.

@@ -28,8 +28,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
         protected override ProjectNode CreateProject()
         {
             UcProjectNode project = new UcProjectNode(Package);
-            var servicePtr = VSServices.OleServiceProvider;
-            project.SetSite(servicePtr);
+            project.SetSite(VSServices.OleServiceProvider);
             return project;
         }
     }

@@ -128,8 +128,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
 			int file = filepath.ToLowerInvariant().GetHashCode();
 			int[] scopes;
 			if (_fileScopes.TryGetValue(file, out scopes))
-				foreach (int guid in scopes)
-					yield return _elements[guid];
+				foreach (int scopeId in scopes)
+					yield return _elements[scopeId];
 		}
 		/// <summary>
 		/// returns the innermost scope of the specified file element.
