@@ -92,12 +92,12 @@ namespace Microsoft.VisualStudio.Language.NavigateTo.Implementation
             return words;
         }
 
-        /// <summary>Whether the rest of the term is made of starts of the words from index word on, in order.</summary>
-        static bool MatchesWords(List<string> words, int word, string term, int position)
+        /// <summary>Whether the rest of the term is made of starts of the words from index firstWord on, in order.</summary>
+        static bool MatchesWords(List<string> words, int firstWord, string term, int position)
         {
             if (position == term.Length)
                 return true;
-            for (int w = word; w < words.Count; w++)
+            for (int w = firstWord; w < words.Count; w++)
             {
                 string current = words[w];
                 int length = 0;

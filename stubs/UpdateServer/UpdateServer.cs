@@ -1,5 +1,5 @@
 // Stand-in for the product's update server, which can't be had. It answers the package's update
-// check (013 UpdateCheck) on 127.0.0.1 from a small versions file, re-read on every request:
+// check (UpdateCheck) on 127.0.0.1 from a small versions file, re-read on every request:
 // one "version kind address" line per release, kind being release, beta or nightly, '#' starting a
 // comment. A request "?beta=0|1&nightly=0|1" gets "version address" of the newest release of the
 // allowed kinds (releases always), or an empty reply when there is none.

@@ -1,5 +1,5 @@
 // Stand-in for the game process and the debugger DLL it loads (the game's end of the two named
-// pipes that 010 UcDebuggerPipes.VsEndPoint talks to). It is not a game: it loads the classes in
+// pipes that UcDebuggerPipes.VsEndPoint talks to). It is not a game: it loads the classes in
 // `-classes <dir>`, "runs" their code lines one after another, stops on breakpoints and steps,
 // and answers the debugger's commands from that state and from a byte array it keeps as memory.
 //   mono StandInGame.exe -classes <dir> [-pid <id>]     (the pid defaults to its own; exit code 0 when the
@@ -232,8 +232,7 @@ namespace StandInGame {
                 case "stepoutof":
                     // The next code line of the current class, wrapping round to its first.
                     var cls = _code[_pc].Item1.Class;
-                    var next = Enumerable.Range(1, _code.Count).Select(i => (_pc + i) % _code.Count).First(i => _code[i].Item1.Class == cls);
-                    _pc = next;
+                    _pc = Enumerable.Range(1, _code.Count).Select(i => (_pc + i) % _code.Count).First(i => _code[i].Item1.Class == cls);
                     Stop();
                     break;
                 case "getstack":

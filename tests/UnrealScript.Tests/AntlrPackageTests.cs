@@ -150,7 +150,7 @@ namespace UnrealScript.Tests
             Assert.Equal(3, declarations.GetCount());
             Assert.Equal(new[] { "Alpha", "beta", "gamma" }, Enumerable.Range(0, 3).Select(declarations.GetDisplayText));
             Assert.Equal(new[] { "Alpha()", "beta", "gamma" }, Enumerable.Range(0, 3).Select(declarations.GetName));
-            Assert.Equal(new[] { 42, 72, 206 }, Enumerable.Range(0, 3).Select(declarations.GetGlyph));
+            Assert.Equal(new[] { (int)IconImageIndex.FieldPublic, (int)IconImageIndex.Method, (int)IconImageIndex.Keyword }, Enumerable.Range(0, 3).Select(declarations.GetGlyph));
             Assert.Equal("the first", declarations.GetDescription(0));
         }
 

@@ -192,7 +192,7 @@ namespace UnrealScript.Tests {
             Assert.True(new FieldReferenceExpression { Field = field, Target = new ThisReferenceExpression() }.IsResolved());
             Assert.False(new FieldReferenceExpression { Field = new FieldReference { Name = "F" } }.IsResolved());
 
-            // Kinds that threw before.
+            // Object creation, casts and variable declarations: resolved only when what they name is declared.
             Assert.True(new ObjectCreateExpression { Type = declared, Constructor = new MethodDeclaration() }.IsResolved());
             Assert.False(new ObjectCreateExpression { Type = declared, Constructor = new MethodReference() }.IsResolved());
             Assert.False(new CastExpression { Expression = Lit(1), TargetType = Type("System", "Int32") }.IsResolved());

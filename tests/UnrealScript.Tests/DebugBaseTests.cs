@@ -300,7 +300,7 @@ namespace UnrealScript.Tests {
             Assert.Equal(enum_PENDING_BP_STATE.PBPS_ENABLED, pending.State);
 
             ipending.Bind();
-            var bound = (IDebugBoundBreakpoint2)pending.Bound[0];
+            var bound = pending.Bound[0];
             var boundState = new enum_BP_STATE[1];
             Assert.Equal(VSConstants.S_OK, bound.Enable(0));
             bound.GetState(boundState);

@@ -15,7 +15,7 @@ using VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger;
 using Xunit;
 
 namespace UnrealScript.Tests {
-    // The debug engine (013 UcLanguage/Debugger) driven as Visual Studio's session debug manager drives it:
+    // The debug engine (UcLanguage/Debugger) driven as Visual Studio's session debug manager drives it:
     // the port supplier's port starts the stand-in game (stubs/game) and lists its process, the engine attaches
     // to its program, and the test takes the events the engine sends to the host's callback.
     public class DebugEngineTests {
@@ -154,11 +154,11 @@ namespace UnrealScript.Tests {
             // session begins behind the licence check (feature 40); nor does it log, since the engine reads its
             // options page through the package on a log line, which needs WPF. Its pipes carry the id of a child
             // process that only waits: that is the game process the port lists and that terminate ends.
-            var body = System.Diagnostics.Process.Start("sleep", "120");
+            var gameProcess = System.Diagnostics.Process.Start("sleep", "120");
             var game = new Game(new Script(Path.Combine(Root(), "example", "Src"))) { AnnouncesDebugging = false, SendsLogLines = false };
-            new System.Threading.Thread(() => game.Run(body.Id)) { IsBackground = true }.Start();
+            new System.Threading.Thread(() => game.Run(gameProcess.Id)) { IsBackground = true }.Start();
             try {
-                session = Attach(new Session { Port = DefaultPort() }, body.Id);
+                session = Attach(new Session { Port = DefaultPort() }, gameProcess.Id);
                 var program = session.Program;
                 var file = Path.Combine(Root(), "example", "Src", "ExampleCore", "Classes", "ExampleCounter.uc");
 
@@ -251,8 +251,8 @@ namespace UnrealScript.Tests {
             }
             finally {
                 // Terminate has ended it; killing a process that has just gone throws under Mono.
-                if (!body.WaitForExit(15000))
-                    body.Kill();
+                if (!gameProcess.WaitForExit(15000))
+                    gameProcess.Kill();
             }
         }
 
@@ -306,9 +306,9 @@ namespace UnrealScript.Tests {
         [Fact]
         public void ThePackageRegistersTheEngineWithItsPortSupplierAndProgramProvider() {
             var registry = new Registry();
-            var package = typeof(UnrealScriptLanguageProviderPackage);
-            foreach (RegistrationAttribute attribute in package.GetCustomAttributes(typeof(ProvideDebugEngineAttribute), false)
-                         .Concat(package.GetCustomAttributes(typeof(ProvideDebugPortSupplierAttribute), false)))
+            var packageType = typeof(UnrealScriptLanguageProviderPackage);
+            foreach (RegistrationAttribute attribute in packageType.GetCustomAttributes(typeof(ProvideDebugEngineAttribute), false)
+                         .Concat(packageType.GetCustomAttributes(typeof(ProvideDebugPortSupplierAttribute), false)))
                 attribute.Register(registry);
             string engine = @"AD7Metrics\Engine\" + typeof(UcDebugEngine).GUID.ToString("B") + @"\";
             string supplier = typeof(UcDebugPortSupplier).GUID.ToString("B");

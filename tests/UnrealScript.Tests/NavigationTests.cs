@@ -115,7 +115,7 @@ namespace UnrealScript.Tests
             // A search lists the matching members flat, each after its class.
             IVsSimpleObjectList2 found;
             Assert.Equal(VSConstants.S_OK, library.GetList2((uint)_LIB_LISTTYPE.LLT_MEMBERS, (uint)_LIB_LISTFLAGS.LLF_USESEARCHFILTER,
-                new[] { new VSOBSEARCHCRITERIA2 { eSrchType = (VSOBSEARCHTYPE)2, szName = "Clamp" } }, out found));
+                new[] { new VSOBSEARCHCRITERIA2 { eSrchType = VSOBSEARCHTYPE.SO_SUBSTRING, szName = "Clamp" } }, out found));
             Assert.Equal(0, IndexOf(found, "ExampleMath.Clamp"));
 
             // A class node whose type left the cache, as when the solution closes, has no members
@@ -141,7 +141,7 @@ namespace UnrealScript.Tests
             {
                 new VSOBSEARCHCRITERIA2
                 {
-                    eSrchType = (VSOBSEARCHTYPE)1,
+                    eSrchType = VSOBSEARCHTYPE.SO_ENTIREWORD,
                     grfOptions = (uint)_VSOBSEARCHOPTIONS2.VSOBSO_CALLSTO,
                     szName = "ExampleMath.Clamp",
                     pIVsNavInfo = navInfo
@@ -164,7 +164,7 @@ namespace UnrealScript.Tests
             {
                 new VSOBSEARCHCRITERIA2
                 {
-                    eSrchType = (VSOBSEARCHTYPE)1,
+                    eSrchType = VSOBSEARCHTYPE.SO_ENTIREWORD,
                     grfOptions = 0x0002 | (uint)_VSOBSEARCHOPTIONS.VSOBSO_CASESENSITIVE,
                     szName = "ExampleMath.Clamp"
                 }

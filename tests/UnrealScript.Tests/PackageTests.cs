@@ -11,7 +11,7 @@ using VelraVik.UnrealScriptLanguageProvider.Licensing;
 using Xunit;
 
 namespace UnrealScript.Tests {
-    // The package's own jobs that run without a site (013): the licence gate, the stored licence list and the
+    // The package's own jobs that run without a site: the licence gate, the stored licence list and the
     // update check. Every test that makes a LicenseManager shares UpdateSettings.Default (the user's settings
     // file), so those tests are kept in one collection and never run at the same time.
     [Collection("UpdateSettings")]

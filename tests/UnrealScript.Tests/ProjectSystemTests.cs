@@ -14,7 +14,7 @@ using Xunit;
 using IOleServiceProvider = Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
 
 namespace UnrealScript.Tests {
-    // The project system (013 UcProject, 005 UcFileNode, stubs/ProjectBase) on a copy of example/Example.ucproj.
+    // The project system (UcProject, its UcFileNode, stubs/ProjectBase) on a copy of example/Example.ucproj.
     // UcProjectFactory.CreateProject sites the node on VSServices.OleServiceProvider, which needs WPF under Mono
     // (README); each test starts where the factory goes on: a project node, sited on the test's (empty)
     // services and loaded from the file, as ProjectFactory.CreateProject does. The licence test shares
