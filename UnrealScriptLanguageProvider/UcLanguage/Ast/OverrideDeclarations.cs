@@ -51,8 +51,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
                     {
                     }
 
-                    int endIndex = (next - startIdx);
-                    _leadingText = text.Substring(startIdx, endIndex);
+                    _leadingText = text.Substring(startIdx, next - startIdx);
 
                     return true;
                 }

@@ -58,27 +58,27 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
         {
             // Only variables and delegate functions of the owning class are offered, since those
             // are what a default-values line can assign.
-            var R = Parent.GetDeclarations(".").Where(decl => decl is UcVar ||
+            var declarations = Parent.GetDeclarations(".").Where(decl => decl is UcVar ||
                 (decl is UcFunction && ((UcFunction)decl).IsDelegate));
 
             var global = UcCache.GlobalTypes;
             if (global != null)
-                R = R.Concat(global.OfType<UcCachedEnum>().SelectMany(cachedEnum => GetGlobalDeclarations(cachedEnum)));
+                declarations = declarations.Concat(global.OfType<UcCachedEnum>().SelectMany(cachedEnum => GetGlobalDeclarations(cachedEnum)));
 
             // A nested block stops here and never gets the keyword or begin/end object entries.
-            if (_nested) return R;
+            if (_nested) return declarations;
 
-            var def = UnrealScriptLanguageProviderPackage.Instance;
+            var package = UnrealScriptLanguageProviderPackage.Instance;
             // Keywords are left out when the package or its options are not available, or when
             // both completion-after-typing and keywords-in-lists are switched off.
-            if (def == null || def.IntelliSenseOptions == null ||
-                (!def.IntelliSenseOptions.ShowCompletionAfterTypedChar &&
-                 !def.IntelliSenseOptions.KeywordsInCompletionLists))
+            if (package == null || package.IntelliSenseOptions == null ||
+                (!package.IntelliSenseOptions.ShowCompletionAfterTypedChar &&
+                 !package.IntelliSenseOptions.KeywordsInCompletionLists))
             {
-                return R;
+                return declarations;
             }
 
-            return R.Concat(NamedObjectDeclarations.Keywords).Concat(Keywords.Keywords);
+            return declarations.Concat(NamedObjectDeclarations.Keywords).Concat(Keywords.Keywords);
         }
     }
 }

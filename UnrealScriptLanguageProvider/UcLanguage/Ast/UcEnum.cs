@@ -28,10 +28,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
             {
                 // Tip text is "enum " plus the base text, with the description on a second line
                 // when there is one.
-                string S = "enum " + base.DataTipText;
+                string text = "enum " + base.DataTipText;
                 string summary = CachedType.Description;
-                if (summary != null) S = string.Format("{0}\n{1}", S, summary);
-                return S;
+                if (summary != null) text = string.Format("{0}\n{1}", text, summary);
+                return text;
             }
         }
         public override IconImageIndex Glyph { get { return IconImageIndex.Enum; } }
@@ -53,12 +53,12 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
         {
             // The enum's file name without extension is taken as the owning class name, so the
             // scope includes that class's declarations as well as the members.
-            var s = Path.GetFileNameWithoutExtension(CachedType.Filename);
-            var type = UcType.FromCache(UcCache.ResolveType(s));
-            var R = type != null ? type.GetScopedDeclarations(line, col) :
+            var className = Path.GetFileNameWithoutExtension(CachedType.Filename);
+            var type = UcType.FromCache(UcCache.ResolveType(className));
+            var classDeclarations = type != null ? type.GetScopedDeclarations(line, col) :
                 UcElementBase.EmptyDeclarations;
 
-            return Members.Cast<IDeclaration>().Concat(R);
+            return Members.Cast<IDeclaration>().Concat(classDeclarations);
         }
 
         public override IEnumerable<IReference> GetReferences()

@@ -30,10 +30,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
             get
             {
                 // The tip uses the unique name, while InsertText uses the plain name.
-                string S = CachedElement.UniqueName;
+                string text = CachedElement.UniqueName;
                 string summary = CachedElement.Description;
-                if (summary != null) S = string.Format("{0}\n{1}", S, summary);
-                return S;
+                if (summary != null) text = string.Format("{0}\n{1}", text, summary);
+                return text;
             }
         }
 

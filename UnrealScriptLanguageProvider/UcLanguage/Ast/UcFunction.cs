@@ -276,7 +276,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
 						      	}
 					}
 				})
-				.Select(a => new AntlrReference(a.span, true) {Glyph = funcLoc.ContainsInclusive(a.r.Line, a.r.Column) ? Glyph : (IconImageIndex) 208}).Cast<IReference>().ToArray();
+				.Select(a => new AntlrReference(a.span, true) {Glyph = funcLoc.ContainsInclusive(a.r.Line, a.r.Column) ? Glyph : IconImageIndex.Reference}).Cast<IReference>().ToArray();
 		}
 		
 		/// <summary>

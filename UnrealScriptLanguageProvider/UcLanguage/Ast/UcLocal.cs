@@ -64,12 +64,12 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
 							var local = expr?.Evaluate2(line, col, ParseReason.Goto).OfType<UcLocal>().FirstOrDefault();
 							if (local != null && local.CachedElement.UniqueId == CachedElement.UniqueId)
 							{
-								var glyph = (IconImageIndex) 208;
+								var glyph = IconImageIndex.Reference;
 								if (Location.DefinitionLocation.ContainsInclusive(line, col))
 								{
 									glyph = Glyph;
 								}
-								var kk = new AntlrReference(new CodeSpan
+								var reference = new AntlrReference(new CodeSpan
 								{
 									FileName = fileName,
 									Seek = new TextSpan
@@ -87,7 +87,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
 										iEndIndex = col + InsertText.Length
 									}
 								}, source.GetLine(line), true) {Glyph = glyph};
-								result.Add(kk);
+								result.Add(reference);
 							}
 						}
 						walker.MoveNext();

@@ -80,13 +80,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
 							if (param != null && param.CachedElement.UniqueId == CachedElement.UniqueId)
 							{
 								// Only the declaring occurrence keeps the parameter glyph; every
-								// other use shows icon 208.
-								var glyph = (IconImageIndex) 208;
+								// other use shows the Reference glyph.
+								var glyph = IconImageIndex.Reference;
 								if (Location.DefinitionLocation.ContainsInclusive(line, col))
 								{
 									glyph = Glyph;
 								}
-								var kk = new AntlrReference(new CodeSpan
+								var reference = new AntlrReference(new CodeSpan
 								{
 									FileName = fileName,
 									Seek = new TextSpan
@@ -104,7 +104,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
 										iEndIndex = col + InsertText.Length
 									}
 								}, source.GetLine(line), true) {Glyph = glyph};
-								result.Add(kk);
+								result.Add(reference);
 							}
 						}
 						walker.MoveNext();

@@ -176,10 +176,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Ast
         /// </summary>
         public override IEnumerable<IDeclaration> GetDeclarations(string op)
         {
-            var baseType = UcType.FromCache(CachedVar.Type);
-            if (baseType == null)
+            var varType = UcType.FromCache(CachedVar.Type);
+            if (varType == null)
                 return EmptyDeclarations;
-            return baseType.GetDeclarations(op);
+            return varType.GetDeclarations(op);
         }
 
         public override IEnumerable<IReference> GetReferences()

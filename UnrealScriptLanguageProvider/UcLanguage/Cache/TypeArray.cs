@@ -74,8 +74,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
 
         public override string ToString()
         {
-            var _elementType = this.ElementType;
-            return string.Format("Type array of: {0}", _elementType != null ? _elementType.ToString() : "<unknown>");
+            var elementType = this.ElementType;
+            return string.Format("Type array of: {0}", elementType != null ? elementType.ToString() : "<unknown>");
         }
     }
 }

@@ -342,11 +342,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
                 return;
             }
 
-            var cceElement = element as UcCachedClass;
+            var cachedClass = element as UcCachedClass;
             // A class whose name differs from the file name (for example "Foo" parsed in Bar.uc)
             // cancels the whole update for this file.
-            if (cceElement != null &&
-                !cceElement.Name.Equals(System.IO.Path.GetFileNameWithoutExtension(Filename), StringComparison.OrdinalIgnoreCase))
+            if (cachedClass != null &&
+                !cachedClass.Name.Equals(System.IO.Path.GetFileNameWithoutExtension(Filename), StringComparison.OrdinalIgnoreCase))
             {
                 _cancelUpdate = true;
 

@@ -48,13 +48,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Cache
         {
             get
             {
-                IEnumerable<UcCachedElementBase> ienum = base.InheritedMembers;
+                IEnumerable<UcCachedElementBase> members = base.InheritedMembers;
                 if (WithinType != null)
                 {
-                    ienum = ienum.Concat(WithinType.Members).Concat(WithinType.InheritedMembers);
+                    members = members.Concat(WithinType.Members).Concat(WithinType.InheritedMembers);
                 }
 
-                return ienum;
+                return members;
             }
         }
 

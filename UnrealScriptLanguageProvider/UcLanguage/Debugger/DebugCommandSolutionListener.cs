@@ -305,7 +305,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
     public sealed class StartDebugMenuCommand : OleMenuCommand
     {
         public StartDebugMenuCommand(EventHandler invokeHandler)
-            : base(invokeHandler, new CommandID(GuidList.guidUnrealScriptLanguageProviderCmdSet, 8193)) { }
+            : base(invokeHandler, new CommandID(GuidList.guidUnrealScriptLanguageProviderCmdSet, CommandIdList.cmdidStartDebug)) { }
 
         /// <summary>
         /// The setter is empty because the state is worked out each time the shell asks for it.

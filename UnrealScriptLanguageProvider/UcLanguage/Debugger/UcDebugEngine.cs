@@ -38,10 +38,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 
 			// Any non-zero AttachError aborts the attach with an IOException carrying the error
 			// value.
-			AttachError count = process.Attach(eventManager);
-			if(count != 0)
+			AttachError error = process.Attach(eventManager);
+			if(error != AttachError.Success)
 			{
-				throw new IOException("Could not attach to process: " + count);
+				throw new IOException("Could not attach to process: " + error);
 			}
 
 			// Attach reports success by returning false; failure is signalled only through the

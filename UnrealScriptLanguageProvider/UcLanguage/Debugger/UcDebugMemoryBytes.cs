@@ -32,7 +32,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 			ErrorHandler.ThrowOnFailure(pStartContext.GetInfo(enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE, info));
 			if((info[0].dwFields & enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE) != enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE)
 			{
-				return unchecked((int)0x80004005);
+				return VSConstants.E_FAIL;
 			}
 
 			long address;
@@ -40,7 +40,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 			// "0401000h" give the same address.
 			if(string.IsNullOrEmpty(info[0].bstrAddressAbsolute) || !TryDecodeAddress(info[0].bstrAddressAbsolute, out address))
 			{
-				return unchecked((int)0x80004005);
+				return VSConstants.E_FAIL;
 			}
 
 			try
@@ -55,7 +55,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 			}
 			catch
 			{
-				return unchecked((int)0x80004005);
+				return VSConstants.E_FAIL;
 			}
 		}
 
@@ -65,13 +65,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 			ErrorHandler.ThrowOnFailure(pStartContext.GetInfo(enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE, info));
 			if((info[0].dwFields & enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE) != enum_CONTEXT_INFO_FIELDS.CIF_ADDRESSABSOLUTE)
 			{
-				return unchecked((int)0x80004005);
+				return VSConstants.E_FAIL;
 			}
 
 			long address;
 			if(string.IsNullOrEmpty(info[0].bstrAddressAbsolute) || !TryDecodeAddress(info[0].bstrAddressAbsolute, out address))
 			{
-				return unchecked((int)0x80004005);
+				return VSConstants.E_FAIL;
 			}
 
 			try
@@ -85,7 +85,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 			}
 			catch
 			{
-				return unchecked((int)0x80004005);
+				return VSConstants.E_FAIL;
 			}
 		}
 

@@ -178,8 +178,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 			}
 
 			var selfAsm = typeof(UcDebuggerPipes.VsEndPoint).Assembly;
-			string version = selfAsm.Location;
-			string thisdir = Path.GetDirectoryName(version);
+			string thisdir = Path.GetDirectoryName(selfAsm.Location);
 			string source = Path.Combine(thisdir, "UcDebuggerInterface.dll");
 			// A game folder named "win64" gets the 64-bit interface library in place of the 32-bit
 			// one.

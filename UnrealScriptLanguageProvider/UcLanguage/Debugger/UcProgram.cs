@@ -47,7 +47,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
     /// </summary>
     protected override IEnumerable<IDebugCodeContext2> GetCodeContexts(IDebugDocumentPosition2 documentPosition)
     {
-      IDebugCodeContext2[] contexts = new IDebugCodeContext2[1]
+      return new IDebugCodeContext2[1]
       {
         new DebugContext
         {
@@ -56,7 +56,6 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
           Process = Process
         }
       };
-      return contexts;
     }
 
     /// <summary>

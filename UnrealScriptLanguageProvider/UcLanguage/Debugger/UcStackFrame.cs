@@ -60,8 +60,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
       if (parts.Length == 4 || parts.Length == 5)
       {
         var type = parts[0];
-        var className = parts[1];
-        var funcName = parts[2];
+        var packageName = parts[1];
+        var className = parts[2];
 
         if (type == "Function" || type == "State")
         {
@@ -79,7 +79,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                 {
                   // The process's class file map is tried first, keyed on the two names joined by
                   // a dot and upper-cased.
-                  di.ClassFiles.TryGetValue((className + '.' + funcName).ToUpperInvariant(), out fileName);
+                  di.ClassFiles.TryGetValue((packageName + '.' + className).ToUpperInvariant(), out fileName);
                 }
               }
             }
@@ -94,7 +94,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
               if (Microsoft.VisualStudio.ErrorHandler.Succeeded(sol.GetSolutionInfo(out path, out sln, out opts)))
               {
                 // Next guess is "<solution folder>\<first name>\Classes\<second name>.uc".
-                var testPath = Path.Combine(path, string.Format("{0}\\Classes\\{1}.uc", className, funcName));
+                var testPath = Path.Combine(path, string.Format("{0}\\Classes\\{1}.uc", packageName, className));
                 if (File.Exists(testPath))
                 {
                   fileName = testPath;
@@ -103,7 +103,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 
               if (fileName == null)
               {
-                var searchTarget = funcName + ".uc";
+                var searchTarget = className + ".uc";
                 // Last resort takes the first project item whose file name matches "<second
                 // name>.uc", ignoring case.
                 foreach (var item in sol.GetProjectHierarchies().SelectMany(h => h.GetHierarchyItems()))

@@ -24,8 +24,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
         /// SanityKey, and the memory keys sit just below it so the game can tell them apart.
         /// </summary>
         private const int SanityKey = 0xdead;
-        private const int ReadMemoryKey = 0xdead - 2;
-        private const int WriteMemoryKey = 0xdead - 1;
+        private const int ReadMemoryKey = SanityKey - 2;
+        private const int WriteMemoryKey = SanityKey - 1;
 
 		#region Methods
 		public UcWtInterface(int gameProcessId) : base(gameProcessId)
@@ -103,10 +103,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             {
                 // Reads the "Name" child of self, searching base classes too; without it the
                 // placeholder "(...)" is shown.
-                var self = GetWatchChild(this.SelfId, "Name", true);
-                if (self == null)
+                var nameWatch = GetWatchChild(this.SelfId, "Name", true);
+                if (nameWatch == null)
                     return "(...)";
-                return self.Value.Data.Trim('"');
+                return nameWatch.Value.Data.Trim('"');
             }
         }
 
@@ -298,8 +298,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             }
             else
             {
-                DebugEventBase command = new DebugOutputStringEvent(line);
-                OnDebugEvent(new DebugEventArgs(command));
+                DebugEventBase debugEvent = new DebugOutputStringEvent(line);
+                OnDebugEvent(new DebugEventArgs(debugEvent));
             }
         }
 
@@ -333,8 +333,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                 this._breakpoints.Add(key, bp);
                 this._pendingBreakpoints.Remove(key);
 
-                DebugEventBase command = new DebugBreakpointBoundEvent(bp._boundBreakpoint.GetPendingBreakpoint(), bp._boundBreakpoint);
-                OnDebugEvent(new DebugEventArgs(command));
+                DebugEventBase debugEvent = new DebugBreakpointBoundEvent(bp._boundBreakpoint.GetPendingBreakpoint(), bp._boundBreakpoint);
+                OnDebugEvent(new DebugEventArgs(debugEvent));
             }
         }
 
@@ -504,15 +504,15 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     // The reply count is the number of bytes actually read; zero or negative means
                     // nothing was copied, and a count larger than data.Length makes Array.Copy
                     // throw.
-                    int checkSum = this.ReaderToUc.ReadInt32();
+                    int bytesRead = this.ReaderToUc.ReadInt32();
 
-                    if (checkSum > 0)
+                    if (bytesRead > 0)
                     {
-                        byte[] tmp = this.ReaderToUc.ReadBytes(checkSum);
-                        Array.Copy(tmp, data, tmp.Length);
+                        byte[] bytes = this.ReaderToUc.ReadBytes(bytesRead);
+                        Array.Copy(bytes, data, bytes.Length);
                     }
 
-                    return checkSum;
+                    return bytesRead;
                 }
             }
             catch (IOException)
@@ -1073,8 +1073,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     }
                     else if (split.Length == 2)
                     {
-                        int temp;
-                        if (int.TryParse(split[1], out temp))
+                        int intValue;
+                        if (int.TryParse(split[1], out intValue))
                         {
                             className = split[0];
                         }
@@ -1194,11 +1194,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     dataValue = "{" + this.Name.Substring(1, this.Name.Length - 2) + "}";
                 }
 
-                int temp;
+                int intValue;
                 // In hex mode integer values print as eight hex digits, e.g. 255 becomes
                 // "0x000000ff"; other data is left unchanged.
-                if (radix == 16 && int.TryParse(dataValue, out temp))
-                    dataValue = "0x" + temp.ToString("x8");
+                if (radix == 16 && int.TryParse(dataValue, out intValue))
+                    dataValue = "0x" + intValue.ToString("x8");
 
                 return dataValue;
             }

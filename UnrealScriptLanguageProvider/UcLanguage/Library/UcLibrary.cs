@@ -127,7 +127,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
             {
                 // Runs when enumeration finishes or the caller disposes the iterator early, so a
                 // frame opened for the search is not left open.
-                windowFrame?.CloseFrame(0x10400);
+                windowFrame?.CloseFrame((uint)__FRAMECLOSE.FRAMECLOSE_PromptSave);
             }
         }
 
@@ -204,9 +204,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
                         {
                         }
                     };
-                    new Action<IVsUIShell>
-                        (action)
-                        .BeginInvoke(VSServices.UIShell, null, null);
+                    action.BeginInvoke(VSServices.UIShell, null, null);
                     mre.WaitOne(TimeSpan.FromSeconds(2));
                 }
             }

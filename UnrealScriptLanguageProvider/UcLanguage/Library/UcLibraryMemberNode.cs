@@ -142,8 +142,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
             {
                 if (CachedElement is UcCachedMember)
                 {
-                    IconImageIndex elementAccess = (CachedElement as UcCachedMember).MemberAccess;
-                    switch (elementAccess)
+                    switch ((CachedElement as UcCachedMember).MemberAccess)
                     {
                     // The cache stores access as a class icon index, which is translated here;
                     // unknown values count as public.
@@ -347,7 +346,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
                     // Only a frame this getter opened is closed, so a document the user already
                     // had open stays open.
                     if (frame != null)
-                        frame.CloseFrame(66560u);
+                        frame.CloseFrame((uint)__FRAMECLOSE.FRAMECLOSE_PromptSave);
                 }
 
                 // Reached only when no source could be obtained for the definition file, even

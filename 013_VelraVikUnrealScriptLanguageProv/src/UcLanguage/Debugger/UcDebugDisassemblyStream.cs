@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Debugger.Interop;
 
 namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
@@ -91,7 +92,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                         // host byte order. "X8" pads to at least 8 hex digits, but a larger 64-bit
                         // value prints more digits. For example, 0x1_0000_0000 prints as
                         // "100000000".
-                        var variable6 = BitConverter.ToInt64(_rawData, index);
+                        var localVariable = BitConverter.ToInt64(_rawData, index);
                         index += 8;
                         // Tokens that carry operands do not set bstrCodeBytes here. The pass after
                         // the loop fills it from the gap to the next entry's offset.
@@ -100,7 +101,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                             bstrAddress = localIndex.ToString("X8"),
                             bstrOpcode = new string(' ', state.Count) + token.ToString(),
                             dwByteOffset = (uint)localIndex,
-                            bstrOperands = string.Format("{0:X8}", variable6), 
+                            bstrOperands = string.Format("{0:X8}", localVariable), 
                             dwFields = (uint)(enum_DISASSEMBLY_STREAM_FIELDS.DSF_ADDRESS | enum_DISASSEMBLY_STREAM_FIELDS.DSF_OPCODE | enum_DISASSEMBLY_STREAM_FIELDS.DSF_OPERANDS | enum_DISASSEMBLY_STREAM_FIELDS.DSF_BYTEOFFSET),
                         });
                         break;
@@ -108,14 +109,14 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     case ExprToken.InstanceVariable:
                         var instanceIndex = index;
                         ++index;
-                        var variable7 = BitConverter.ToInt64(_rawData, index);
+                        var instanceVariable = BitConverter.ToInt64(_rawData, index);
                         index += 8;
                         _data.Add(new DisassemblyData
                         {
                             bstrAddress = instanceIndex.ToString("X8"),
                             bstrOpcode = new string(' ', state.Count) + token.ToString(),
                             dwByteOffset = (uint)instanceIndex,
-                            bstrOperands = string.Format("{0:X8}", variable7),
+                            bstrOperands = string.Format("{0:X8}", instanceVariable),
                             dwFields = (uint)(enum_DISASSEMBLY_STREAM_FIELDS.DSF_ADDRESS | enum_DISASSEMBLY_STREAM_FIELDS.DSF_OPCODE | enum_DISASSEMBLY_STREAM_FIELDS.DSF_OPERANDS | enum_DISASSEMBLY_STREAM_FIELDS.DSF_BYTEOFFSET),
                         });
                         break;
@@ -123,14 +124,14 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     case ExprToken.DefaultVariable:
                         var defaultIndex = index;
                         ++index;
-                        var variable8 = BitConverter.ToInt64(_rawData, index);
+                        var defaultVariable = BitConverter.ToInt64(_rawData, index);
                         index += 8;
                         _data.Add(new DisassemblyData
                         {
                             bstrAddress = defaultIndex.ToString("X8"),
                             bstrOpcode = new string(' ', state.Count) + token.ToString(),
                             dwByteOffset = (uint)defaultIndex,
-                            bstrOperands = string.Format("{0:X8}", variable8),
+                            bstrOperands = string.Format("{0:X8}", defaultVariable),
                             dwFields = (uint)(enum_DISASSEMBLY_STREAM_FIELDS.DSF_ADDRESS | enum_DISASSEMBLY_STREAM_FIELDS.DSF_OPCODE | enum_DISASSEMBLY_STREAM_FIELDS.DSF_OPERANDS | enum_DISASSEMBLY_STREAM_FIELDS.DSF_BYTEOFFSET),
                         });
                         break;
@@ -668,14 +669,14 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                         ++index;                    
                         // The cast kind is one byte, mapped onto CastToken. A value with no enum
                         // member prints as its number.
-                        var castZo = (CastToken)_rawData[index];
+                        var castToken = (CastToken)_rawData[index];
                         ++index;
                         _data.Add(new DisassemblyData
                         {
                             bstrAddress = primitiveIndex.ToString("X8"),
                             bstrOpcode = new string(' ', state.Count) + token.ToString(),
                             dwByteOffset = (uint)primitiveIndex,
-                            bstrOperands = string.Format("{0}", castZo),
+                            bstrOperands = string.Format("{0}", castToken),
                             dwFields = (uint)(enum_DISASSEMBLY_STREAM_FIELDS.DSF_ADDRESS | enum_DISASSEMBLY_STREAM_FIELDS.DSF_OPCODE | enum_DISASSEMBLY_STREAM_FIELDS.DSF_OPERANDS | enum_DISASSEMBLY_STREAM_FIELDS.DSF_BYTEOFFSET),
                         });
                         break;
@@ -1056,25 +1057,25 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
         public int GetCodeContext(ulong uCodeLocationId, out IDebugCodeContext2 ppCodeContext)
         {
             ppCodeContext = null;
-            return -2147467263;
+            return VSConstants.E_NOTIMPL;
         }
 
         public int GetCodeLocationId(IDebugCodeContext2 pCodeContext, out ulong puCodeLocationId)
         {
             puCodeLocationId = 0;
-            return -2147467263;
+            return VSConstants.E_NOTIMPL;
         }
 
         public int GetCurrentLocation(out ulong puCodeLocationId)
         {
             puCodeLocationId = 0;
-            return -2147467263;
+            return VSConstants.E_NOTIMPL;
         }
 
         public int GetDocument(string bstrDocumentUrl, out IDebugDocument2 ppDocument)
         {
             ppDocument = null;
-            return -2147467263;
+            return VSConstants.E_NOTIMPL;
         }
 
         /// <summary>
@@ -1083,7 +1084,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
         public int GetScope(out uint pdwScope)
         {
             pdwScope = (uint)Scope;
-            return 0;
+            return VSConstants.S_OK;
         }
 
         /// <summary>
@@ -1096,10 +1097,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             if (_data != null)
             {
                 pnSize = (ulong)this._data.Count;
-                return 0;
+                return VSConstants.S_OK;
             }
             pnSize = 0;
-            return -2147467259;
+            return VSConstants.E_FAIL;
         }
 
         /// <summary>
@@ -1131,7 +1132,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
             _index += (int)pdwInstructionsRead;
             // Returns S_FALSE when entries were requested but none remained, and S_OK otherwise,
             // including when zero entries were requested.
-            return pdwInstructionsRead == 0 && dwInstructions > 0 ? 1 : 0;
+            return pdwInstructionsRead == 0 && dwInstructions > 0 ? VSConstants.S_FALSE : VSConstants.S_OK;
         }
 
         /// <summary>
@@ -1149,16 +1150,16 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
                     break;
 
                 case enum_SEEK_START.SEEK_START_CODECONTEXT:
-                    return -2147467263;
+                    return VSConstants.E_NOTIMPL;
 
                 case enum_SEEK_START.SEEK_START_CURRENT:
-                    return -2147467263;
+                    return VSConstants.E_NOTIMPL;
 
                 case enum_SEEK_START.SEEK_START_END:
-                    return -2147467263;
+                    return VSConstants.E_NOTIMPL;
 
                 case enum_SEEK_START.SEEK_START_CODELOCID:
-                    return -2147467263;
+                    return VSConstants.E_NOTIMPL;
 
                 default:
                     throw new ArgumentException();
@@ -1172,7 +1173,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Debugger
 
             // Compares the requested value before clamping, so seeking past the end returns
             // S_FALSE even though _index was moved to the last entry.
-            return newIndex >= _data.Count ? 1 : 0;
+            return newIndex >= _data.Count ? VSConstants.S_FALSE : VSConstants.S_OK;
         }
 
         /// <summary>
