@@ -195,10 +195,9 @@ public partial class UcGrammarParser : AntlrParser
     	    		root_0 = (CommonTree)adaptor.Nil();
     	    		DebugLocation(722, 38);
     	    		set82=(CommonToken)input.LT(1);
-    	    		// Numeric literals 4, 5 and 7 here are token types with no named constant; the
-    	    		// named ranges rely on the declared token-type ordering, so renumbering tokens
+    	    		// The ranges here rely on the declared token-type ordering, so renumbering tokens
     	    		// silently changes which operators this set accepts.
-    	    		if ((input.LA(1) >= 4 && input.LA(1) <= 5) || input.LA(1) == 7 || input.LA(1) == ATSIGN || (input.LA(1) >= BITAND && input.LA(1) <= COLON) || input.LA(1) == DCARET || (input.LA(1) >= DIVEQ && input.LA(1) <= DIVIDE) || input.LA(1) == DOLLAR || (input.LA(1) >= EQ && input.LA(1) <= EQEQ) || (input.LA(1) >= GE && input.LA(1) <= GT) || input.LA(1) == LE || (input.LA(1) >= LSHIFT && input.LA(1) <= NEQ) || (input.LA(1) >= OR && input.LA(1) <= QUES) || (input.LA(1) >= RRSHIFT && input.LA(1) <= RSHIFTEQ) || (input.LA(1) >= TIMES && input.LA(1) <= TIMESEQ) || input.LA(1) == UK_CLOCKWISEFROM || input.LA(1) == UK_CROSS || input.LA(1) == UK_DOT || input.LA(1) == XOREQ) 
+    	    		if ((input.LA(1) >= AND && input.LA(1) <= ANDEQ) || input.LA(1) == APPROXEQ || input.LA(1) == ATSIGN || (input.LA(1) >= BITAND && input.LA(1) <= COLON) || input.LA(1) == DCARET || (input.LA(1) >= DIVEQ && input.LA(1) <= DIVIDE) || input.LA(1) == DOLLAR || (input.LA(1) >= EQ && input.LA(1) <= EQEQ) || (input.LA(1) >= GE && input.LA(1) <= GT) || input.LA(1) == LE || (input.LA(1) >= LSHIFT && input.LA(1) <= NEQ) || (input.LA(1) >= OR && input.LA(1) <= QUES) || (input.LA(1) >= RRSHIFT && input.LA(1) <= RSHIFTEQ) || (input.LA(1) >= TIMES && input.LA(1) <= TIMESEQ) || input.LA(1) == UK_CLOCKWISEFROM || input.LA(1) == UK_CROSS || input.LA(1) == UK_DOT || input.LA(1) == XOREQ) 
     	    		{
     	    		    input.Consume();
     	    		    if (state.backtracking == 0) adaptor.AddChild(root_0, (CommonTree)adaptor.Create(set82));

@@ -170,11 +170,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 change.iStartIndex = 0;
 
                 // Get text for lines affected by the change
-                int lineCount;
-                TextLines.GetLengthOfLine(change.iNewEndLine, out lineCount);
+                int lineLength;
+                TextLines.GetLengthOfLine(change.iNewEndLine, out lineLength);
 
                 string changedLines;
-                TextLines.GetLineText(change.iStartLine, 0, change.iNewEndLine, lineCount, out changedLines);
+                TextLines.GetLineText(change.iStartLine, 0, change.iNewEndLine, lineLength, out changedLines);
 
                 bool isUpdateLock = false;
 

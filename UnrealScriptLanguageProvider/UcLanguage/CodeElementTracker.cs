@@ -377,11 +377,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                                 // if the first child is a type tree, we are looking at an array type
                                 string arrayLength = null;
                                 string typeName = null;
-                                // When the declaration node has token type 21, the type name is
+                                // When the declaration node has type AST_DYNARRAY, the type name is
                                 // taken from its second child, and an empty array length marks an
                                 // array whose size is not given. Any other node is taken whole as
                                 // the type name.
-                                if (declaration.Type == 21)
+                                if (declaration.Type == UcGrammarParser.AST_DYNARRAY)
                                 {
                                     arrayLength = string.Empty;
                                     typeName =
@@ -860,11 +860,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                                 // if the first child is a type tree, we are looking at an array type
                                 string arrayLength = null;
                                 string typeName = null;
-                                // When the declaration node has token type 21, the type name is
+                                // When the declaration node has type AST_DYNARRAY, the type name is
                                 // taken from its second child, and an empty array length marks an
                                 // array whose size is not given. Any other node is taken whole as
                                 // the type name.
-                                if (declaration.Type == 21)
+                                if (declaration.Type == UcGrammarParser.AST_DYNARRAY)
                                 {
                                     arrayLength = string.Empty;
                                     typeName =

@@ -14,14 +14,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
     public class DocCommentTokenStream : AntlrTokenStream
     {
         /// <summary>
-        /// These are the token type numbers of the lexer in use and must match its token types. The
-        /// three #-directive types and the compare operator end the comment in progress.
+        /// DOC_COMMENT tokens are collected into the comment in progress, which is ended by a
+        /// LBRACE, RBRACE or SEMI token or by the token type kept in SF_COMPARE_OPERATOR_ID. That
+        /// number must match the token type of the lexer in use.
         /// </summary>
         private const int SF_COMPARE_OPERATOR_ID = 6;
-        private const int SL_COMMENT_ID = 72;
-        private const int SHARP_IF_ID = 86;
-        private const int SHARP_ELIF_ID = 110;
-        private const int SHARP_ELSE_ID = 117;
 
         private DocComment _currentComment;
         private readonly List<DocComment> _comments = new List<DocComment>();
@@ -78,9 +75,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 switch (comparerToken.Type)
                 {
                 case SF_COMPARE_OPERATOR_ID:
-                case SHARP_IF_ID:
-                case SHARP_ELIF_ID:
-                case SHARP_ELSE_ID:
+                case UcGrammarParser.LBRACE:
+                case UcGrammarParser.RBRACE:
+                case UcGrammarParser.SEMI:
                     if (comparerToken.TokenIndex > _lastProcessedTokenIndex)
                     {
                         FinalizeComment(comparerToken);
@@ -111,7 +108,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 var token = Tokens[index];
                 switch (token.Type)
                 {
-                case SL_COMMENT_ID:
+                case UcGrammarParser.DOC_COMMENT:
                     if (token.TokenIndex > _lastProcessedTokenIndex)
                     {
                         if (_currentComment == null)
@@ -124,9 +121,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     break;
 
                 case SF_COMPARE_OPERATOR_ID:
-                case SHARP_IF_ID:
-                case SHARP_ELIF_ID:
-                case SHARP_ELSE_ID:
+                case UcGrammarParser.LBRACE:
+                case UcGrammarParser.RBRACE:
+                case UcGrammarParser.SEMI:
                     if (token.TokenIndex > _lastProcessedTokenIndex)
                     {
                         FinalizeComment(token);

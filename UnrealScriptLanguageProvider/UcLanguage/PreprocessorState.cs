@@ -92,10 +92,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
                         SourcePosition xPosition = xEnumerator.Current;
                         SourcePosition yPosition = yEnumerator.Current;
-                        int xline = xPosition.CurrentToken != null ? xPosition.CurrentToken.StartIndex : -1;
-                        int yline = yPosition.CurrentToken != null ? yPosition.CurrentToken.StartIndex : -1;
-                        if (xline != yline)
-                            return xline - yline;
+                        int xStartIndex = xPosition.CurrentToken != null ? xPosition.CurrentToken.StartIndex : -1;
+                        int yStartIndex = yPosition.CurrentToken != null ? yPosition.CurrentToken.StartIndex : -1;
+                        if (xStartIndex != yStartIndex)
+                            return xStartIndex - yStartIndex;
                     }
                 }
             }
@@ -146,8 +146,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     break;
 
                 case UcGrammarParser.EOF:
-                case 110:
-                case 117:
+                case UcGrammarParser.RBRACE:
+                case UcGrammarParser.SEMI:
                     yield break;
 
                 default:
@@ -845,28 +845,28 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
             if (fullPathFilename == null)
             {
-                string solutionFilename = null;
+                string solutionDirectory = null;
 
                 IVsSolution pSolution = VSServices.Solution;
                 if (pSolution != null)
                 {
-                    string userOpts, solutionUserOptions;
-                    if (ErrorHandler.Failed(pSolution.GetSolutionInfo(out solutionFilename, out userOpts, out solutionUserOptions)))
-                        solutionFilename = null;
+                    string solutionFile, userOptionsFile;
+                    if (ErrorHandler.Failed(pSolution.GetSolutionInfo(out solutionDirectory, out solutionFile, out userOptionsFile)))
+                        solutionDirectory = null;
                 }
 
-                if (solutionFilename != null)
+                if (solutionDirectory != null)
                 {
                     // GetSolutionInfo's first out value is a directory, so combining with it
                     // yields subfolders.
-                    string classesDirectory = Path.Combine(solutionFilename, "Core");
-                    if (File.Exists(Path.Combine(classesDirectory, filename)))
-                        fullPathFilename = Path.GetFullPath(Path.Combine(classesDirectory, filename));
+                    string coreDirectory = Path.Combine(solutionDirectory, "Core");
+                    if (File.Exists(Path.Combine(coreDirectory, filename)))
+                        fullPathFilename = Path.GetFullPath(Path.Combine(coreDirectory, filename));
 
                     if (fullPathFilename == null)
                     {
-                        if (File.Exists(Path.Combine(solutionFilename, filename)))
-                            fullPathFilename = Path.GetFullPath(Path.Combine(solutionFilename, filename));
+                        if (File.Exists(Path.Combine(solutionDirectory, filename)))
+                            fullPathFilename = Path.GetFullPath(Path.Combine(solutionDirectory, filename));
                     }
                 }
             }

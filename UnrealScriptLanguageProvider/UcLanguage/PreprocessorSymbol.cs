@@ -8,8 +8,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 {
     internal class PreprocessorSymbol
     {
-        private const int PreprocessorDirectiveTokenType = 69;
-        private const int ValidReplacementTokenType = 85;
+        private const int PreprocessorDirectiveTokenType = UcGrammarParser.DIRECTIVE;
+        private const int ValidReplacementTokenType = UcGrammarParser.INTEGER;
 
         public string _text;
         public List<string> _parameters;

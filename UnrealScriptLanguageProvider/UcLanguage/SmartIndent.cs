@@ -499,8 +499,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage {
       var walker = new Antlr.VisualStudio.Package.TokenInfoWalker(ViewFilter.Source, Line, CurrentLineTokens.FirstOrDefault());
       if (walker.MovePrevious()) {
         string text = walker.CurrentText ?? String.Empty;
-        string[] blockStart = BlockStart;
-        if (blockStart.Any(item => text.Equals(item, StringComparison)))
+        if (BlockStart.Any(item => text.Equals(item, StringComparison)))
           return true;
 
         int ignoreLevel = 0;

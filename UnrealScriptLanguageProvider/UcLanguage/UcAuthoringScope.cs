@@ -26,7 +26,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         /// Command id for jumping from a variable to its config entry; it is compared against the
         /// cmd passed to Goto.
         /// </summary>
-        private const VSConstants.VSStd97CmdID GotoConfigCommand = (VSConstants.VSStd97CmdID)8197;
+        private const VSConstants.VSStd97CmdID GotoConfigCommand = (VSConstants.VSStd97CmdID)CommandIdList.cmdidGoToVarConfig;
 
         private bool Enabled { get; set; }
         private UcLanguageService Language { get; set; }
@@ -381,8 +381,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                             IReference[] references = (provider.GetReferences() ?? Enumerable.Empty<IReference>()).ToArray();
                             if (references.Length > 0)
                             {
-                                AntlrReferences antlrReferences = new AntlrReferences(references);
-                                return antlrReferences;
+                                return new AntlrReferences(references);
                             }
                         }
                     }
@@ -463,8 +462,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             if (member == null || !(member.IsNative))
                 return false;
 
-            DTE2 vsVersion = VSServices.DTE2;
-            if (vsVersion == null)
+            DTE2 dte = VSServices.DTE2;
+            if (dte == null)
                 return false;
 
             uint index;
@@ -472,7 +471,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             // named after the native type.
             string parentName = member.Parent.NativeTypeName;
             string searchString = string.Format("{0}.{1}", parentName, member.InsertText);
-            IVsObjectList2 symbolList = FindSymbol(vsVersion, searchString, out index);
+            IVsObjectList2 symbolList = FindSymbol(dte, searchString, out index);
             if ((symbolList != null) && ErrorHandler.Succeeded(symbolList.GoToSource(index, VSOBJGOTOSRCTYPE.GS_DEFINITION)))
             {
                 return true;
@@ -489,16 +488,16 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             foreach (KeyValuePair<IVsLibrary2, string> library in GetIVsLibraries(dte))
             {
                 IVsLibrary2 libraryInstance = library.Key;
-                string llanguageID = library.Value;
+                string memberSeparator = library.Value;
 
                 if (libraryInstance != null)
                 {
                     string symbolName = symbol;
                     // C++ libraries qualify members with "::", so "Parent.Func" becomes
                     // "Parent::Func" before searching; the C# and VB libraries keep ".".
-                    if (llanguageID != ".")
+                    if (memberSeparator != ".")
                     {
-                        symbolName = symbol.Replace(".", llanguageID);
+                        symbolName = symbol.Replace(".", memberSeparator);
                     }
 
                     VSOBSEARCHCRITERIA2[] search = { new VSOBSEARCHCRITERIA2 
@@ -532,21 +531,20 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             index = 0;
             IVsObjectList2 symbolList = null;
             _LIB_LISTFLAGS listFlags = _LIB_LISTFLAGS.LLF_USESEARCHFILTER;
-            _LIB_LISTTYPE listTypeMembers = listType;
 
             // Each result's name is compared exactly with the search string, so a prefix match
             // returned by the library never counts unless the whole name is equal.
             string symbolName = search[0].szName;
-            library.GetList2((uint)listTypeMembers, (uint)listFlags, search, out symbolList);
+            library.GetList2((uint)listType, (uint)listFlags, search, out symbolList);
             if (symbolList != null)
             {
                 uint itemCount;
                 symbolList.GetItemCount(out itemCount);
                 for (index = 0; index < itemCount; index++)
                 {
-                    // Property id 6 is assumed to hold the item's display name; the loop compares
-                    // it with the searched name after any parameter list is stripped.
-                    const _VSOBJLISTELEMPROPID namePropertyId = (_VSOBJLISTELEMPROPID)6;
+                    // The VSOBJLISTELEMPROPID_FULLNAME property is taken as the item's name; the loop
+                    // compares it with the searched name after any parameter list is stripped.
+                    const _VSOBJLISTELEMPROPID namePropertyId = _VSOBJLISTELEMPROPID.VSOBJLISTELEMPROPID_FULLNAME;
                     object nameProperty;
                     symbolList.GetProperty(index, (int)namePropertyId, out nameProperty);
                     string name = nameProperty as string;

@@ -71,13 +71,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 // the same types to choose the glyph.
                 switch (modifier.Token.Type)
                 {
-                case 37:
+                case AST_OPERATOR:
                 case UK_DELEGATE:
-                case 140:
-                case 147:
-                case 158:
-                case 159:
-                case 160:
+                case UK_EVENT:
+                case UK_FUNCTION:
+                case UK_OPERATOR:
+                case UK_POSTOPERATOR:
+                case UK_PREOPERATOR:
                     continue;
                 }
 
@@ -261,11 +261,11 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             IconImageIndex glyph = IconImageIndex.Error;
             switch (functype.Type)
             {
-            case 147:
+            case UK_FUNCTION:
                 glyph = IconImageIndex.Method;
                 break;
 
-            case 140:
+            case UK_EVENT:
                 glyph = IconImageIndex.Event;
                 break;
 
@@ -273,10 +273,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 glyph = IconImageIndex.Delegate;
                 break;
 
-            case 37:
-            case 158:
-            case 159:
-            case 160:
+            case AST_OPERATOR:
+            case UK_OPERATOR:
+            case UK_POSTOPERATOR:
+            case UK_PREOPERATOR:
                 glyph = IconImageIndex.Operator;
                 break;
             }
@@ -406,7 +406,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                         modifiers = modifiers + modifier.Token.Text.ToLowerInvariant() + " ";
                     break;
 
-                case 130:
+                case UK_COERCE:
                 case UK_CONST:
                     modifiers = modifiers + modifier.Token.Text.ToLowerInvariant() + " ";
                     break;
@@ -425,20 +425,20 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 return tree.ToStringTree();
 
             // Arrays and delegates take their element type from child 1 and classes from child 0.
-            // Type 48 joins its children with dots. Any other type falls back to the tree's string
+            // AST_QID joins its children with dots. Any other type falls back to the tree's string
             // form.
             switch (tree.Type)
             {
-            case 21:
+            case AST_DYNARRAY:
                 return "array<" + GetTypeText(tree.Children[1] as CommonTree) + ">";
 
-            case 19:
+            case AST_CLASSTYPE:
                 return "class<" + GetTypeText(tree.Children[0] as CommonTree) + ">";
 
             case UK_DELEGATE:
                 return "delegate<" + GetTypeText(tree.Children[1] as CommonTree) + ">";
 
-            case 48:
+            case AST_QID:
                 return string.Join(".", tree.Children.Cast<CommonTree>().Select(GetNodeText).ToArray());
 
             default:
@@ -474,7 +474,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             {
             case UK_NATIVE:
             case UK_PRIVATE:
-            case 165:
+            case UK_STATIC:
                 return true;
 
             case IDENTIFIER:
@@ -526,7 +526,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         {
             switch (token.Type)
             {
-            case 130:
+            case UK_COERCE:
             case UK_CONST:
                 return true;
 
@@ -577,10 +577,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     // Tokens are consumed up to the caret, which is an empty span at the request's
                     // line and column. Identifiers, the parameter-list delimiters and separators
                     // go to the sink, so name lookup and parameter help work without a full parse.
-                    // The loop also stops at end of input, token type -1.
+                    // The loop also stops at end of input, token type EOF.
                     for (IToken token = TokenStream.LT(1); TextSpanHelper.EndsBeforeEndOf(token.ToTextSpan(), caret); token = TokenStream.LT(1))
                     {
-                        if (token.Type == -1)
+                        if (token.Type == EOF)
                             break;
 
                         switch (token.Type)
@@ -589,15 +589,15 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                             Request.Sink.StartName(token.ToTextSpan(), token.Text);
                             break;
 
-                        case 92:
+                        case LPAREN:
                             Request.Sink.StartParameters(token.ToTextSpan());
                             break;
 
-                        case 113:
+                        case RPAREN:
                             Request.Sink.EndParameters(token.ToTextSpan());
                             break;
 
-                        case 62:
+                        case COMMA:
                             Request.Sink.NextParameter(token.ToTextSpan());
                             break;
                         }

@@ -329,10 +329,10 @@ public partial class UcGrammarParser : AntlrParser
 			// backtracking, so it is reported once.
 			if ( state.backtracking == 0 ) {
 
-				  			string msg5E11A3310BB472F = "The UnrealScript compiler does not support the new attribute syntax yet.";
+				  			string message = "The UnrealScript compiler does not support the new attribute syntax yet.";
 			  				// The error is placed at the opening bracket with a length of one
 			  				// character, and is skipped when no error handler is attached.
-			  				if (ErrorHandler != null) ErrorHandler.AddError( "Parser: " + msg5E11A3310BB472F, LBRACKET547.Line, LBRACKET547.CharPositionInLine, 1, Microsoft.VisualStudio.Package.Severity.Error, false );
+			  				if (ErrorHandler != null) ErrorHandler.AddError( "Parser: " + message, LBRACKET547.Line, LBRACKET547.CharPositionInLine, 1, Microsoft.VisualStudio.Package.Severity.Error, false );
 			 			
 			}
 

@@ -336,11 +336,11 @@ public partial class UcGrammarParser : Antlr.VisualStudio.Package.AntlrParser
             	        	{
             	        	    {
             	        	    Antlr.Runtime.Tree.CommonTree root_1 = (Antlr.Runtime.Tree.CommonTree)adaptor.Nil();
-            	        	    // Token type 9 is used here instead of AST_PROPERTYLIST, so
+            	        	    // AST_ARRAY is used here instead of AST_PROPERTYLIST, so
             	        	    // plain-value lists and named-setting lists get different roots.
             	        	    // Downstream code can tell the two apart by the root type.
             	        	    root_1 = (Antlr.Runtime.Tree.CommonTree)adaptor.BecomeRoot(
-            	        	    (Antlr.Runtime.Tree.CommonTree)adaptor.Create(9, (Antlr.Runtime.IToken)LPAREN145)
+            	        	    (Antlr.Runtime.Tree.CommonTree)adaptor.Create(AST_ARRAY, (Antlr.Runtime.IToken)LPAREN145)
             	        	    , root_1);
 
             	        	    if ( !(stream_defaultPropertyValue.HasNext) ) {
@@ -362,7 +362,7 @@ public partial class UcGrammarParser : Antlr.VisualStudio.Package.AntlrParser
             	        }
             	        break;
             	    // In the empty form "()" nothing is read between the brackets. The result is a
-            	    // single childless node of type 9, so an empty list looks like a plain-value
+            	    // single childless node of type AST_ARRAY, so an empty list looks like a plain-value
             	    // list with no children.
             	    case 3 :
             	        {
@@ -373,7 +373,7 @@ public partial class UcGrammarParser : Antlr.VisualStudio.Package.AntlrParser
 
             	        	root_0 = (Antlr.Runtime.Tree.CommonTree)adaptor.Nil();
             	        	{
-            	        	    adaptor.AddChild(root_0, (Antlr.Runtime.Tree.CommonTree)adaptor.Create(9, (Antlr.Runtime.IToken)LPAREN145));
+            	        	    adaptor.AddChild(root_0, (Antlr.Runtime.Tree.CommonTree)adaptor.Create(AST_ARRAY, (Antlr.Runtime.IToken)LPAREN145));
 
             	        	}
 

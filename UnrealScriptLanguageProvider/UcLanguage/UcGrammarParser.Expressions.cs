@@ -537,7 +537,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 								// that parentheses were present, unlike a bare 'new X'. The token
 								// type is set explicitly rather than taken from the matched
 								// parenthesis.
-								LPAREN11_tree = (CommonTree)adaptor.Create(8, LPAREN11);
+								LPAREN11_tree = (CommonTree)adaptor.Create(AST_ARGS, LPAREN11);
 								adaptor.AddChild(root_0, LPAREN11_tree);
 								}
 								// The closing parenthesis is matched but adds no node.

@@ -286,28 +286,28 @@ public partial class UcGrammarParser : global::Antlr.VisualStudio.Package.AntlrP
     {
         return child != null && child.Token != null;
     }
-    private static k<CommonTree, string> ToParameterNameEntry(CommonTree child)
+    private static ParameterNameEntry<CommonTree, string> ToParameterNameEntry(CommonTree child)
     {
-        return new k<CommonTree, string>(child, child.Token.Text);
+        return new ParameterNameEntry<CommonTree, string>(child, child.Token.Text);
     }
-    private sealed class k<TChild, TText>
+    private sealed class ParameterNameEntry<TChild, TText>
     {
         public readonly TChild child;
         public readonly TText text;
 
-        public k(TChild child, TText text)
+        public ParameterNameEntry(TChild child, TText text)
         {
             this.child = child;
             this.text = text;
         }
     }
-    private static bool HasParameterName(k<CommonTree, string> a)
+    private static bool HasParameterName(ParameterNameEntry<CommonTree, string> entry)
     {
-        return a.text != null;
+        return entry.text != null;
     }
-    private static string GetParameterNameFromEntry(k<CommonTree, string> a)
+    private static string GetParameterNameFromEntry(ParameterNameEntry<CommonTree, string> entry)
     {
-        return a.text;
+        return entry.text;
     }
     private static string GetNodeText(CommonTree child)
     {

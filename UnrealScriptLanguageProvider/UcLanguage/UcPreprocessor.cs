@@ -18,7 +18,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         /// Token type produced for preprocessed code runs. This must match the type the grammar
         /// uses for them, or the runs will not be merged.
         /// </summary>
-        private const int PreprocessedCodeTokenType = 82;
+        private const int PreprocessedCodeTokenType = UcGrammarParser.IDENTIFIER;
 
         private readonly ITokenSource _source;
         private readonly PreprocessorState _state;

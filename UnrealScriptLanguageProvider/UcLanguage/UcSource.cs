@@ -126,16 +126,16 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             {
                 switch (parser.input.LA(1))
                 {
-                case 136:
-                case 145:
-                case 146:
-                case 149:
-                case 169:
-                case 173:
+                case UcGrammarParser.UK_DO:
+                case UcGrammarParser.UK_FOR:
+                case UcGrammarParser.UK_FOREACH:
+                case UcGrammarParser.UK_IF:
+                case UcGrammarParser.UK_SWITCH:
+                case UcGrammarParser.UK_WHILE:
                     parser.statement();
                     break;
 
-                case 86:
+                case UcGrammarParser.LBRACE:
                     parser.statementBlock();
                     break;
 
@@ -188,7 +188,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         {
             do
             {
-                if (tokenWalker.Current.Token == (int)UcGrammarParser.EOF)
+                if (tokenWalker.Current.Token == UcGrammarParser.EOF)
                     return;
 
                 switch (tokenWalker.Current.Type)
@@ -206,14 +206,14 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     HandleDefaultPropertyValue(tokenWalker, contextStack, line, col);
                 }
 
-                if (tokenWalker.Current.Token == (int)UcGrammarParser.EOF)
+                if (tokenWalker.Current.Token == UcGrammarParser.EOF)
                     return;
             }
             while (!TextSpanHelper.IsBeforeStartOf(tokenWalker.CurrentSpan, line, col));
         }
 
         /// <summary>
-        /// Reads the Class= (128) and Name= (154) values on the begin object line. The context is
+        /// Reads the Class= (UK_CLASS) and Name= (UK_NAME) values on the begin object line. The context is
         /// pushed only when the caret is on a later line, so a caret on the header line itself
         /// stays in the outer context.
         /// </summary>
@@ -224,15 +224,15 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             string name = string.Empty;
             while (tokenWalker.Line == objectLine && tokenWalker.MoveNext())
             {
-                if (tokenWalker.Current.Token == 75)
+                if (tokenWalker.Current.Token == UcColorableLexer.EQ)
                 {
                     switch (tokenWalker.Previous.Current.Token)
                     {
-                    case 128:
+                    case UcColorableLexer.UK_CLASS:
                         type = tokenWalker.Next.CurrentText;
                         break;
 
-                    case 154:
+                    case UcColorableLexer.UK_NAME:
                         name = tokenWalker.Next.CurrentText;
                         break;
                     }
@@ -249,7 +249,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
             do
             {
-                if (tokenWalker.Current.Token == (int)UcGrammarParser.EOF)
+                if (tokenWalker.Current.Token == UcGrammarParser.EOF)
                     return;
 
                 switch (tokenWalker.Current.Type)
@@ -312,7 +312,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                         tokenWalker.MoveNext();
                         break;
                     }
-                    else if (tokenWalker.Current.Token == 75)
+                    else if (tokenWalker.Current.Token == UcColorableLexer.EQ)
                     {
                         tokenWalker.MoveNext();
                         break;
@@ -321,7 +321,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
                 switch (tokenWalker.Current.Token)
                 {
-                case 92: // left bracket
+                case UcColorableLexer.LPAREN:
                     // A bracket just after an equals sign opens a struct or array value. The
                     // property name is pushed, plus "[]" if an index was read first, so members
                     // resolve inside that value.
@@ -360,7 +360,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
                 // The index bracket pushed nothing, so only the bracket that opened a value pops
                 // the path.
-                case 113: // right bracket
+                case UcColorableLexer.RPAREN:
                     if (!readArraySize)
                         path.Pop();
 
@@ -368,7 +368,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     canReadPropertyName = false;
                     break;
 
-                case 75: // equals
+                case UcColorableLexer.EQ:
                     if (!canReadPropertyName)
                     {
                         if (propertyName == null)
@@ -389,7 +389,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
                     break;
 
-                case 62: // comma
+                case UcColorableLexer.COMMA:
                     canReadPropertyName = false;
                     break;
                 }
@@ -397,7 +397,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 // canReadPropertyName stays true only while the equals sign is the most recent
                 // token, so the name becomes the value's parent only when the caret or a bracket
                 // follows it directly.
-                if (tokenWalker.Current.Token != 75)
+                if (tokenWalker.Current.Token != UcColorableLexer.EQ)
                     canReadPropertyName = false;
 
                 tokenWalker.MoveNext();
@@ -466,7 +466,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 // try to find by type, then name
                 if (!string.IsNullOrEmpty(namedObjectContext._type))
                 {
-                    UcCachedType typeFromType = UcCache.ResolveType(((DefaultPropertyNamedObject)context)._type);
+                    UcCachedType typeFromType = UcCache.ResolveType(namedObjectContext._type);
                     if (typeFromType != null)
                     {
                         return new UcDefaultProperties(typeFromType, false);
@@ -474,17 +474,17 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 }
                 else if (!string.IsNullOrEmpty(namedObjectContext._name))
                 {
-                    UcCachedType file = UcCache.ResolveType(Path.GetFileNameWithoutExtension(this.GetFilePath()));
-                    if (file != null)
+                    UcCachedType namedObjectType = UcCache.ResolveType(Path.GetFileNameWithoutExtension(this.GetFilePath()));
+                    if (namedObjectType != null)
                     {
                         string name = namedObjectContext._name.ToLowerInvariant();
-                        var containingNamedObject = file.NamedObjects.FirstOrDefault(named => named.Name == name);
+                        var containingNamedObject = namedObjectType.NamedObjects.FirstOrDefault(named => named.Name == name);
                         if (containingNamedObject != null)
                         {
-                            file = UcCache.ResolveType(containingNamedObject.Type.ToLowerInvariant());
-                            if (file != null)
+                            namedObjectType = UcCache.ResolveType(containingNamedObject.Type.ToLowerInvariant());
+                            if (namedObjectType != null)
                             {
-                                return new UcDefaultProperties(file, false);
+                                return new UcDefaultProperties(namedObjectType, false);
                             }
                         }
                     }
@@ -540,9 +540,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     {
                         // Each name must be a variable of the current type. A missing member ends
                         // the lookup with null.
-                        var parentType = type.FindMember(member, StringComparison.OrdinalIgnoreCase, true) as UcCachedVar;
-                        if (parentType != null)
-                            type = parentType.Type;
+                        var memberVar = type.FindMember(member, StringComparison.OrdinalIgnoreCase, true) as UcCachedVar;
+                        if (memberVar != null)
+                            type = memberVar.Type;
                         else
                             type = null;
                     }
@@ -666,7 +666,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         /// <summary>
         /// Returns null when the feature is disabled, the token cannot start an expression, or any
         /// exception is thrown. Comment tokens give an empty expression, or a doxygen expression
-        /// for tokens 178 and 179.
+        /// for DoxygenLexer.TAG and DoxygenLexer.TAG_PARAM_ERROR tokens.
         /// </summary>
         public IExpression GetExpression(int line, int col, bool disableOutline)
         {
@@ -703,13 +703,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     break;
 
                 case TokenType.Operator:
-                    if (tokenWalker.Current.Token != 74)
+                    if (tokenWalker.Current.Token != UcColorableLexer.DOT)
                         return null;
 
                     break;
 
                 case TokenType.Comment:
-                    if (tokenWalker.Current.Token == 178 || tokenWalker.Current.Token == 179)
+                    if (tokenWalker.Current.Token == DoxygenLexer.TAG || tokenWalker.Current.Token == DoxygenLexer.TAG_PARAM_ERROR)
                         return new DoxygenExpression(tokenWalker.CurrentText, tokenWalker.CurrentSpan);
 
                     return UcElementBase.EmptyExpression;
@@ -719,7 +719,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 // when the definition starts after the keyword, or when the brace level at the
                 // start of the line is 0 inside a class or 1 inside any other type.
                 case TokenType.WhiteSpace:
-                    if (tokenWalker.MovePrevious() && tokenWalker.Current != null && tokenWalker.Current.Token == 82 && tokenWalker.CurrentText == "override")
+                    if (tokenWalker.MovePrevious() && tokenWalker.Current != null && tokenWalker.Current.Token == UcColorableLexer.IDENTIFIER && tokenWalker.CurrentText == "override")
                     {
                         UcElementBase context = GetContext2(line, col);
                         UcType overrideType = context as UcType;
@@ -756,7 +756,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
 
                 span = tokenWalker.CurrentSpan;
                 // A keyword or identifier coloured as a string is treated as a named object. Its
-                // span is widened to the quote characters (token 119) on both sides on the same
+                // span is widened to the quote characters (SQUOTE tokens) on both sides on the same
                 // line, and the parsed expression is not built.
                 if (namedObject)
                 {
@@ -800,7 +800,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         }
 
         /// <summary>
-        /// Walks left across identifiers, keywords and token 74 on the same line until it reaches
+        /// Walks left across identifiers, keywords and DOT tokens on the same line until it reaches
         /// an opening quote. It then takes the identifier or keyword just before the quote as a
         /// type prefix and continues with the expression walk. The result is false if there is no
         /// quote or no prefix.
@@ -814,7 +814,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 return false;
 
             int line = tokenWalker.Line;
-            while (tokenWalker.Current.Token != 119)
+            while (tokenWalker.Current.Token != UcColorableLexer.SQUOTE)
             {
                 if (!(tokenWalker.MovePrevious() && tokenWalker.Line == line))
                     break;
@@ -823,13 +823,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     continue;
                 if (tokenWalker.Current.Type == TokenType.Keyword)
                     continue;
-                if (tokenWalker.Current.Token == 74)
+                if (tokenWalker.Current.Token == UcColorableLexer.DOT)
                     continue;
 
                 break;
             }
 
-            if (tokenWalker.Current.Token != 119)
+            if (tokenWalker.Current.Token != UcColorableLexer.SQUOTE)
                 return false;
 
             if (!tokenWalker.MovePrevious())
@@ -855,7 +855,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 return false;
 
             int line = tokenWalker.CurrentSpan.iStartLine;
-            while (tokenWalker.Current.Token != 119)
+            while (tokenWalker.Current.Token != UcColorableLexer.SQUOTE)
             {
                 if (!(tokenWalker.MoveNext() && tokenWalker.Line == line))
                     break;
@@ -864,13 +864,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     continue;
                 if (tokenWalker.Current.Type == TokenType.Keyword)
                     continue;
-                if (tokenWalker.Current.Token == 74)
+                if (tokenWalker.Current.Token == UcColorableLexer.DOT)
                     continue;
 
                 break;
             }
 
-            if (tokenWalker.Line == line && tokenWalker.Current.Token == 119)
+            if (tokenWalker.Line == line && tokenWalker.Current.Token == UcColorableLexer.SQUOTE)
                 span = TextSpanHelper.Merge(span, tokenWalker.CurrentSpan);
 
             return true;
@@ -899,22 +899,22 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 case TokenType.Delimiter:
                     switch (tokenWalker.Current.Token)
                     {
-                    case 86:
-                    case 110:
+                    case UcColorableLexer.LBRACE:
+                    case UcColorableLexer.RBRACE:
                         finished = true;
                         break;
 
-                    case 80:
-                    case 95:
-                    case 62:
-                    case 117:
+                    case UcColorableLexer.GT:
+                    case UcColorableLexer.LT:
+                    case UcColorableLexer.COMMA:
+                    case UcColorableLexer.SEMI:
                         finished = arrayDepth == 0;
                         break;
 
                     // A matching opener closes one level of nesting. At depth 0 it belongs to the
                     // surrounding code, so the walk stops there.
-                    case 87:
-                    case 92:
+                    case UcColorableLexer.LBRACKET:
+                    case UcColorableLexer.LPAREN:
                         if (arrayDepth == 0)
                             finished = true;
                         else
@@ -923,16 +923,16 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                         break;
 
                     // A closing bracket ends the expression when it follows a complete operand at
-                    // depth 0. When the token to its right is token 74, 87 or 92, it is instead
+                    // depth 0. When the token to its right is DOT, LBRACKET or LPAREN, it is instead
                     // treated as part of a chained access, and the depth goes up until the
                     // matching opener is reached.
-                    case 111:
-                    case 113:
+                    case UcColorableLexer.RBRACKET:
+                    case UcColorableLexer.RPAREN:
                         switch (tokenPrevious.Token)
                         {
-                        case 74:
-                        case 87:
-                        case 92:
+                        case UcColorableLexer.DOT:
+                        case UcColorableLexer.LBRACKET:
+                        case UcColorableLexer.LPAREN:
                             break;
 
                         default:
@@ -956,10 +956,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                 case TokenType.Identifier:
                     switch (tokenPrevious.Token)
                     {
-                    case 74:
-                    case 86:
-                    case 87:
-                    case 92:
+                    case UcColorableLexer.DOT:
+                    case UcColorableLexer.LBRACE:
+                    case UcColorableLexer.LBRACKET:
+                    case UcColorableLexer.LPAREN:
                         break;
 
                     default:
@@ -973,9 +973,9 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     {
                         switch (tokenWalker.Current.Token)
                         {
-                        case 131:
-                        case 133:
-                        case 165:
+                        case UcColorableLexer.UK_CONST:
+                        case UcColorableLexer.UK_DEFAULT:
+                        case UcColorableLexer.UK_STATIC:
                             switch (tokenPrevious.Type)
                             {
                             case TokenType.Identifier:
@@ -985,10 +985,10 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                             }
                             break;
 
-                        // Keyword 128 is kept only when a string literal follows it, which covers
+                        // Keyword UK_CLASS is kept only when a string literal follows it, which covers
                         // a class-typed name literal.
-                        case 128:
-                            finished = tokenPrevious.Token != 119;
+                        case UcColorableLexer.UK_CLASS:
+                            finished = tokenPrevious.Token != UcColorableLexer.SQUOTE;
                             break;
 
                         default:
@@ -1011,18 +1011,18 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                     break;
 
                 case TokenType.Operator:
-                    if (tokenWalker.Current.Token != 74)
+                    if (tokenWalker.Current.Token != UcColorableLexer.DOT)
                         finished = arrayDepth == 0;
 
                     break;
 
-                // A string literal directly before token 74 is taken as part of the expression.
+                // A string literal directly before a DOT token is taken as part of the expression.
                 // When the token does not start at column 0, the walker then steps left over the
                 // rest of that literal, without crossing to another line.
                 case TokenType.Literal:
-                    if (tokenWalker.Current.Token == 119)
+                    if (tokenWalker.Current.Token == UcColorableLexer.SQUOTE)
                     {
-                        if (tokenPrevious.Token == 74)
+                        if (tokenPrevious.Token == UcColorableLexer.DOT)
                         {
                             if (tokenWalker.Current.StartIndex > 0)
                             {
@@ -1032,7 +1032,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
                                     tokenPrevious = tokenWalker.Current;
 
                                     tokenWalker.MovePrevious();
-                                    if (tokenWalker.Current.Token == 119)
+                                    if (tokenWalker.Current.Token == UcColorableLexer.SQUOTE)
                                         break;
                                 }
                                 // stop when we hit the previous line as the default properties syntax does not allow multi-line constructs
@@ -1109,13 +1109,13 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
         }
 
         /// <summary>
-        /// Returns the span from the previous token 153 to the next token 117 around the position.
+        /// Returns the span from the previous UK_LOCAL token to the next SEMI token around the position.
         /// An empty span comes back when either search leaves the function span.
         /// </summary>
         public TextSpan GetLocalStatementSpan(int line, int col, TextSpan functionSpan)
         {
             TokenInfoWalker tokenWalker = new TokenInfoWalker(this, line, col);
-            while ((tokenWalker.MovePrevious() && tokenWalker.Current == null) || tokenWalker.Current.Token != 153)
+            while ((tokenWalker.MovePrevious() && tokenWalker.Current == null) || tokenWalker.Current.Token != UcColorableLexer.UK_LOCAL)
             {
                 if (TextSpanHelper.StartsBeforeStartOf(tokenWalker.CurrentSpan, functionSpan))
                     return new TextSpan();
@@ -1124,7 +1124,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             TextSpan currentSpan = tokenWalker.CurrentSpan;
 
             tokenWalker = new TokenInfoWalker(this, line, col);
-            while ((tokenWalker.MoveNext() && tokenWalker.Current == null) || tokenWalker.Current.Token != 117)
+            while ((tokenWalker.MoveNext() && tokenWalker.Current == null) || tokenWalker.Current.Token != UcColorableLexer.SEMI)
             {
                 if (TextSpanHelper.EndsAfterEndOf(tokenWalker.CurrentSpan, functionSpan))
                     return new TextSpan();

@@ -236,14 +236,14 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage
             if (ErrorHandler.Failed(TextView.GetCaretPos(out line, out col)))
                 return;
 
-            IDeclaration session = source.GetContext2(line, col);
-            if (session != null)
+            IDeclaration context = source.GetContext2(line, col);
+            if (context != null)
             {
                 IVsNavigationTool navigationTool = VSServices.ClassView;
-                UcMember member = session as UcMember;
+                UcMember member = context as UcMember;
                 // For a member, the parent type is used as the class node, so the Class View path
                 // is package, then class, then member.
-                UcType node = member != null ? member.Parent : session as UcType;
+                UcType node = member != null ? member.Parent : context as UcType;
                 Guid libraryGuid = UcConstants.UnrealScriptLibraryGuid;
 
                 List<SYMBOL_DESCRIPTION_NODE> nodes = new List<SYMBOL_DESCRIPTION_NODE>();
