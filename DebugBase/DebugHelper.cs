@@ -132,11 +132,11 @@ namespace DebugBase
             // ArgumentException, so callers cannot tell the two cases apart.
             object value = GetMetric(machine, type, section, metric, alternateRoot);
 
-            // Only a value boxed as uint is accepted. No conversion from other numeric or string
-            // forms is attempted.
-            if (value != null && value is uint)
+            // The registry hands a DWORD back boxed as int; its bits are the unsigned value. No
+            // conversion from other numeric or string forms is attempted.
+            if (value != null && value is int)
             {
-                return (uint)value;
+                return unchecked((uint)(int)value);
             }
 
             throw new ArgumentException();

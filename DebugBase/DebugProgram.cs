@@ -33,8 +33,9 @@ namespace DebugBase {
         }
 
         /// <summary>
-        /// The debugger callback is notified before the DebugThread is marked created. A thread
-        /// that is not a DebugThread only produces the callback.
+        /// The debugger callback is notified before the DebugThread is marked created, and
+        /// ThreadCreated is raised last, with the thread as sender. A thread that is not a
+        /// DebugThread is not marked.
         /// </summary>
         protected void CreateThread(IDebugThread2 thread) {
             // fire created
@@ -44,11 +45,15 @@ namespace DebugBase {
             if (thread is DebugThread) {
                 (thread as DebugThread).Create();
             }
+
+            if (ThreadCreated != null) {
+                ThreadCreated(thread, EventArgs.Empty);
+            }
         }
 
         /// <summary>
         /// Same order as CreateThread: the callback gets the exit code first, then a DebugThread is
-        /// marked destroyed with the same code.
+        /// marked destroyed with the same code, then ThreadDestroyed is raised with it.
         /// </summary>
         protected void DestroyThread(IDebugThread2 thread, Int32 exitCode) {
             // fire destroyed
@@ -57,6 +62,10 @@ namespace DebugBase {
             // if thread, mark
             if (thread is DebugThread) {
                 (thread as DebugThread).Destroy(exitCode);
+            }
+
+            if (ThreadDestroyed != null) {
+                ThreadDestroyed(thread, new DebugThreadDestroyedEventArgs(exitCode));
             }
         }
 

@@ -230,6 +230,9 @@ namespace UnrealScript.Tests {
             var thread = new Thread(program.EventSink, program);
             bool created = false;
             thread.Created += (sender, e) => created = true;
+            var seen = new List<object>();
+            program.ThreadCreated += (sender, e) => seen.Add(sender);
+            program.ThreadDestroyed += (sender, e) => seen.Add(e.ExitCode);
 
             program.Start(thread);
             var raised = recorder.Next();
@@ -244,6 +247,7 @@ namespace UnrealScript.Tests {
             uint exitCode;
             ((IDebugThreadDestroyEvent2)raised.Event).GetExitCode(out exitCode);
             Assert.Equal(uint.MaxValue, exitCode);
+            Assert.Equal(new object[] { thread, -1 }, seen);
         }
 
         [Fact]
@@ -415,6 +419,19 @@ namespace UnrealScript.Tests {
             var pid = new AD_PROCESS_ID[1];
             ((IDebugProcess2)process).GetPhysicalProcessId(pid);
             Assert.Equal((uint)System.Diagnostics.Process.GetCurrentProcess().Id, pid[0].dwProcessId);
+        }
+
+        [Fact]
+        public void NumericMetricsReadTheRegistrysDwords() {
+            var section = Guid.NewGuid();
+            string path = @"Software\Microsoft\VisualStudio\9.0\AD7Metrics\Engine\" + section.ToString("B");
+            using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path))
+                key.SetValue("Count", unchecked((int)0xFFFFFFFE), Microsoft.Win32.RegistryValueKind.DWord);
+            try {
+                Assert.Equal(0xFFFFFFFEu, DebugHelper.GetMetricUInt32(null, MetricTypes.DebugEngine, section, "Count", null));
+            } finally {
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(path);
+            }
         }
 
         [Fact]
