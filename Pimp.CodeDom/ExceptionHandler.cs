@@ -28,6 +28,12 @@ namespace Pimp.CodeDom
             set;
         }
 
+        public int HandlerOffset
+        {
+            get;
+            set;
+        }
+
         public int TryLength
         {
             get;

@@ -9,6 +9,7 @@ namespace Pimp.CodeDom
         IType CatchType { get; set; }
         int FilterOffset { get; set; }
         int HandlerLength { get; set; }
+        int HandlerOffset { get; set; }
         int TryLength { get; set; }
         int TryOffset { get; set; }
         ExceptionHandlerType Type { get; set; }

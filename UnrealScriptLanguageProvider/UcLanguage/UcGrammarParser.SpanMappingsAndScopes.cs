@@ -173,7 +173,7 @@ public partial class UcGrammarParser : global::Antlr.VisualStudio.Package.AntlrP
 						int index160_41 = input.Index;
 						input.Rewind();
 						s = -1;
-						if ((LA160_41 == LPAREN)) { s = AST_ARRAY_SET; }
+						if ((LA160_41 == LPAREN) && ((EvaluatePredicate(synpred52_UcGrammar_fragment)))) { s = 6; }
 
 						else if ((LA160_41 == LBRACKET) && ((EvaluatePredicate(synpred52_UcGrammar_fragment)))) { s = 7; }
 

@@ -188,7 +188,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
 					{
 						// Written as a "-log=" option, separate from the plain -log that opens the
 						// log window.
-						targetInfo.Arguments += " -log=" + configValue;
+						targetInfo.Arguments += " -log=\"" + configValue + "\"";
 					}
 				}
 				

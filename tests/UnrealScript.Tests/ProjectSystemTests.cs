@@ -1,11 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Xml.Linq;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
+using Pimp.VisualStudio.Utility;
+using UnrealScript.Tests.Antlr;
 using VelraVik.UnrealScriptLanguageProvider;
 using VelraVik.UnrealScriptLanguageProvider.Licensing;
 using VelraVik.UnrealScriptLanguageProvider.UcProject;
@@ -172,6 +176,11 @@ namespace UnrealScript.Tests {
             UcDebugPropertyPagePanel previewPanel = preview.PropertyPagePanel;
             preview.SetObjects(1, new object[] { reopenedConfig });
             Assert.Equal("\"" + Path.GetFullPath(game) + "\" DM-Example -vadebug -nosound -windowed -resx=800 -resy=600", previewPanel.CommandLine);
+            // A log file with a space in its path stays one argument, in the preview and in the launch below.
+            previewPanel.LogToFile = true;
+            previewPanel.LogFileName = "My Logs/run.log";
+            Assert.EndsWith(" -log=\"My Logs/run.log\"", previewPanel.CommandLine);
+            preview.Apply();
 
             UpdateSettings.Default.Licenses = new StringCollection();
             UpdateSettings.Default.Save();
@@ -180,6 +189,22 @@ namespace UnrealScript.Tests {
             int canLaunch;
             reopenedConfig.QueryDebugLaunch((uint)__VSDBGLAUNCHFLAGS.DBGLAUNCH_NoDebug, out canLaunch);
             Assert.Equal(1, canLaunch);
+            var services = (Dictionary<Type, WeakReference>)typeof(VSServices).GetField("_globalServiceCache", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var debugger = new Fake(typeof(IVsDebugger2));
+            string arguments = null;
+            debugger.Handlers["LaunchDebugTargets2"] = args => {
+                arguments = Marshal.PtrToStringBSTR(Marshal.ReadIntPtr((IntPtr)args[1], (int)Marshal.OffsetOf(typeof(VsDebugTargetInfo2), "bstrArg")));
+                return VSConstants.S_OK;
+            };
+            object shellDebugger = debugger.GetTransparentProxy();
+            services[typeof(SVsShellDebugger)] = new WeakReference(shellDebugger);
+            try {
+                Assert.Equal(VSConstants.S_OK, reopenedConfig.DebugLaunch((uint)__VSDBGLAUNCHFLAGS.DBGLAUNCH_NoDebug));
+            } finally {
+                services.Remove(typeof(SVsShellDebugger));
+                GC.KeepAlive(shellDebugger);
+            }
+            Assert.EndsWith(" -log=\"My Logs/run.log\"", arguments);
             reopenedConfig.QueryDebugLaunch(0, out canLaunch);
             Assert.Equal(0, canLaunch);
         }
@@ -218,6 +243,9 @@ namespace UnrealScript.Tests {
             UcDebugPropertyPagePanel debugPanel = debug.PropertyPagePanel;
             debug.SetObjects(1, new object[] { Open().ConfigProvider.GetProjectConfiguration("Debug") });
             Assert.DoesNotContain("-vadebug", debugPanel.CommandLine);
+            // The designer's constructor has no page, and so no project to read -vadebug from.
+            using (var designed = new UcDebugPropertyPagePanel())
+                Assert.DoesNotContain("-vadebug", designed.CommandLine);
         }
     }
 

@@ -114,6 +114,14 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.Controls
                 {
                     return String.Empty;
                 }
+                catch (NotSupportedException)
+                {
+                    return String.Empty;
+                }
+                catch (PathTooLongException)
+                {
+                    return String.Empty;
+                }
             }
         }
 

@@ -48,8 +48,8 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 		}
 
 		/// <summary>
-		/// With the parameterless constructor the parent is null, and any handler or CommandLine
-		/// read that touches ParentPropertyPage would then throw.
+		/// With the parameterless constructor the parent is null: CommandLine then leaves out the
+		/// project's -vadebug, and any handler that touches ParentPropertyPage would throw.
 		/// </summary>
 		public UcDebugPropertyPagePanel(UcDebugPropertyPage parentPropertyPage)
 			: base(parentPropertyPage) {
@@ -279,7 +279,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 					// manager exists; otherwise GetFullPath resolves it against the process
 					// working directory.
 					if (!System.IO.Path.IsPathRooted(fullExePath)) {
-						if (ParentPropertyPage.ProjectManager != null) {
+						if (ParentPropertyPage != null && ParentPropertyPage.ProjectManager != null) {
 							fullExePath = System.IO.Path.Combine(ParentPropertyPage.ProjectManager.ProjectFolder, exe);
 						}
 					}
@@ -290,12 +290,18 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 					// The path given by StartExecutable was invalid.
 					return String.Empty;
 				}
+				catch (NotSupportedException) {
+					return String.Empty;
+				}
+				catch (System.IO.PathTooLongException) {
+					return String.Empty;
+				}
 			}
 		}
 
 		/// <summary>
-		/// The executable is always quoted, so paths with spaces stay one argument; the other
-		/// values are appended raw and unquoted. Example: map DM-Test with game type X and no sound
+		/// The executable and the log file are quoted, so paths with spaces stay one argument; the
+		/// other values are appended raw and unquoted. Example: map DM-Test with game type X and no sound
 		/// gives "C:\Game.exe" DM-Test?game=X -nosound.
 		/// </summary>
 		public string CommandLine {
@@ -320,7 +326,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 
 				// This flag comes from the project's DebugSymbols setting, not from a control on
 				// this page, so changing that setting does not refresh the preview by itself.
-				if (ParentPropertyPage.GetConfigPropertyBoolean("DebugSymbols", _PersistStorageType.PST_PROJECT_FILE)) {
+				if (ParentPropertyPage != null && ParentPropertyPage.GetConfigPropertyBoolean("DebugSymbols", _PersistStorageType.PST_PROJECT_FILE)) {
 					cmdLine += " -vadebug";
 				}
 
@@ -357,7 +363,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject.PropertyPages {
 				}
 
 				if (chkLogToFile.Checked) {
-					cmdLine += " -log=" + txtLogFile.Text;
+					cmdLine += " -log=\"" + txtLogFile.Text + "\"";
 				}
 
 				// Extra options are appended last, unchanged.

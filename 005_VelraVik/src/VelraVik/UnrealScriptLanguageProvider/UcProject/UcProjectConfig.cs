@@ -168,7 +168,7 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcProject
                     configValue = this.GetConfigurationProperty("LogFile", _PersistStorageType.PST_USER_FILE, false);
                     if (!String.IsNullOrEmpty(configValue))
                     {
-                        dbgInfo.Arguments += " -log=" + configValue;
+                        dbgInfo.Arguments += " -log=\"" + configValue + "\"";
                     }
                 }
 
