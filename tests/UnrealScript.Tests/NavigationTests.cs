@@ -33,14 +33,14 @@ namespace UnrealScript.Tests
         static readonly string MathFile = RepoPath("example/Src/ExampleCore/Classes/ExampleMath.uc");
         static readonly string ScoreFile = RepoPath("example/Src/ExampleGame/Classes/ExampleScore.uc");
 
-        static IVsSimpleLibrary2 CachedLibrary()
+        static IVsSimpleLibrary2 CachedLibrary(params string[] more)
         {
             // Every user without an activated licence has a manager that refuses every feature.
             typeof(UnrealScriptLanguageProviderPackage).GetProperty("LicenseManager", BindingFlags.Static | BindingFlags.NonPublic)
                 .SetValue(null, new LicenseManager(true));
             UcCache.Reset();
             var language = UcGrammarParserTests.Language();
-            foreach (string path in new[] { RepoPath("example/Src/ExampleCore/Classes/ExampleCounter.uc"), MathFile, ScoreFile })
+            foreach (string path in new[] { RepoPath("example/Src/ExampleCore/Classes/ExampleCounter.uc"), MathFile, ScoreFile }.Concat(more.Select(path => RepoPath(path))))
                 UcGrammarParserTests.PreParse(language, path, File.ReadAllText(path));
             var manager = new UcLibraryManager(language);
             typeof(AntlrLanguageService).GetField("_libraryManager", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(language, manager);
@@ -151,6 +151,14 @@ namespace UnrealScript.Tests
             calls.GetItemCount(out count);
             Assert.Equal(1u, count);
             Assert.Equal(0, IndexOf(calls, "Clamp"));
+        }
+
+        [Fact]
+        public void AFunctionOverridesItsNamesakeInABaseClassAndIsOverriddenByTheOneInADerivedClass()
+        {
+            var library = (AntlrLibrary)CachedLibrary("example/Src/ExampleGame/Classes/ExampleRound.uc", "example/Src/ExampleBroken/Classes/ExampleBrokenRound.uc");
+            Assert.Equal(new[] { "ExampleRound.Start" }, library.GetNodeByName("ExampleBrokenRound.Start").Overrides.Select(node => node.FullName));
+            Assert.Equal(new[] { "ExampleBrokenRound.Start" }, library.GetNodeByName("ExampleRound.Start").OverriddenBy.Select(node => node.FullName));
         }
 
         [Fact]

@@ -399,12 +399,12 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
                     return base.Overrides;
                 
                 // Candidate files are those that mention the name. A method matches when its name
-                // equals this one, ignoring case, and its class derives from this method's class;
+                // equals this one, ignoring case, and this method's class derives from its class;
                 // methods with no library node are dropped.
                 return UcCache.GetFilesThatReference(DisplayText)
                     .SelectMany(file => UcCache.GetScopesForFile(file).OfType<UcCachedMethod>(), (file, method) => new { file, method })
                     .Where(a => a.method.Name.Equals(DisplayText, StringComparison.OrdinalIgnoreCase))
-                    .Where(a => a.method.Parent.IsDerivedFrom(cachedMethod.Parent))
+                    .Where(a => cachedMethod.Parent.IsDerivedFrom(a.method.Parent))
                     .Select(a => new { a, node = library.GetNodeByName(a.method.UniqueName) })
                     .Where(a => a.node != null)
                     .Select(a => (AntlrLibraryNode)new CallBrowserNode(Language, a.node));
@@ -423,12 +423,12 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.Library
                 if (library == null)
                     return base.OverriddenBy;
                 
-                // Same search as Overrides with the derivation reversed: this method's class must
-                // derive from the candidate's class.
+                // Same search as Overrides with the derivation reversed: the candidate's class must
+                // derive from this method's class.
                 return UcCache.GetFilesThatReference(DisplayText)
                     .SelectMany(file => UcCache.GetScopesForFile(file).OfType<UcCachedMethod>(), (file, method) => new { file, method })
                     .Where(a => a.method.Name.Equals(DisplayText, StringComparison.OrdinalIgnoreCase))
-                    .Where(a => cachedMethod.Parent.IsDerivedFrom(a.method.Parent))
+                    .Where(a => a.method.Parent.IsDerivedFrom(cachedMethod.Parent))
                     .Select(a => new { a, node = library.GetNodeByName(a.method.UniqueName) })
                     .Where(a => a.node != null)
                     .Select(a => (AntlrLibraryNode)new CallBrowserNode(Language, a.node));

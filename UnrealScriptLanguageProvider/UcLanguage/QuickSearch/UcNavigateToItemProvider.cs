@@ -352,11 +352,15 @@ namespace VelraVik.UnrealScriptLanguageProvider.UcLanguage.QuickSearch
                                 // Only scan each type once (even if the first scan falls off the end of a yield)
                                 state.Cache.TypesWithCachedMembers.Add(currentType.SymbolicIdentifier);
 
-                                // Found at least one relevant member in this type
+                                // Found at least one relevant member in this type; a type that
+                                // has left the cache since is skipped.
                                 var resolved = currentType.ResolveType();
-                                foreach (var member in resolved.Members.OfType<UcCachedMember>())
+                                if (resolved != null)
                                 {
-                                    CacheMember(state.Cache, resolved, member);
+                                    foreach (var member in resolved.Members.OfType<UcCachedMember>())
+                                    {
+                                        CacheMember(state.Cache, resolved, member);
+                                    }
                                 }
                             }
                         }
